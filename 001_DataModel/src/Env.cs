@@ -1,0 +1,21 @@
+global using DataModel;
+global using SwimColors = RalteVik.Colors.UIColors;
+global using MmdColors = System.Drawing.Color;
+global using MmdRectangle = System.Drawing.Rectangle;
+global using SwimMeetManager.Core;
+global using SwimMeetManager.Core.Extensions;
+global using RalteVik.Lenex;
+global using MmdImage = System.Drawing.Image;
+namespace DataModel
+{
+    /// <summary>
+    /// Build flags fixed as constants; IsDebug and IsRelease are set opposite, so exactly one
+    /// holds.
+    /// </summary>
+    public static class Env
+    {
+        public static readonly bool IsDebug = false;
+
+        public static readonly bool IsRelease = true;
+    }
+}

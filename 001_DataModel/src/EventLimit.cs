@@ -1,0 +1,31 @@
+namespace DataModel;
+
+/// <summary>
+/// Equality compares hash codes only, so two different limits whose hashes collide count as equal.
+/// </summary>
+public struct EventLimit
+{
+    public EventLimit(LimitType limitType, decimal limitValue, bool onlyFinalA)
+    {
+        this.LimitType   = limitType;
+        this.LimitValue = limitValue;
+        this.OnlyFinalA = onlyFinalA;
+    }
+
+    public LimitType LimitType { get; }
+
+    public decimal LimitValue { get; }
+
+    public bool OnlyFinalA { get; }
+    
+    public decimal ToFloat() => LimitValue;
+
+    /// <summary>
+    /// Truncates toward zero before widening to float, so 12.7 gives 12.
+    /// </summary>
+    public float ToInt32() => (int)LimitValue;
+
+    public override int GetHashCode() => LimitType.GetHashCode() + LimitValue.GetHashCode() + OnlyFinalA.GetHashCode();
+
+    public override bool Equals(object obj) => obj != null && obj.GetHashCode() == GetHashCode();
+}

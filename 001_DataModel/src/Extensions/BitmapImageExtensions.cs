@@ -1,0 +1,32 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+
+namespace DataModel.Extensions;
+
+public static class BitmapImageExtensions
+{
+    /// <summary>
+    /// Saves the image as BMP data.
+    /// </summary>
+    public static byte[] GetBytes(this Image image)
+    {
+        using (var stream = new MemoryStream())
+        {
+            image.Save(stream, ImageFormat.Bmp);
+            return stream.ToArray();
+        }
+    }
+
+    /// <summary>
+    /// The stream is disposed as soon as the Bitmap is built.
+    /// </summary>
+    public static Image CreateBitmapImage(this byte[] data)
+    {
+        using (var ms = new MemoryStream(data))
+        {
+            return new Bitmap(ms);
+        }
+    }
+}

@@ -1,0 +1,84 @@
+using DataModel;
+using DataModel.Configuration;
+using DataModel.Stream.Export;
+
+namespace SwimMeetManager.Services.Export;
+
+public class AutoXmlExportService : IDisposable
+{
+    /// <summary>
+    /// Each finish change restarts the wait, so the export runs 3 s after the last change in a
+    /// burst, not once per change.
+    /// </summary>
+    private const int DebounceMilliseconds = 3000;
+
+    private readonly DataContext context;
+    private readonly Settings settings;
+    private readonly Timer debounceTimer;
+    private bool disposed;
+
+    public AutoXmlExportService(DataContext context, Settings settings)
+    {
+        this.context = context;
+        this.settings = settings;
+        // The timer starts stopped and only runs when ScheduleExport arms it.
+        this.debounceTimer = new Timer(OnDebounceElapsed, null, Timeout.Infinite, Timeout.Infinite);
+
+        this.context.EntryFinishedChanged += OnEntryFinishedChanged;
+    }
+
+    public void ScheduleExport()
+    {
+        var exportSettings = settings.App.AutoXmlExportSettings;
+        if (exportSettings is not { Enabled: true } || string.IsNullOrWhiteSpace(exportSettings.FilePath))
+        {
+            return;
+        }
+
+        // Calling Change again while a wait is pending replaces that wait, which gives the
+        // debounce.
+        debounceTimer.Change(DebounceMilliseconds, Timeout.Infinite);
+    }
+
+    public void Dispose()
+    {
+        if (disposed)
+        {
+            return;
+        }
+
+        disposed = true;
+        // Unsubscribing before disposing the timer stops later events from rearming a disposed
+        // timer.
+        context.EntryFinishedChanged -= OnEntryFinishedChanged;
+        debounceTimer.Dispose();
+    }
+
+    private void OnEntryFinishedChanged(object? sender, EntryBase e)
+    {
+        ScheduleExport();
+    }
+
+    /// <summary>
+    /// This runs on a thread-pool thread, and settings are checked again because export may have
+    /// been turned off or the path cleared during the wait.
+    /// </summary>
+    private void OnDebounceElapsed(object? state)
+    {
+        var exportSettings = settings.App.AutoXmlExportSettings;
+        if (exportSettings is not { Enabled: true } || string.IsNullOrWhiteSpace(exportSettings.FilePath))
+        {
+            return;
+        }
+
+        try
+        {
+            var exporter = new CompetitionXmlExporter(context, settings);
+            exporter.Export(exportSettings.FilePath);
+        }
+        catch (Exception)
+        {
+            // Auto export is best-effort and should not interrupt timer interactions.
+        }
+    }
+}
