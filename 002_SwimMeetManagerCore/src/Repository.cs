@@ -1,27 +1,26 @@
-using Ninject;
-using Ninject.Syntax;
+using Microsoft.Extensions.DependencyInjection;
 using System;
 
 namespace SwimMeetManager.Core {
     /// <summary>
-    /// Static service locator over a Ninject kernel; Initialize must run before any Resolve call.
+    /// Static service locator over the program's service provider; Initialize must run before any Resolve call.
     /// </summary>
     public static class Repository {
-        private static IKernel kernel;
+        private static IServiceProvider kernel;
 
         /// <summary>
         /// Calling again replaces the kernel, and passing null makes later Resolve calls throw.
         /// </summary>
-        public static void Initialize(IKernel kernel) => Repository.kernel = kernel;
+        public static void Initialize(IServiceProvider kernel) => Repository.kernel = kernel;
 
         public static T Resolve<T>() {
             CheckKernel();
-            return kernel.Get<T>();
+            return kernel.GetRequiredService<T>();
         }
 
         public static T Resolve<T>(string name) {
             CheckKernel();
-            return kernel.Get<T>(name);
+            return kernel.GetRequiredKeyedService<T>(name);
         }
 
         /// <summary>
