@@ -162,7 +162,7 @@ public class DataContext
         var entries = entry.Event.GetEntries();
         // Evaluated only once every accepted entry has finished; entries not accepted are ignored.
         // An event with no entries also counts as evaluated.
-        entry.Event.EventStatus = entries.All(e => e.HasFinished || !e.IsAccepted) ? EventStatus.Evaluated : EventStatus.Processed;
+        entry.Event.EventStatus = entries.All(e => e.HasFinished || !e.IsAccepted) ? EventStatus.Finished : EventStatus.Seeded;
     }
 
     void ClubRemoved(object sender, EventArgs<Club> e)

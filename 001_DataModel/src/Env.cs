@@ -1,10 +1,8 @@
 global using DataModel;
-global using SwimColors = RalteVik.Colors.UIColors;
 global using MmdColors = System.Drawing.Color;
 global using MmdRectangle = System.Drawing.Rectangle;
 global using SwimMeetManager.Core;
 global using SwimMeetManager.Core.Extensions;
-global using RalteVik.Lenex;
 global using MmdImage = System.Drawing.Image;
 namespace DataModel
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DataModel.Extensions;
-using RalteVik.Lenex;
 
 namespace DataModel;
 

@@ -1,4 +1,3 @@
-using RalteVik.Lenex;
 
 namespace DataModel;
 

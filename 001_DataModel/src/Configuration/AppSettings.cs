@@ -83,6 +83,12 @@ namespace DataModel.Configuration
         [DataMember(Order = 32, IsRequired = false)]
         public Dictionary<string, double> LayoutDistances { get; set; }
 
+        [DataMember(Order = 33, IsRequired = false)]
+        public AutoXmlExportSettings AutoXmlExportSettings { get; set; }
+
+        [DataMember(Order = 34, IsRequired = false)]
+        public string OnlineRecordsUrl { get; set; }
+
 
         public void Initialize()
         {
@@ -117,6 +123,7 @@ namespace DataModel.Configuration
             OnlineResultsSettings = OnlineResultsSettings ?? new OnlineResultsSettings();
             DisqualificationsFilePath = string.IsNullOrEmpty(DisqualificationsFilePath) ? "dsq.csv" : DisqualificationsFilePath;
             LayoutDistances = LayoutDistances ?? new Dictionary<string, double>();
+            AutoXmlExportSettings = AutoXmlExportSettings ?? new AutoXmlExportSettings();
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Linq;
-using DataModel.Applications.Omega;
 using DataModel.Localizations;
 
 namespace DataModel.Extensions

@@ -65,8 +65,7 @@ namespace DataModel.Services
                 rmCompetitors++;
             }
 
-            this.dialogService.ShowInfo($"Celkový počet odhlášených závodníků je {rmCompetitors}.\r\n" +
-                                               $"Celkový počet zrušených přihlášek je {rmEntries}.\r\n");
+            this.dialogService.ShowInfo($"Celkový počet odhlášených závodníků je {rmCompetitors}.\r\nCelkový počet zrušených přihlášek je {rmEntries}.\r\n");
         }
 
         private Dictionary<Competitor, List<EntryIndividual>> FindCompetitors(int entriesLimit)
