@@ -337,6 +337,10 @@ namespace DataModel
     public enum PaperSizeType
     {
         /// <summary>
+        /// No size stored, as in older files.
+        /// </summary>
+        Undefined = 0,
+        /// <summary>
         /// Portrait values match the A-series number.
         /// </summary>
         A2 = 2,

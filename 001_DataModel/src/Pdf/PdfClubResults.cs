@@ -252,7 +252,7 @@ public class PdfClubResults : PdfPrintBase
             new PdfColumn(Localization.ClubResultsFinalTime, 70f),
             new PdfColumn(Localization.ClubResultsFinaPoints, 50f, PrintFinaPoints),
             new PdfColumn(Localization.ClubResultsMastersPoints, 50f, PrintMastersPoints),
-            new PdfColumn(Localization.ClubResultsPosition, 60f, PositionType != FinalPosition.NoPosition),
+            new PdfColumn(Localization.ClubResultsPosition, 60f, PositionType != FinalPosition.No),
             new PdfColumn(Localization.ClubResultsImprovement, 60f, PrintImprovement)
         ];
     }

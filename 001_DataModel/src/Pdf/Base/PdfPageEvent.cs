@@ -190,7 +190,7 @@ public class PdfPageEvent : PdfPageEventHelper
                 content.SetGState(pdfGS);
             }
 
-            using Stream imageStream = new MemoryStream(printImage.Image);
+            using System.IO.Stream imageStream = new MemoryStream(printImage.Image);
             using Image original = printImage.Image.CreateBitmapImage();
 
             iTextSharp.text.Image img = iTextSharp.text.Image.GetInstance(imageStream);

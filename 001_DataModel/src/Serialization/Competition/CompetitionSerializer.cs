@@ -257,7 +257,7 @@ namespace DataModel.Serialization.Competition
             return FileType.Unknown;
         }
 
-        private Old.CompetitionData DeserializeOldCompetition(Stream stream)
+        private Old.CompetitionData DeserializeOldCompetition(System.IO.Stream stream)
         {
             // The document is loaded once so that both the serializer and the XPath query below
             // read the same tree.
@@ -282,7 +282,7 @@ namespace DataModel.Serialization.Competition
             }
         }
 
-        private CompetitionData DeserializeOldCompetitionData(Stream stream)
+        private CompetitionData DeserializeOldCompetitionData(System.IO.Stream stream)
         {
             throw new NotSupportedException("Loading competition info from old .cxt file format is not supported");
         }

@@ -7,7 +7,7 @@ namespace DataModel.Stream.Export
     using global::DataModel.Extensions;
     using global::DataModel.Services;
     using global::SwimMeetManager.Core;
-    using RalteVik.RestApi;
+    using global::RalteVik.RestApi;
 
     public class ISExporter
     {

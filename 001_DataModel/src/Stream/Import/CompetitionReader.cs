@@ -56,7 +56,7 @@ namespace DataModel.Stream.Import
             Competition.Timing = 
                 timingText.Equals("R", StringComparison.OrdinalIgnoreCase)
                     ? Timing.Manual
-                    : Timing.Auto;
+                    : Timing.Automatic;
 
             for (var lineCount = lines.Length; index < lineCount; index++)
             {
@@ -181,7 +181,7 @@ namespace DataModel.Stream.Import
                     eventNumber,
                     [],
                     Seeding.Normal,
-                    isRelay ? EventType.RelayHeats : EventType.Heats,
+                    EventType.Heat,
                     null,
                     distance,
                     stroke,

@@ -53,7 +53,7 @@ public class ScheduleReader : ImportReader
         var minAge = ParseInt(row[8]);
         var maxAge = ParseInt(row[9]);
         // Code 5 means mixed; every other value is read as male.
-        var gender = ParseInt(row[10]) == 5 ? Gender.Mixed : Gender.Male;
+        var gender = ParseInt(row[10]) == 5 ? Gender.Mix : Gender.Male;
         var limit = ParseInt(row[11]);
         // An "A" in column 12 marks a final, otherwise an "A" in column 13 a semifinal; anything
         // else is a heat.
@@ -64,7 +64,7 @@ public class ScheduleReader : ImportReader
         var timePlace = ParseInt(row[18]);
         var sessionNumber = ParseInt(row[19]);
         var sessionName = row[20];
-        var limitType = limit > 0 ? LimitType.Max : LimitType.None;
+        var limitType = limit > 0 ? LimitType.CompetitorsLimit : LimitType.NoLimit;
 
         var session = GetSessionByNumber(sessionNumber, date, sessionName, warmUpTime, sessionTime);
         var distance = Settings.Distances.TryFindByName(strokeName);
