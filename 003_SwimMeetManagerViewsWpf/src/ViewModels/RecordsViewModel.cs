@@ -75,6 +75,26 @@ namespace SwimMeetManager.Views.Wpf.ViewModels {
       set => SetValue(() => Print, value);
     }
 
+    public int? AgeFrom {
+      get => GetValue(() => AgeFrom);
+      set => SetValue(() => AgeFrom, value);
+    }
+
+    public int? AgeTo {
+      get => GetValue(() => AgeTo);
+      set => SetValue(() => AgeTo, value);
+    }
+
+    public bool CheckRecordBroken {
+      get => GetValue(() => CheckRecordBroken);
+      set => SetValue(() => CheckRecordBroken, value);
+    }
+
+    public int PoolLength {
+      get => GetValue(() => PoolLength);
+      set => SetValue(() => PoolLength, value);
+    }
+
     public RecordViewModel SelectedRecord {
       get => GetValue(() => SelectedRecord);
       set {

@@ -1,4 +1,3 @@
-using SwimMeetManager.Shared.Tools;
 using SwimMeetManager.Views.Wpf.Extensions;
 using SwimMeetManager.Views.Wpf.ViewModels;
 using System.Windows;

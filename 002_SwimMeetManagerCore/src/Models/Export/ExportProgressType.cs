@@ -11,5 +11,10 @@ namespace SwimMeetManager.Core.Models.Export {
         RowsExportFinished,
         RowFinished,
         RowStarted,
+        MaximumPrimaryValue,
+        Finished,
+        StartTable,
+        StartTableValues,
+        StartRow,
     }
 }

@@ -7,13 +7,14 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Event
     /// </summary>
     public class EventParentItemViewModel : ListItemBase<EventParentItemViewModel>
     {
-        public EventParentItemViewModel(long id, int eventNumber, string name, Gender gender, string sessionName)
+        public EventParentItemViewModel(long id, int eventNumber, string name, Gender gender, string sessionName, int sectionCount)
         {
             Id = id;
             EventNumber = eventNumber;
             Name = name;
             Gender = gender;
             SessionName = sessionName;
+            SectionCount = sectionCount;
         }
 
         public long Id { get; }
@@ -25,6 +26,8 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Event
         public Gender Gender { get; }
 
         public string SessionName { get; }
+
+        public int SectionCount { get; }
 
         protected override bool Equals(EventParentItemViewModel obj)
         {

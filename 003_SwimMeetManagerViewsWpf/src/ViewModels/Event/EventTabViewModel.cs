@@ -14,7 +14,7 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Event
 
         public ObservableCollection<ListItem<long>> Strokes { get; } = new ObservableCollection<ListItem<long>>();
 
-        public ObservableCollection<ListItem<long>> Distances { get; } = new ObservableCollection<ListItem<long>>();
+        public ObservableCollection<DistanceListItem> Distances { get; } = new ObservableCollection<DistanceListItem>();
 
         public ObservableCollection<EventParentItemViewModel> Events { get; } = new ObservableCollection<EventParentItemViewModel>();
 
@@ -122,7 +122,7 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Event
             }
         }
 
-        public ListItem<long> Distance
+        public DistanceListItem Distance
         {
             get => GetValue(() => Distance );
             set 
@@ -148,6 +148,12 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Event
         {
             get => GetValue(() => FinaHeatsCount );
             set => SetValue(() => FinaHeatsCount, value);
+        }
+
+        public bool BlocksEnabled
+        {
+            get => GetValue(() => BlocksEnabled);
+            set => SetValue(() => BlocksEnabled, value);
         }
 
         public int FinalBlockHeatsCount

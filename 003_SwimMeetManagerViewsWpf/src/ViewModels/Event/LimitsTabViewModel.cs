@@ -1,11 +1,8 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq.Expressions;
-using SwimMeetManager.Views.Wpf.Base;
 using SwimMeetManager.Views.Wpf.Enums;
-using SwimMeetManager.Views.Wpf.Helpers;
 using SwimMeetManager.Views.Wpf.ViewModels.Base;
-using SwimMeetManager.Views.Wpf.Wrappers;
 namespace SwimMeetManager.Views.Wpf.ViewModels.Event
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
 using System.ComponentModel.DataAnnotations;
-using SwimMeetManager.Views.Wpf.Base;
-using SwimMeetManager.Views.Wpf.Helpers;
+using SwimMeetManager.Views.Wpf.Models;
 namespace SwimMeetManager.Views.Wpf.ViewModels.Event
 {
     /// <summary>
@@ -46,6 +45,16 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Event
         {
             get => GetValue<bool>(() => EditDuration);
             set => SetValue(() => EditDuration, value);
+        }
+        public bool JackpotEnabled
+        {
+            get => GetValue<bool>(() => JackpotEnabled);
+            set => SetValue(() => JackpotEnabled, value);
+        }
+        public SwimTime JackpotGap
+        {
+            get => GetValue<SwimTime>(() => JackpotGap);
+            set => SetValue(() => JackpotGap, value);
         }
         public override bool IsValid => true;
         public OthersTabViewModel()

@@ -1,6 +1,4 @@
 using System.Linq.Expressions;
-using SwimMeetManager.Views.Wpf.Base;
-using SwimMeetManager.Views.Wpf.Helpers;
 namespace SwimMeetManager.Views.Wpf.ViewModels.Event
 {
     /// <summary>

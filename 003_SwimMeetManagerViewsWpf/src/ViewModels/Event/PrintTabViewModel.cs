@@ -1,5 +1,4 @@
 using System.Linq.Expressions;
-using SwimMeetManager.Views.Wpf.Base;
 namespace SwimMeetManager.Views.Wpf.ViewModels.Event
 {
     /// <summary>

@@ -18,7 +18,7 @@ public class ExportClubResultsViewModel : ViewModelBase
     /// <summary>
     /// The service is created on first export, so opening the dialog does not build it.
     /// </summary>
-    private Lazy<IClubResultsExportService> ExportService { get; } = new();
+    private Lazy<IExportService<ExportClubResultsViewModel>> ExportService { get; } = new();
 
     public ObservableCollection<string> Regions { get; } = new();
 

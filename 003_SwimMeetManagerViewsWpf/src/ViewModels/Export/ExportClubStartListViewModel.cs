@@ -15,7 +15,7 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Export;
 /// </summary>
 public class ExportClubStartListViewModel : ViewModelBase
 {
-    private Lazy<IClubStartListExportService> ExportService { get; } = new();
+    private Lazy<IExportService<ExportClubStartListViewModel>> ExportService { get; } = new();
 
     public ObservableCollection<string> Regions { get; } = new();
 
@@ -52,6 +52,24 @@ public class ExportClubStartListViewModel : ViewModelBase
             SetValue(() => SelectedRegion, value);
             CheckRegion(true, value);
         }
+    }
+
+    public bool ExportBirthYear
+    {
+        get => GetValue<bool>(() => ExportBirthYear);
+        set => SetValue(() => ExportBirthYear, value);
+    }
+
+    public bool ExportGender
+    {
+        get => GetValue<bool>(() => ExportGender);
+        set => SetValue(() => ExportGender, value);
+    }
+
+    public bool ExportReserves
+    {
+        get => GetValue<bool>(() => ExportReserves);
+        set => SetValue(() => ExportReserves, value);
     }
 
     private void CheckAllClubs(bool isChecked)

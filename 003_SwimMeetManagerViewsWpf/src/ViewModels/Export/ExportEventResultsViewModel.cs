@@ -15,7 +15,7 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Export;
 /// </summary>
 public class ExportEventResultsViewModel : ViewModelBase
 {
-    private Lazy<IEventResultsExportService> ExportService { get; } = new();
+    private Lazy<IExportService<ExportEventResultsViewModel>> ExportService { get; } = new();
 
     public ObservableCollection<SessionsItemViewModel> Sessions { get; } = new();
 

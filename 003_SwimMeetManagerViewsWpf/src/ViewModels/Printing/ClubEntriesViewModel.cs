@@ -65,6 +65,36 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Printing
             get => GetValue(() => PrintWithdrawnCompetitors);
             set => SetValue(() => PrintWithdrawnCompetitors, value);
         }
+        public bool PrintEntries
+        {
+            get => GetValue(() => PrintEntries);
+            set => SetValue(() => PrintEntries, value);
+        }
+        public bool PrintOnlyAcceptedEntries
+        {
+            get => GetValue(() => PrintOnlyAcceptedEntries);
+            set => SetValue(() => PrintOnlyAcceptedEntries, value);
+        }
+        public bool PrintRelays
+        {
+            get => GetValue(() => PrintRelays);
+            set => SetValue(() => PrintRelays, value);
+        }
+        public EntriesSortType EntriesSort
+        {
+            get => GetValue(() => EntriesSort);
+            set => SetValue(() => EntriesSort, value);
+        }
+
+        /// <summary>
+        /// Same values as the sort of the printed club entries.
+        /// </summary>
+        public enum EntriesSortType
+        {
+            ByGender = 1,
+            ByName,
+            ByBirthYear
+        }
 
         private void SelectAllClubs(bool isChecked)
         {

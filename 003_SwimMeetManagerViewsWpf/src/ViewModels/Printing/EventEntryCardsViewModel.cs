@@ -18,7 +18,8 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Printing
 		public enum EntryCardSort
 		{
 			SortByEventHeatLane = 1,
-			SortByLaneEventHeat = 2
+			SortByLaneEventHeat = 2,
+			AthleteName = 3
 		}
 
 		public ObservableCollection<SessionsItemViewModel> Sessions { get; } = new ObservableCollection<SessionsItemViewModel>();

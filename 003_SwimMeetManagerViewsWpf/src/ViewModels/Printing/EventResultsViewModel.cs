@@ -173,6 +173,13 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Printing
 		}
 
 
+		public int SplitsDistance
+		{
+			get => GetValue(() => SplitsDistance);
+			set => SetValue(() => SplitsDistance, value);
+		}
+
+
 		/// <summary>
 		/// Set by the Settings setter to follow the chosen preset.
 		/// </summary>

@@ -1,4 +1,3 @@
-using SwimMeetManager.Views.Wpf.CommandSupport;
 using SwimMeetManager.Views.Wpf.Extensions;
 using SwimMeetManager.Views.Wpf.ViewModels.Export;
 using System.Windows;

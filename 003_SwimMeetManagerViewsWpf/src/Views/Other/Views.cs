@@ -1,8 +1,6 @@
-using SwimMeetManager.Views.Wpf.Controls.Interfaces;
 using SwimMeetManager.Views.Wpf.Extensions;
 using SwimMeetManager.Views.Wpf.ViewModels;
 using SwimMeetManager.Views.Wpf.ViewModels.Other;
-using SwimMeetManager.Views.Wpf.Views.Management;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;

@@ -1,0 +1,17 @@
+namespace SwimMeetManager.Views.Wpf.Services
+{
+    /// <summary>
+    /// Prints one report built from a printing view model: to a printer, as a PDF that is shown,
+    /// or as a PDF saved where the user chooses.
+    /// </summary>
+    public interface IPrinterService
+    {
+        string DefaultPdfName { get; }
+
+        void Print(string printer);
+
+        void Save();
+
+        void SaveAs();
+    }
+}
