@@ -1,0 +1,62 @@
+using System.Collections.ObjectModel;
+using SwimMeetManager.Views.Wpf.ViewModels.Base;
+
+namespace SwimMeetManager.Views.Wpf.ViewModels.Printing
+{
+    /// <summary>
+    /// Options of the printed schedule: one session or, with none selected, all of them, and the
+    /// pause between heats that the begin times are computed with.
+    /// </summary>
+    public class ScheduleViewModel : PrintViewModel
+    {
+        public ObservableCollection<SessionsItemViewModel> Sessions { get; } = new ObservableCollection<SessionsItemViewModel>();
+
+        public SessionsItemViewModel SelectedSession
+        {
+            get => GetValue(() => SelectedSession);
+            set => SetValue(() => SelectedSession, value);
+        }
+
+        public string Title
+        {
+            get => GetValue(() => Title);
+            set => SetValue(() => Title, value);
+        }
+
+        public int HeatsDelay
+        {
+            get => GetValue(() => HeatsDelay);
+            set => SetValue(() => HeatsDelay, value);
+        }
+
+        public bool PrintEventType
+        {
+            get => GetValue(() => PrintEventType);
+            set => SetValue(() => PrintEventType, value);
+        }
+
+        public bool PrintEventBegin
+        {
+            get => GetValue(() => PrintEventBegin);
+            set => SetValue(() => PrintEventBegin, value);
+        }
+
+        public bool PrintHeatsCount
+        {
+            get => GetValue(() => PrintHeatsCount);
+            set => SetValue(() => PrintHeatsCount, value);
+        }
+
+        public bool PrintSeedingType
+        {
+            get => GetValue(() => PrintSeedingType);
+            set => SetValue(() => PrintSeedingType, value);
+        }
+
+        public bool PrintReservesCount
+        {
+            get => GetValue(() => PrintReservesCount);
+            set => SetValue(() => PrintReservesCount, value);
+        }
+    }
+}
