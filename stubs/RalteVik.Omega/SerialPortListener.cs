@@ -190,6 +190,18 @@ public class SerialPortListener : IDisposable
         throw new FormatException($"'{value}' is no {typeof(T).Name}.");
     }
 
-    private static int ParseInt(string value) =>
-        string.IsNullOrWhiteSpace(value) ? 0 : int.Parse(value.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture);
+    private static int ParseInt(string value)
+    {
+        if (string.IsNullOrWhiteSpace(value))
+        {
+            return 0;
+        }
+
+        if (int.TryParse(value.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out int result))
+        {
+            return result;
+        }
+
+        throw new FormatException($"'{value}' is no whole number.");
+    }
 }
