@@ -1,0 +1,41 @@
+#pragma warning disable CS0618
+namespace DataModel.RalteVik
+{
+    using DataModel.RalteVik.Api;
+    using Microsoft.Kiota.Abstractions;
+    using Microsoft.Kiota.Abstractions.Extensions;
+    using Microsoft.Kiota.Serialization.Form;
+    using Microsoft.Kiota.Serialization.Json;
+    using Microsoft.Kiota.Serialization.Multipart;
+    using Microsoft.Kiota.Serialization.Text;
+    using System.CodeDom.Compiler;
+    using System.Collections.Generic;
+    /// <summary>
+    /// The main entry point of the SDK, exposes the configuration and the fluent API.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCode("Kiota", "1.0.0")]
+    public partial class RalteVikClient : BaseRequestBuilder
+    {
+        /// <summary>The api property</summary>
+        public global::DataModel.RalteVik.Api.ApiRequestBuilder Api
+        {
+            get => new global::DataModel.RalteVik.Api.ApiRequestBuilder(PathParameters, RequestAdapter);
+        }
+        /// <summary>
+        /// Instantiates a new <see cref="global::DataModel.RalteVik.RalteVikClient"/> and sets the default values.
+        /// </summary>
+        /// <param name="requestAdapter">The request adapter to use to execute the requests.</param>
+        public RalteVikClient(IRequestAdapter requestAdapter) : base(requestAdapter, "{+baseurl}", new Dictionary<string, object>())
+        {
+            ApiClientBuilder.RegisterDefaultSerializer<JsonSerializationWriterFactory>();
+            ApiClientBuilder.RegisterDefaultSerializer<TextSerializationWriterFactory>();
+            ApiClientBuilder.RegisterDefaultSerializer<FormSerializationWriterFactory>();
+            ApiClientBuilder.RegisterDefaultSerializer<MultipartSerializationWriterFactory>();
+            ApiClientBuilder.RegisterDefaultDeserializer<JsonParseNodeFactory>();
+            ApiClientBuilder.RegisterDefaultDeserializer<TextParseNodeFactory>();
+            ApiClientBuilder.RegisterDefaultDeserializer<FormParseNodeFactory>();
+            PathParameters.TryAdd("baseurl", RequestAdapter.BaseUrl);
+        }
+    }
+}
+#pragma warning restore CS0618
