@@ -3,6 +3,7 @@ global using MmdColors = System.Drawing.Color;
 global using MmdRectangle = System.Drawing.Rectangle;
 global using SwimMeetManager.Core;
 global using SwimMeetManager.Core.Extensions;
+global using RalteVik.Lenex;
 global using MmdImage = System.Drawing.Image;
 namespace DataModel
 {

@@ -1,3 +1,4 @@
+using RalteVik.Lenex;
 
 namespace DataModel;
 

@@ -8,6 +8,9 @@ using System.Xml.Linq;
 
 namespace DataModel.Lenex
 {
+    using RalteVik = global::RalteVik;
+    using StrokeType = global::RalteVik.Lenex.Model.StrokeType;
+
     public class LenexImporter
     {
         /// <summary>

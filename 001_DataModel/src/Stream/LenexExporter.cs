@@ -14,6 +14,8 @@ using Time = RalteVik.Lenex.Model.Time;
 
 namespace DataModel.Stream;
 
+using StrokeType = global::RalteVik.Lenex.Model.StrokeType;
+
 /// <summary>
 /// Builds the interchange model for the current meet from the data context; the three flags choose
 /// which sections are written.
