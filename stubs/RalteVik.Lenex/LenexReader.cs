@@ -159,7 +159,7 @@ public class LenexReader
     };
 
     /// <summary>
-    /// An entry without a status, or with one the model does not know, is a plain entry.
+    /// An entry without a status, or with one the model does not know, has none: a plain entry.
     /// </summary>
     private static Entry ReadEntry(XElement e) => new()
     {
@@ -167,7 +167,7 @@ public class LenexReader
         EntryTime = SwimTime.Parse(Text(e, "entrytime")),
         HeatId = Number(e, "heatid"),
         Lane = Number(e, "lane"),
-        Status = Token<EntryStatusType>(e, "status") ?? EntryStatusType.Entry,
+        Status = Token<EntryStatusType>(e, "status"),
         RelayPositions = Items(e, "RELAYPOSITIONS", "RELAYPOSITION", ReadRelayPosition),
     };
 

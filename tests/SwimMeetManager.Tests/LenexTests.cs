@@ -32,17 +32,26 @@ public class LenexTests : IDisposable
     public async Task ExportedScheduleEntriesAndResultsImportIntoAnEmptyCompetition()
     {
         var context = Start();
+        var settings = Resolve<Settings>();
         var club = new Club("PKB", "Plavecký klub Brno", null, null, null, null);
         context.Clubs.Add(club);
         var evt = AddEvent(context, "100", club, LimitType.NoLimit, 0, 65.10m, 70.20m);
+        var relayEvent = new Event("4x50 VZ", 2, [], Seeding.Normal, EventType.Heat, null, settings.Distances.TryFindByName("4x50"),
+            evt.Stroke, Gender.Male, LimitType.NoLimit, 0) { Session = evt.Session };
+        context.Events.Add(relayEvent);
+        var relay = new EntryRelay(new TimePeriod(120.50m), relayEvent, false, "PKB A", club, [.. context.Competitors]);
+        context.RelayEntries.Add(relay);
         await evt.Seed(Seeding.Normal, Resolve<ILocalizationManager>(), Resolve<IServiceLogger>());
+        await relayEvent.Seed(Seeding.Normal, Resolve<ILocalizationManager>(), Resolve<IServiceLogger>());
         var entries = evt.GetEntries().Cast<EntryIndividual>().OrderBy(e => e.EntryTime.Time).ToList();
         entries[0].FinalTime = new TimePeriod(63.47m);
         entries[1].DisqualificationRule = "SW 5.1";
         entries[1].DisqualificationReason = "Předčasný start";
         entries[1].FinalTime = new TimePeriod(69.00m);
-        var expectedEvent = (evt.EventNumber, evt.Distance.Name, evt.Stroke.ShortName, evt.Gender);
-        var expectedAthletes = entries.Select(e => (e.Competitor.FirstName, e.Competitor.LastName, e.Competitor.BirthYear, e.Competitor.Club.ShortName)).ToList();
+        relay.FinalTime = new TimePeriod(118.25m);
+        var expectedEvents = Events(context);
+        var expectedAthletes = Athletes(entries.Select(e => e.Competitor));
+        var expectedPlaces = entries.Select(e => (e.Heat.HeatNumber, e.LineNumber)).ToList();
 
         var schedule = this.Export("rozpis.lef", true, false, false);
         var entriesFile = this.Export("prihlasky.lef", true, true, false);
@@ -57,27 +66,29 @@ public class LenexTests : IDisposable
         var log = await importer.ImportEntriesAsync(entriesFile);
 
         Assert.DoesNotContain(log, l => l.Severity >= Severity.Warning);
-        var imported = Assert.Single(context.Events);
-        Assert.Equal(expectedEvent, (imported.EventNumber, imported.Distance.Name, imported.Stroke.ShortName, imported.Gender));
+        Assert.Equal(expectedEvents, Events(context));
         Assert.Equal(("PKB", "Plavecký klub Brno"), (Assert.Single(context.Clubs).ShortName, context.Clubs.Single().Name));
-        var importedEntries = imported.GetEntries().OrderBy(e => e.EntryTime.Time).Cast<EntryIndividual>().ToList();
-        Assert.Equal(expectedAthletes, importedEntries.Select(e => (e.Competitor.FirstName, e.Competitor.LastName, e.Competitor.BirthYear, e.Competitor.Club.ShortName)));
-        Assert.Equal(new[] { 65.10m, 70.20m }, importedEntries.Select(e => e.EntryTime.Time));
+        var imported = context.IndividualEntries.OrderBy(e => e.EntryTime.Time).ToList();
+        Assert.Equal(expectedAthletes, Athletes(imported.Select(e => e.Competitor)));
+        Assert.Equal(new[] { (65.10m, false), (70.20m, false) }, imported.Select(e => (e.EntryTime.Time, e.OutOfCompetition)));
+        var importedRelay = Assert.Single(context.RelayEntries);
+        Assert.Equal(("PKB A", 120.50m, false, 2), (importedRelay.Name, importedRelay.EntryTime.Time, importedRelay.OutOfCompetition, importedRelay.Competitors.Length));
 
         // A competition created from the results.
         context = Start();
         log = await ActivatorUtilities.CreateInstance<LenexImporter>(Provider).ImportResultsAsync(resultsFile);
 
         Assert.DoesNotContain(log, l => l.Severity >= Severity.Warning);
-        imported = Assert.Single(context.Events);
-        Assert.Equal(expectedEvent, (imported.EventNumber, imported.Distance.Name, imported.Stroke.ShortName, imported.Gender));
+        Assert.Equal(expectedEvents, Events(context));
         Assert.Equal("PKB", Assert.Single(context.Clubs).ShortName);
-        importedEntries = imported.GetEntries().OrderBy(e => e.EntryTime.Time).Cast<EntryIndividual>().ToList();
-        Assert.Equal(expectedAthletes, importedEntries.Select(e => (e.Competitor.FirstName, e.Competitor.LastName, e.Competitor.BirthYear, e.Competitor.Club.ShortName)));
-        Assert.Equal(new[] { (65.10m, 63.47m), (70.20m, 69.00m) }, importedEntries.Select(e => (e.EntryTime.Time, e.FinalTime.Time)));
-        Assert.Equal(new[] { false, true }, importedEntries.Select(e => e.IsDisqualified));
-        Assert.Equal("Předčasný start", importedEntries[1].DisqualificationReason);
-        Assert.Equal(entries.Select(e => (e.Heat.HeatNumber, e.LineNumber)), importedEntries.Select(e => (e.Heat.HeatNumber, e.LineNumber)));
+        imported = context.IndividualEntries.OrderBy(e => e.EntryTime.Time).ToList();
+        Assert.Equal(expectedAthletes, Athletes(imported.Select(e => e.Competitor)));
+        Assert.Equal(new[] { (65.10m, 63.47m, false), (70.20m, 69.00m, true) }, imported.Select(e => (e.EntryTime.Time, e.FinalTime.Time, e.IsDisqualified)));
+        Assert.Equal("Předčasný start", imported[1].DisqualificationReason);
+        Assert.Equal(expectedPlaces, imported.Select(e => (e.Heat.HeatNumber, e.LineNumber)));
+        importedRelay = Assert.Single(context.RelayEntries);
+        Assert.Equal(("PKB A", 118.25m), (importedRelay.Name, importedRelay.FinalTime.Time));
+        Assert.Equal(expectedAthletes, Athletes(importedRelay.Competitors));
     }
 
     [Fact]
@@ -106,6 +117,12 @@ public class LenexTests : IDisposable
 
         Assert.Contains(log, l => l.Severity == Severity.Error && l.Message == "Soubor neobsahuje žádný závod.");
     }
+
+    private static List<(int, string, string, Gender)> Events(DataContext context) =>
+        context.Events.OrderBy(e => e.EventNumber).Select(e => (e.EventNumber, e.Distance.Name, e.Stroke.ShortName, e.Gender)).ToList();
+
+    private static List<(string, string, int, string)> Athletes(IEnumerable<Competitor> competitors) =>
+        competitors.Select(c => (c.FirstName, c.LastName, c.BirthYear, c.Club.ShortName)).ToList();
 
     /// <summary>
     /// Written as the export menu writes it, with the demo licence of a licence manager that has

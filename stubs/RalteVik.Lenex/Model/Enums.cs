@@ -117,10 +117,11 @@ public enum ResultStatus
 }
 
 /// <summary>
-/// Status of an entry; Entry, the default, is an entry without a status attribute.
+/// Status of an entry; an entry without one has none. The importer enters an Entry out of
+/// competition, so Entry is Lenex's exhibition swim.
 /// </summary>
 public enum EntryStatusType
 {
-    Entry,
+    [Description("EXH")] Entry,
     [Description("WDR")] Withdrawn,
 }

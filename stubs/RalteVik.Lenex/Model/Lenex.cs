@@ -220,7 +220,7 @@ public class Entry
 
     public int? Lane { get; set; }
 
-    public EntryStatusType Status { get; set; }
+    public EntryStatusType? Status { get; set; }
 
     public List<RelayPosition> RelayPositions { get; set; } = [];
 }
