@@ -185,7 +185,9 @@ namespace DataModel.Stream.Import
                     null,
                     distance,
                     stroke,
-                    gender);
+                    gender,
+                    LimitType.NoLimit,
+                    0);
                 @event.Session = session;
                 context.Events.Add(@event);
                 // Imported events are results only, so they are marked finished at once.

@@ -2,6 +2,7 @@ using System.Text.RegularExpressions;
 
 namespace DataModel.Stream.Import;
 
+using System.Net.Http;
 using System.Threading;
 using DataModel.Localizations;
 
