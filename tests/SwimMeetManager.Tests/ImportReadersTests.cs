@@ -1,6 +1,7 @@
 using DataModel;
 using DataModel.Extensions;
 using DataModel.Localizations;
+using DataModel.Serialization;
 using DataModel.Services;
 using DataModel.Stream.Import;
 using Microsoft.Extensions.DependencyInjection;
@@ -160,5 +161,19 @@ public class ImportReadersTests
         Assert.Equal(new[] { novak.Competitor.Id }, relay.Competitors.Take(1).Select(c => c.Id));
         Assert.Equal(new[] { 50, 100 }, relay.SplitTimes.Select(s => s.Distance));
         Assert.Equal(4, context.Competitors.Count);
+    }
+
+    [Fact]
+    public void RefereesAreSavedAndReadBackAndAThreeColumnLineNamesTheClub()
+    {
+        var context = Start();
+        var serializer = Reader<RefereeSerializer>();
+        var path = WriteFile(context);
+        serializer.SaveToFile(path, [new Referee("Vrchní rozhodčí", "Jana Nováková", "I.", "PKB")]);
+        File.AppendAllText(path, "Startér;Petr Malý;SKP\r\n", context.DefaultEncoding);
+
+        var referees = serializer.LoadFromFile(path);
+
+        Assert.Equal(new[] { ("Vrchní rozhodčí", "Jana Nováková", "I.", "PKB"), ("Startér", "Petr Malý", "", "SKP") }, referees.Select(r => (r.Function, r.Name, r.Qualification, r.Club)));
     }
 }

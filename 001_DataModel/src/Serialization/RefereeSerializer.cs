@@ -34,18 +34,18 @@ public class RefereeSerializer(DataContext context)
 						string qualification = string.Empty;
 
 						// Three columns are function;name;club. Four or more are
-						// function;name;qualification;club.
+						// function;name;club;qualification, as SaveToFile writes them.
 						if (col.Length == 3)
 						{
 							club = col[2].Trim('\"');
 						}
 						else if (col.Length > 3)
 						{
-							qualification = col[2].Trim('\"');
-							club = col[3].Trim('\"');
+							club = col[2].Trim('\"');
+							qualification = col[3].Trim('\"');
 						}
 
-						Referee referee = new(function.Trim(), name.Trim(), club.Trim(), qualification.Trim());
+						Referee referee = new(function.Trim(), name.Trim(), qualification.Trim(), club.Trim());
 						referees.Add(referee);
 					}
 				}
@@ -61,8 +61,7 @@ public class RefereeSerializer(DataContext context)
 
 		foreach (Referee referee in referees)
 		{
-			// The written order is function;name;club;qualification, while the reader takes the
-			// third column as qualification and the fourth as club.
+			// The written order is function;name;club;qualification, as the header names it.
 			List<string> values = new(4) { referee.Function, referee.Name, referee.Club, referee.Qualification };
 			writer.WriteLine(values.Join(col => col, ';'));
 		}
