@@ -34,7 +34,7 @@ namespace DataModel.Excel
         {
             var excel = new ExcelFile();
 
-            progress.Report(new ExportProgress(ExportProgressType.Initialization, pointsClubSettings.Count));
+            progress.Report(new ExportProgress(ExportProgressType.MaximumPrimaryValue, pointsClubSettings.Count));
 
             var currentSheet = 1;
             foreach (PointsClubSettings pointsClubSetting in pointsClubSettings)
@@ -43,11 +43,11 @@ namespace DataModel.Excel
                 // sheets already built are discarded.
                 if (cancellationToken.IsCancellationRequested)
                 {
-                    progress.Report(new ExportProgress(ExportProgressType.CancelRequested));
+                    progress.Report(new ExportProgress(ExportProgressType.Finished, pointsClubSettings.Count));
                     return;
                 }
 
-                progress.Report(new ExportProgress(ExportProgressType.ExportingSheet, currentSheet, pointsClubSetting.Name));
+                progress.Report(new ExportProgress(ExportProgressType.StartTable, currentSheet, pointsClubSetting.Name));
 
                 var results = clubPointsManager.GetResults(pointsClubSetting);
 
@@ -99,11 +99,11 @@ namespace DataModel.Excel
                         row.AddCell(ageAverage);
                 }
 
-                progress.Report(new ExportProgress(ExportProgressType.ExportedSheet, currentSheet, pointsClubSetting.Name));
+                progress.Report(new ExportProgress(ExportProgressType.TableExportFinished, currentSheet, pointsClubSetting.Name));
                 currentSheet++;
             }
 
-            progress.Report(new ExportProgress(ExportProgressType.CancelRequested, pointsClubSettings.Count));
+            progress.Report(new ExportProgress(ExportProgressType.Finished, pointsClubSettings.Count));
             excel.SaveToFile(filePath);
         }
 

@@ -1,6 +1,5 @@
 using DataModel.Data;
 using DataModel.Localizations;
-using DataModel.Results;
 using SwimMeetManager.Core.Models.Export;
 using SwimMeetManager.Core.Services;
 using RalteVik.OpenXml;
@@ -44,7 +43,7 @@ public class ClubResultsExcelExport : IExcelExport
     {
         ExcelFile file = new ExcelFile();
 
-        progress.Report(new ExportProgress(ExportProgressType.Init, ClubResults.Count));
+        progress.Report(new ExportProgress(ExportProgressType.MaximumPrimaryValue, ClubResults.Count));
 
         // Stays null when each club gets its own sheet. The loop assigns it before first use, so
         // the null-forgiving use below holds.
@@ -67,7 +66,7 @@ public class ClubResultsExcelExport : IExcelExport
             }
 
             string clubName = results.Club.ShortName;
-            progress.Report(new ExportProgress(ExportProgressType.Progress, progressCompleted, clubName));
+            progress.Report(new ExportProgress(ExportProgressType.StartTable, progressCompleted, clubName));
 
             if (ExportConfiguration.SeparatePages)
             {
@@ -82,7 +81,7 @@ public class ClubResultsExcelExport : IExcelExport
                 rowIndex += resultsRowsCount + 1;
             }
 
-            progress.Report(new ExportProgress(ExportProgressType.ExportingFinished, progressCompleted, clubName));
+            progress.Report(new ExportProgress(ExportProgressType.TableExportFinished, progressCompleted, clubName));
             progressCompleted += 1;
         }
 

@@ -3,7 +3,7 @@ using SwimMeetManager.Core.Models.Export;
 using SwimMeetManager.Core.Services;
 using RalteVik.OpenXml;
 
-namespace DataModel.Excel;
+namespace DataModel.Excel.ClubStartListExcelExport;
 
 /// <summary>
 /// Writes one sheet per club with the club's events and each entry's time and heat/lane.
@@ -82,6 +82,7 @@ public class ClubStartListExcelExport : IExcelExport
 
         file.SaveToFile(filePath);
     }
+}
 
     public class ClubEventEntries
     {
@@ -106,4 +107,3 @@ public class ClubStartListExcelExport : IExcelExport
 
         public List<EntryIndividual> Entries { get; } = new();
     }
-}

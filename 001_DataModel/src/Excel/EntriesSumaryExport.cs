@@ -13,7 +13,7 @@ public class EntriesSumaryExport
     {
         PrintFee = printFee;
         // Only the first summary from the calculator is used; an empty result makes First throw.
-        Summary = calculator.Calculate().First();
+        Summary = calculator.Calculate(null).First();
     }
 
     public Data.EntriesSummary Summary { get; }
