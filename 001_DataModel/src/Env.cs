@@ -4,6 +4,8 @@ global using MmdRectangle = System.Drawing.Rectangle;
 global using SwimMeetManager.Core;
 global using SwimMeetManager.Core.Extensions;
 global using MmdImage = System.Drawing.Image;
+global using PdfCell = DataModel.Pdf.Base.PdfCell;
+global using PdfTable = DataModel.Pdf.Base.PdfTable;
 namespace DataModel
 {
     /// <summary>

@@ -263,7 +263,7 @@ namespace DataModel.Pdf
             table.AddCell(new PdfHeaderCell(Localization.EntriesHeatLane));
             table.AddCell(new PdfHeaderCell(string.Empty));
             PdfPRow row = table.Rows.Last();
-            row.MayNotBreak = true;
+            table.SplitLate = true;
             SetHeaderRowBorders(row);
         }
 

@@ -63,7 +63,7 @@ public class PdfEventEntries : PdfPrintBase
     /// The third argument of each optional column follows its print flag, so hidden columns can be
     /// switched off without changing the row layout.
     /// </summary>
-    private List<PdfColumn> GetTableColumns() =>
+    protected List<PdfColumn> GetTableColumns() =>
         [
         new PdfColumn(Localization.EventEntriesPosition, 0.5f),
         new PdfColumn(Localization.EventEntriesName, 3f),
@@ -75,13 +75,16 @@ public class PdfEventEntries : PdfPrintBase
         new PdfColumn(Localization.EventEntriesHeatLane, 0.5f, PrintHeat),
         ];
 
-    private void FillEventTable(Event evt, PdfTable table)
+    /// <summary>
+    /// With a category, only the entries that match it are listed, under the category's name.
+    /// </summary>
+    protected void FillEventTable(Event evt, PdfTable table, Category? category = null)
     {
-        string title = $"{evt}{Localization.EventEntriesTitle}";
+        string title = category is null ? $"{evt}{Localization.EventEntriesTitle}" : $"{evt} - {category.Name}{Localization.EventEntriesTitle}";
         table.SetTitle(title);
         table.SetHeader(false);
 
-        List<EntryBase> entries = Entries.Where(en => en.Event.Id == evt.Id && !en.Withdrawn)
+        List<EntryBase> entries = Entries.Where(en => en.Event.Id == evt.Id && !en.Withdrawn && (category is null || en.MatchCategory(category)))
             .ToList();
         entries.Sort(new EntryComparer(EntryComparer.SortType.ByEntryTime));
         // Starts at 0 so the first row always gets a position number unless its entry time is also

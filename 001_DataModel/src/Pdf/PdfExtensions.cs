@@ -13,6 +13,6 @@ public static class PdfExtensions
     {
         List<PdfPCell> cells = [.. row.GetCells()];
         cells.Add(new PdfPCell(new Paragraph(text)));
-        return new PdfPRow([.. cells], row);
+        return new PdfPRow([.. cells]);
     }
 }

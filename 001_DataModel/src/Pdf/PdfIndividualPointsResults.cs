@@ -68,7 +68,7 @@ public class PdfIndividualPointsResults : PdfPrintBase
                 table.AddRow(row);
                 // Keeps a swimmer's row with their event detail rows across page breaks; rows with
                 // no entries may break.
-                table.Rows.Last().MayNotBreak = PrintEntries && result.Entries.Count > 0;
+                table.SplitLate |= PrintEntries && result.Entries.Count > 0;
                 if (PrintEntries)
                 {
                     SetEventResults(result, table, setting);

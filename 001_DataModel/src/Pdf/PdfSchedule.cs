@@ -102,7 +102,7 @@ namespace DataModel.Pdf {
             table.AddCell(sessionBetween);
             // Each header row is marked so it cannot break across pages, which keeps the session
             // header together.
-            table.Rows.Last().mayNotBreak = true;
+            table.SplitLate = true;
 
             var startText = $"{Localization.ScheduleSessionStart}{session.SessionBegin}";
             var warmupText = $"{Localization.ScheduleWarmUp}{session.WarmUpBegin} - {session.WarmUpEnd}";
@@ -114,17 +114,17 @@ namespace DataModel.Pdf {
             var sessionWarmup = new PdfTextCell(warmupText).SetColspan(table.ColumnsCount - sessionStart.Colspan).SetHorizontalAlign(Element.ALIGN_RIGHT);
             table.AddCell(sessionStart);
             table.AddCell(sessionWarmup);
-            table.Rows.Last().mayNotBreak = true;
+            table.SplitLate = true;
 
             if (!string.IsNullOrEmpty(session.Note)) {
                 var note = new PdfTextCell(session.Note).SetColspan(table.ColumnsCount);
                 table.AddCell(note);
-                table.Rows.Last().mayNotBreak = true;
+                table.SplitLate = true;
                 rowsBreak++;
             }
 
             table.SetHeader(false);
-            table.Rows.Last().mayNotBreak = true;
+            table.SplitLate = true;
             
             // The header row count must match the rows added above so that the whole session
             // header repeats on each new page.

@@ -41,12 +41,9 @@ public class PdfSeeding(StartList startList, PageSetting pageSetting, EventPrint
                 // built from both.
                 var heatTitle = new HeatTitle(heat.Heat, evt.Heats.Count);
                 var heatTable = GetHeatTable(heat, heatTitle.ToString(), settings);
-                heatTable.Rows.ForEach(r =>
-                {
-                    // Keeps every row of a heat table from breaking across pages, so a heat is
-                    // never split between two pages.
-                    r.MayNotBreak = true;
-                });
+                // Keeps the row holding the heat table from breaking across pages, so a heat is
+                // never split between two pages.
+                eventTable.SplitLate = true;
                 eventTable.AddCell(heatTable);
             }
 
@@ -65,11 +62,11 @@ public class PdfSeeding(StartList startList, PageSetting pageSetting, EventPrint
             // stops the title from being left alone at the bottom of a page.
             if (eventTable.Rows.Count >= 2)
             {
-                eventTable.Rows[1].MayNotBreak = true;
+                eventTable.SplitLate = true;
                 // When records take row 1, the first heat moves to row 2 and gets the same
                 // protection.
                 if (recordsPrinted && eventTable.Rows.Count >= 3)
-                    eventTable.Rows[2].MayNotBreak = true;
+                    eventTable.SplitLate = true;
             }
 
             document.Add(eventTable);

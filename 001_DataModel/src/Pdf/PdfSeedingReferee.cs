@@ -82,7 +82,7 @@ public class PdfSeedingReferee : PdfSeeding
             eventTable.AddCell(string.Empty);
 
         if (eventTable.Rows.Count >= 2)
-            eventTable.Rows[1].MayNotBreak = true;
+            eventTable.SplitLate = true;
 
         document.Add(eventTable);
     }

@@ -21,6 +21,13 @@ namespace DataModel.Pdf.Base
         {
             FontFactory.RegisterDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Fonts));
             var fontFamily = "Arial";
+            if (!FontFactory.IsRegistered(fontFamily))
+            {
+                // Without the Windows fonts (as on Linux), Liberation Sans, metric-compatible with
+                // Arial, stands in.
+                FontFactory.RegisterDirectory("/usr/share/fonts/truetype/liberation");
+                fontFamily = "Liberation Sans";
+            }
             var encoding = "Cp1250";
 
             PageTitleFont = FontFactory.GetFont(fontFamily, encoding, 15f, Font.BOLD);

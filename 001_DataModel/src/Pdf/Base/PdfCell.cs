@@ -143,4 +143,24 @@ namespace DataModel.Pdf.Base
         {
         }
     }
+
+    /// <summary>
+    /// A text cell in the bold text font, for column headings and row labels.
+    /// </summary>
+    public class PdfHeaderCell : PdfTextCell
+    {
+        public PdfHeaderCell(object text) : base(text, BaseFonts.TextBoldFont)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A text cell in the small font, for detail lines such as splits and relay members.
+    /// </summary>
+    public class PdfSmallCell : PdfTextCell
+    {
+        public PdfSmallCell(object text) : base(text, BaseFonts.SmallFont)
+        {
+        }
+    }
 }

@@ -55,7 +55,8 @@ public class PdfTable : PdfPTable
     }
 
     /// <summary>
-    /// The title spans all columns, and its row is kept from breaking across pages.
+    /// The title spans all columns, and its row is kept from breaking across pages: with SplitLate
+    /// a row that does not fit moves whole to the next page.
     /// </summary>
     public void SetTitle(string title, Font font, int horizontalAlign)
     {
@@ -66,7 +67,7 @@ public class PdfTable : PdfPTable
             .SetPaddingBottom(5)
             .SetHorizontalAlign(horizontalAlign));
 
-        Rows.Last().mayNotBreak = true;
+        SplitLate = true;
     }
 
     /// <summary>
@@ -84,7 +85,7 @@ public class PdfTable : PdfPTable
         }
 
         PdfPRow row = Rows.Last();
-        row.mayNotBreak = true;
+        SplitLate = true;
         SetHeaderRowBorders(row);
         if (repeat)
         {
@@ -116,7 +117,7 @@ public class PdfTable : PdfPTable
 
         if (mayNotBreak)
         {
-            Rows.Last().MayNotBreak = true;
+            SplitLate = true;
         }
     }
 

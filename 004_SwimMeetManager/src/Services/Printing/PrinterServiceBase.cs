@@ -1,5 +1,8 @@
 using DataModel;
 using DataModel.Pdf;
+using SwimMeetManager.Core;
+using SwimMeetManager.Core.Services;
+using SwimMeetManager.Data;
 using SwimMeetManager.Printing;
 using SwimMeetManager.Views.Wpf.Services;
 
@@ -16,17 +19,22 @@ public abstract class PrinterServiceBase : IPrinterService
     /// </summary>
     public void Print(string printer)
     {
-        GetPrinter().PrintPdf(printer);
+        GetPrinter().ShowPreview(printer);
     }
 
     public void Save()
     {
-        GetPrinter().ShowPdf(DefaultPdfName);
+        GetPrinter().ShowPreview(DefaultPdfName, string.Empty);
     }
 
     public void SaveAs()
     {
-        GetPrinter().SavePdf(DefaultPdfName);
+        // The file goes where the user chooses, under the default name, and then opens.
+        var path = Repository.Resolve<IDialogService>().ShowSaveFile(DefaultPdfName, FileFilters.PdfFiles);
+        if (path != null)
+        {
+            GetPrinter().SaveAs(path, string.Empty);
+        }
     }
 
     /// <summary>
