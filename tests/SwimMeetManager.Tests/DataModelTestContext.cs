@@ -1,10 +1,14 @@
 using DataModel;
 using DataModel.Data;
 using DataModel.Localizations;
+using DataModel.RalteVik;
 using DataModel.Services;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Kiota.Abstractions.Authentication;
+using Microsoft.Kiota.Http.HttpClientLibrary;
 using SwimMeetManager.Core;
 using SwimMeetManager.Core.Data;
+using SwimMeetManager.Core.Services;
 using Xunit;
 
 // The data model reaches its context and settings through the static Repository, and its
@@ -32,6 +36,11 @@ public static class DataModelTestContext
         .AddSingleton<ResultsManager>()
         .AddSingleton<ClubPointsManager>()
         .AddSingleton<IndividualPointsManager>()
+        // The licence is never initialised here, so the program stays the demo version.
+        .AddSingleton(new RalteVikClient(new HttpClientRequestAdapter(new AnonymousAuthenticationProvider())))
+        .AddSingleton<LicenseManager>()
+        .AddSingleton<TempFileService>()
+        .AddSingleton<IDialogService, FailingDialogService>()
         .BuildServiceProvider();
 
     /// <summary>
@@ -75,6 +84,23 @@ public static class DataModelTestContext
         }
 
         return evt;
+    }
+
+    /// <summary>
+    /// Turns an error the code would show the user into a failed test.
+    /// </summary>
+    private class FailingDialogService : IDialogService
+    {
+        public void ShowInfo(FormattableString message) { }
+        public void ShowWarning(FormattableString message) { }
+        public void ShowError(FormattableString message) => throw new InvalidOperationException(message.ToString());
+        public void ShowError(Exception ex, string message = null) => throw new InvalidOperationException(message, ex);
+        public bool? ShowQuestion(FormattableString message) => throw new NotSupportedException(message.ToString());
+        public string ShowOpenFile(params FileFilter[] filters) => throw new NotSupportedException();
+        public string[] ShowOpenFiles(params FileFilter[] filters) => throw new NotSupportedException();
+        public string ShowSaveFile(params FileFilter[] filters) => throw new NotSupportedException();
+        public string ShowSaveFile(string fileName, params FileFilter[] filters) => throw new NotSupportedException();
+        public string ShowOpenDirectory(string selectedPath = null) => throw new NotSupportedException();
     }
 
     private class NoLogger : IServiceLogger

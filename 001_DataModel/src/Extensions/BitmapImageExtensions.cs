@@ -8,13 +8,14 @@ namespace DataModel.Extensions;
 public static class BitmapImageExtensions
 {
     /// <summary>
-    /// Saves the image as BMP data.
+    /// Saves the image as PNG data, which keeps its resolution and transparency (Mono writes BMP
+    /// data without a resolution).
     /// </summary>
     public static byte[] GetBytes(this Image image)
     {
         using (var stream = new MemoryStream())
         {
-            image.Save(stream, ImageFormat.Bmp);
+            image.Save(stream, ImageFormat.Png);
             return stream.ToArray();
         }
     }
