@@ -5,6 +5,8 @@ global using SwimMeetManager.Core;
 global using SwimMeetManager.Core.Extensions;
 global using RalteVik.Lenex;
 global using MmdImage = System.Drawing.Image;
+global using PdfCell = DataModel.Pdf.Base.PdfCell;
+global using PdfTable = DataModel.Pdf.Base.PdfTable;
 namespace DataModel
 {
     /// <summary>
