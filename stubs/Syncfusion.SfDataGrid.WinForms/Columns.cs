@@ -173,7 +173,8 @@ public class GridImageColumn : GridColumn
 {
     private protected override DataGridViewColumn CreateColumn()
     {
-        var column = new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom };
+        // The record's property may hold the image's bytes, as the view models give them.
+        var column = new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom, ValueType = typeof(byte[]) };
         column.DefaultCellStyle.NullValue = null;
         return column;
     }

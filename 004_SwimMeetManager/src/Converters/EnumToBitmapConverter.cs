@@ -10,13 +10,13 @@ public static class EnumToBitmapConverter
     /// <summary>
     /// Any gender other than men or women falls back to the unisex icon.
     /// </summary>
-    public static Bitmap GetGenderImage( Gender gender )
+    public static Bitmap GetGenderImage( this Gender gender )
     {
         switch (gender)
         {
-            case Gender.Men:
+            case Gender.Male:
                 return Properties.Resources.GenderMale;
-            case Gender.Women:
+            case Gender.Female:
                 return Properties.Resources.GenderFemale;
             default:
                 return Properties.Resources.GenderUnisex;
@@ -24,13 +24,13 @@ public static class EnumToBitmapConverter
     }
 
     /// <summary>
-    /// Any status other than deleted or seeded shows the finished icon.
+    /// Any status other than created or seeded shows the finished icon.
     /// </summary>
-    public static Bitmap GetEventStatusImage( EventStatus status )
+    public static Bitmap GetEventStatusImage( this EventStatus status )
     {
         switch (status)
         {
-            case EventStatus.Deleted:
+            case EventStatus.Created:
                 return Properties.Resources.Delete;
             case EventStatus.Seeded:
                 return Properties.Resources.Seeded;

@@ -132,7 +132,7 @@ namespace SwimMeetManager.Controls.SyncfusionEx
             // while the menu is closed.
             if (shortcut != null)
             {
-                menuItem.ShortcutKeys = (Shortcut)shortcut;
+                menuItem.ShortcutKeys = (Keys)shortcut;
                 // A shortcut that is already registered has its earlier action replaced, because
                 // ShortcutActions is written by key.
                 dataGrid.AddShortcutAction((Shortcut)shortcut, onClickAction);

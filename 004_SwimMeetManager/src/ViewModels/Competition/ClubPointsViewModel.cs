@@ -26,8 +26,8 @@ public class ClubPointsViewModel
     public string Events => Settings.AllEvents ? "Všechny" : "Vybrané";
     public string PointsTypeText => Settings.PointsType switch
     {
-        DataModel.PointsType.FINA => "FINA",
-        DataModel.PointsType.Ranking => "Umístění",
+        DataModel.PointsType.Fina => "FINA",
+        DataModel.PointsType.Position => "Umístění",
         _ => "",
     };
     /// <summary>

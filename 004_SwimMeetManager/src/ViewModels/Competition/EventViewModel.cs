@@ -1,7 +1,5 @@
 using DataModel;
 using DataModel.Extensions;
-using DataModel.Helpers;
-using DataModel.Models;
 using SwimMeetManager.Converters;
 using SwimMeetManager.Properties;
 

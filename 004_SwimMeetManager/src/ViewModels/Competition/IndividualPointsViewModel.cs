@@ -28,15 +28,15 @@ public class IndividualPointsViewModel
     {
         get
         {
-            // Only the EventsNumber mode uses Settings.EventsNumber; Best and unknown modes show
-            // an empty text.
+            // Only the SpecificEventCount mode uses Settings.EventsNumber; Default and unknown modes
+            // show an empty text.
             return Settings.IndividualPointsType switch
             {
-                IndividualPoints.Best => "",
-                IndividualPoints.Total => "Součet všech výkonů",
-                IndividualPoints.EventsNumber => $"Součet nejlepších {Settings.EventsNumber}",
-                IndividualPoints.Ranking => "Výpis podle bodů",
-                IndividualPoints.AllEvents => "Součet všech časů",
+                IndividualPoints.Default => "",
+                IndividualPoints.AllCompetitorEvents => "Součet všech výkonů",
+                IndividualPoints.SpecificEventCount => $"Součet nejlepších {Settings.EventsNumber}",
+                IndividualPoints.AllFinishedEntries => "Výpis podle bodů",
+                IndividualPoints.TimesSummary => "Součet všech časů",
                 _ => "",
             };
         }

@@ -2,7 +2,6 @@ using DataModel;
 
 using SwimMeetManager.Converters;
 using SwimMeetManager.Core;
-using SwimMeetManager.Services;
 
 namespace SwimMeetManager.ViewModels.Entries;
 

@@ -1,7 +1,5 @@
 using DataModel;
-using DataModel.Converters;
 using SwimMeetManager.Converters;
-using SwimMeetManager.Helpers;
 
 namespace SwimMeetManager.ViewModels.Entries;
 
