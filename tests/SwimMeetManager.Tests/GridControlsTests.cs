@@ -1,0 +1,127 @@
+using DataModel;
+using SwimMeetManager.Controls;
+using SwimMeetManager.Controls.DataGrids;
+using SwimMeetManager.Controls.SyncfusionEx;
+using SwimMeetManager.ViewModels.Entries;
+using SwimMeetManager.ViewModels.Results;
+using Xunit;
+using static SwimMeetManager.Tests.DataModelTestContext;
+
+namespace SwimMeetManager.Tests;
+
+/// <summary>
+/// The grids the tabs are built on, on a form under Xvfb: a view-model grid filtered, sorted and
+/// acted on through its record menu and shortcuts, and times typed into the editing grid.
+/// </summary>
+public class GridControlsTests
+{
+    private const int WM_KEYDOWN = 0x100, WM_CHAR = 0x102;
+
+    [Fact]
+    public void EntriesGridShowsTheSelectedCompetitorsEntriesSortedByEntryTime()
+    {
+        var context = Start();
+        var club = new Club("PKB", "Plavecký klub Brno", null, null, null, null);
+        context.Clubs.Add(club);
+        var first = AddEvent(context, "100", club, LimitType.NoLimit, 0, 70m, 65m);
+        var second = AddEvent(context, "50", club, LimitType.NoLimit, 0, 32m);
+        var swimmer = context.IndividualEntries[0].Competitor;
+        context.IndividualEntries.Add(new EntryIndividual(new TimePeriod(31m), second, false, swimmer));
+        var grid = new DataGridSf<IndividualEntryViewModel>()
+            .AddImageColumn("", nameof(IndividualEntryViewModel.EntryStatusImage))
+            .AddTextColumn("Disciplína", nameof(IndividualEntryViewModel.EventName))
+            .AddTextColumn("Čas", nameof(IndividualEntryViewModel.EntryTime))
+            .AddTextColumn("Závodník", nameof(IndividualEntryViewModel.CompetitorId), visible: false);
+        using var form = Show(grid);
+        grid.DataSource = context.IndividualEntries.Select(e => new IndividualEntryViewModel(e)).ToList();
+
+        grid.UpdateFilter(nameof(IndividualEntryViewModel.CompetitorId), swimmer.Id)
+            .UpdateSorting(nameof(IndividualEntryViewModel.EntryTime));
+
+        var rows = ((DataGridView)grid.Controls[0]).Rows.Cast<DataGridViewRow>().ToList();
+        Assert.Equal(new[] { "00:31,00", "01:10,00" }, rows.Select(r => r.Cells[2].Value));
+        Assert.Equal(new[] { second.Name, first.Name }, rows.Select(r => r.Cells[1].Value));
+        Assert.IsAssignableFrom<Image>(rows[0].Cells[0].FormattedValue);
+    }
+
+    [Fact]
+    public void RecordMenuAndShortcutActOnTheSelectedRecord()
+    {
+        var splits = new[] { new SplitViewModel(new Split(50, 30m)), new SplitViewModel(new Split(100, 0m)) };
+        var removed = new List<SplitViewModel>();
+        var grid = new DataGridSf<SplitViewModel>()
+            .AddTextColumn("Úsek", nameof(SplitViewModel.Distance))
+            .AddMenuItem("Odebrat", shortcut: Shortcut.Del, onClickAction: removed.Add,
+                enabledFunc: s => s.Split.Time.Time > 0, visibleFunc: s => s.Split.Distance < 100);
+        var item = (ToolStripMenuItemEx<SplitViewModel>)grid.RecordContextMenu.Items[0];
+        using var form = Show(grid);
+        grid.DataSource = splits;
+        var view = (DataGridView)grid.Controls[0];
+        view.Focus();
+
+        grid.SelectedItem = splits[1];
+        grid.RecordContextMenu.Show(grid, Point.Empty);
+        Assert.False(item.Enabled);
+        Assert.False(item.Available);
+        grid.RecordContextMenu.Close();
+
+        grid.SelectedItem = splits[0];
+        grid.RecordContextMenu.Show(grid, Point.Empty);
+        Assert.True(item.Enabled);
+        Assert.True(item.Available);
+        grid.RecordContextMenu.Close();
+        Assert.Equal(Keys.Delete, item.ShortcutKeys);
+
+        var key = Message.Create(view.Handle, WM_KEYDOWN, (IntPtr)Keys.Delete, IntPtr.Zero);
+        view.PreProcessControlMessage(ref key);
+        item.PerformClick();
+        Assert.Equal(new[] { splits[0], splits[0] }, removed);
+    }
+
+    [Fact]
+    public void TimeTypedIntoTheEditingGridIsParsedAndDownMovesToTheNextRow()
+    {
+        var splits = new[] { new SplitViewModel(new Split(50, 0m)), new SplitViewModel(new Split(100, 0m)) };
+        var grid = new DataGridEditing<SplitViewModel>();
+        grid.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = nameof(SplitViewModel.Distance), ReadOnly = true });
+        grid.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = nameof(SplitViewModel.Time), CellTemplate = new TimeEditingCell() });
+        var nextRows = 0;
+        grid.MoveNextRow += (s, e) => nextRows++;
+        using var form = Show(grid);
+        grid.DataSource = splits;
+
+        grid.CurrentCell = grid.Rows[0].Cells[1];
+        var editor = Assert.IsType<TimeEditingControl>(grid.EditingControl);
+        foreach (var digit in "010547")
+        {
+            var typed = Message.Create(editor.Handle, WM_CHAR, (IntPtr)digit, IntPtr.Zero);
+            editor.WindowTarget.OnMessage(ref typed);
+        }
+        Assert.Equal(65.47m, editor.Time.Time);
+
+        PressDown(grid);
+        Assert.Equal(65.47m, splits[0].Split.Time.Time);
+        Assert.Equal(1, grid.CurrentCell.RowIndex);
+        Assert.Equal(0, nextRows);
+
+        // Down on the last row stays there and asks for the next heat.
+        PressDown(grid);
+        Assert.Equal(1, grid.CurrentCell.RowIndex);
+        Assert.Equal(1, nextRows);
+    }
+
+    private static void PressDown(DataGridView grid)
+    {
+        var key = Message.Create(grid.EditingControl.Handle, WM_KEYDOWN, (IntPtr)Keys.Down, IntPtr.Zero);
+        grid.EditingControl.PreProcessControlMessage(ref key);
+    }
+
+    private static Form Show(Control control)
+    {
+        var form = new Form();
+        control.Dock = DockStyle.Fill;
+        form.Controls.Add(control);
+        form.Show();
+        return form;
+    }
+}
