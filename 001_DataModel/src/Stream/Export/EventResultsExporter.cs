@@ -1,6 +1,5 @@
 using System.Text;
 using DataModel.Extensions;
-using SwimMeetManager.Shared.Models;
 
 namespace DataModel.Stream.Export;
 
@@ -10,8 +9,8 @@ public class EventResultsExporter
     {
         char separator = ';';
         // FileMode.Create replaces any existing file at the target path.
-        await using var fileStream = new FileStream(targetFile, FileMode.Create, FileAccess.Write);
-        await using var streamWriter = new StreamWriter(fileStream, Encoding.UTF8);
+        using var fileStream = new FileStream(targetFile, FileMode.Create, FileAccess.Write);
+        using var streamWriter = new StreamWriter(fileStream, Encoding.UTF8);
 
         var csvRow = new CsvRow();
 

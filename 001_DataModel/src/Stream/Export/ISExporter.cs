@@ -59,16 +59,16 @@ namespace DataModel.Stream.Export
                 var result = await this.exportResultsClient.GetLastUpdate(competitionId, token);
                 if (result.HasValue)
                 {
-                    this.dialogService.ShowInfo(FormattableString.Invariant($"Datum nahrání výsledků k závodu: {result.Value:dd.MM.yyyy HH:mm:ss}"));
+                    this.dialogService.ShowInfo($"Datum nahrání výsledků k závodu: {result.Value:dd.MM.yyyy HH:mm:ss}");
                 }
                 else
                 {
-                    this.dialogService.ShowInfo(FormattableString.Invariant($"K závodu zatím nebyly nahrány výsledky."));
+                    this.dialogService.ShowInfo($"K závodu zatím nebyly nahrány výsledky.");
                 }
             }
             catch (ExportResultsException ex)
             {
-                this.dialogService.ShowError(FormattableString.Invariant($"{ex.Message}"));
+                this.dialogService.ShowError($"{ex.Message}");
             }
             catch (Exception ex)
             {
@@ -93,7 +93,7 @@ namespace DataModel.Stream.Export
             }
             catch (ExportResultsException ex)
             {
-                this.dialogService.ShowError(FormattableString.Invariant($"{ex.Message}"));
+                this.dialogService.ShowError($"{ex.Message}");
             }
             catch (Exception ex)
             {

@@ -4,7 +4,7 @@ namespace DataModel.Stream.Export
     using System.Linq;
     using System.Text.RegularExpressions;
     using DataModel.Extensions;
-    using StreamBase = global::DataModel.Stream.Base.StreamBase;
+    using StreamBase = global::DataModel.Stream.StreamBase;
 
     public class OldPeldetroWebExporter : StreamBase
     {

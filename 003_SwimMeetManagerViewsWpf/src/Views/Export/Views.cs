@@ -79,6 +79,26 @@ namespace SwimMeetManager.Views.Wpf.Views.Export
         }
     }
 
+    public partial class ExportEventStartListView : Window
+    {
+        public ExportEventStartListViewModel ViewModel => this.GetViewModel<ExportEventStartListViewModel>();
+
+        public ExportEventStartListView()
+        {
+            InitializeComponent();
+        }
+    }
+
+    public partial class ExportClubPointsView : Window
+    {
+        public ExportClubPointsViewModel ViewModel => this.GetViewModel<ExportClubPointsViewModel>();
+
+        public ExportClubPointsView()
+        {
+            InitializeComponent();
+        }
+    }
+
     /// <summary>
     /// Interaction logic for ExportProgressView.xaml
     /// </summary>

@@ -5,7 +5,7 @@ using SwimMeetManager.Core;
 using SwimMeetManager.Core.Extensions;
 using SwimMeetManager.Core.Services;
 using SwimMeetManager.Data;
-using SwimMeetManager.Extensions;
+using static SwimMeetManager.Extensions;
 using SwimMeetManager.Forms;
 using SwimMeetManager.Views.Wpf.Services.Export;
 using SwimMeetManager.Views.Wpf.ViewModels.Export;

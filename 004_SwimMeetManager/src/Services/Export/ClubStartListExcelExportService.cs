@@ -1,6 +1,6 @@
 using DataModel;
 using DataModel.Excel.ClubStartListExcelExport;
-using SwimMeetManager.Core.Repository;
+using SwimMeetManager.Core;
 using SwimMeetManager.Core.Services;
 using SwimMeetManager.Data;
 using SwimMeetManager.Views.Wpf.Services.Export;

@@ -1,7 +1,7 @@
 using DataModel;
 using DataModel.Stream.Export;
 using SwimMeetManager.Core.Extensions;
-using SwimMeetManager.Core.Repository;
+using SwimMeetManager.Core;
 using SwimMeetManager.Core.Services;
 using SwimMeetManager.Mappers.Export;
 using SwimMeetManager.Views.Wpf.ViewModels.Export;

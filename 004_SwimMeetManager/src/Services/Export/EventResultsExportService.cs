@@ -61,7 +61,7 @@ namespace SwimMeetManager.Services.Export
                     // The export starts before the modal dialog opens; its errors are reported
                     // through the callback, because the surrounding catch sees only errors thrown
                     // synchronously.
-                    TaskExtensions.SafeFireAndForget(view.ViewModel.StartExportAsync(), true, ex =>
+                    Core.Extensions.TaskExtensions.SafeFireAndForget(view.ViewModel.StartExportAsync(), true, ex =>
                     {
                         dialogService.ShowError(ex);
                     });
@@ -83,7 +83,7 @@ namespace SwimMeetManager.Services.Export
                 var group = item.ResultsGrouping;
                 // Default means no override, so the event's own grouping is kept.
                 if (resultsGroup != ResultsGrouping.Default)
-                    group = resultsGroup;
+                    group = (ResultsGroup)resultsGroup;
 
                 var results = resultsManager.GetResults(item, group);
                 list.Add(results);

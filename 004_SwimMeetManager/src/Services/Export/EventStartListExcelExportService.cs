@@ -2,7 +2,7 @@ using DataModel;
 using DataModel.Comparers;
 using DataModel.Excel.EventStartListExcelExport;
 using DataModel.Extensions;
-using SwimMeetManager.Core.Repository;
+using SwimMeetManager.Core;
 using SwimMeetManager.Core.Services;
 using SwimMeetManager.Data;
 using SwimMeetManager.Views.Wpf.Services.Export;

@@ -1,7 +1,7 @@
 using DataModel;
 using DataModel.Extensions;
 using SwimMeetManager.Core.Data;
-using SwimMeetManager.Core.Repository;
+using SwimMeetManager.Core;
 using SwimMeetManager.Core.Services;
 using SwimMeetManager.Data;
 using SwimMeetManager.Views.Wpf.Services.Export;

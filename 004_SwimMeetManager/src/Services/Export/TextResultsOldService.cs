@@ -1,9 +1,8 @@
 using DataModel;
 using DataModel.Services;
 using DataModel.Stream.Export;
-using SwimMeetManager.Core.Repository;
+using SwimMeetManager.Core;
 using SwimMeetManager.Mappers;
-using SwimMeetManager.Models;
 using System;
 using System.Collections.Generic;
 using System.Text;
