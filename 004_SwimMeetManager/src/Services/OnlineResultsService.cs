@@ -5,6 +5,10 @@ using SwimMeetManager.Core.Data;
 using SwimMeetManager.Views.Wpf.Models;
 using SwimMeetManager.Views.Wpf.Services;
 using RalteVik.Omega;
+using System.IO;
+using KindOfTime = RalteVik.Omega.KindOfTime;
+using MessageType = RalteVik.Omega.MessageType;
+using TimeType = RalteVik.Omega.TimeType;
 
 namespace SwimMeetManager.Services;
 
@@ -233,7 +237,7 @@ public class OnlineResultsService : IOnlineResultsService
             information.Message2.Lane.ToString(),
             information.Message1.Rank.ToString(),
             string.Join('|', information.Message1.UsedLanes.Where(l => l.IsActive).Select(l => l.LaneNumber)),
-            information.Message2.CurrentLap,
+            information.Message2.CurrentLap.ToString(),
             information.Message2.Time];
 
         return string.Join(';', items);
