@@ -1,3 +1,4 @@
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Text;
 using DataModel;
@@ -14,6 +15,7 @@ using SwimMeetManager.Forms;
 using SwimMeetManager.Mappers.Export;
 using SwimMeetManager.Mappers.Other;
 using SwimMeetManager.Views.Wpf.Enums;
+using SwimMeetManager.Views.Wpf.ViewModels.Base;
 using SwimMeetManager.Views.Wpf.ViewModels.Export;
 using SwimMeetManager.Views.Wpf.Views.Export;
 using ClubPointsItemViewModel = SwimMeetManager.Views.Wpf.ViewModels.Printing.ClubPointsViewModel.ClubPointsItemViewModel;
@@ -217,7 +219,7 @@ public class ExportEvents(DataContext context, Settings settings, IDialogService
         => ExportToFile(message, new LenexExporter(schedule, entries, results, settings, context, licenseManager).Export,
             FileFilters.LenexCompresedFiles, FileFilters.LenexDataFiles);
 
-    private void InitClubs(System.Collections.ObjectModel.Collection<Views.Wpf.ViewModels.Base.ClubItemViewModel> clubs, System.Collections.ObjectModel.Collection<string> regions)
+    private static void InitClubs(Collection<ClubItemViewModel> clubs, Collection<string> regions)
     {
         var mapper = new BaseMapper();
         mapper.InitClubs(clubs);
