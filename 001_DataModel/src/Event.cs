@@ -57,6 +57,13 @@ public partial class Event : IdentityBase, IOrderedObject
 
     public int CursortStartPosition { get; set; }
 
+    public bool JackpotEnabled { get; set; }
+
+    /// <summary>
+    /// The jackpot gap in seconds; 0 while the jackpot is off.
+    /// </summary>
+    public decimal JackpotGap { get; set; }
+
     public EventPrintSettings PrintSettings { get; set; }
 
     /// <summary>

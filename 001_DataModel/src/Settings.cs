@@ -8,10 +8,11 @@ using DataModel.Services;
 namespace DataModel;
 
 /// <summary>
-/// The program's settings: the application settings, distances, strokes, clubs and records stored
-/// as JSON through ConfigurationService, the built-in distances and strokes in front of the
-/// stored ones, and the chosen FINA and masters points tables. The web addresses come from the
-/// program's configuration file (appSettings WebUrl, ReleaseNotesUrl, Web and ContactEmail).
+/// The program's settings: the application settings, distances, strokes, clubs, disqualifications
+/// and records stored as JSON through ConfigurationService, the built-in distances and strokes in
+/// front of the stored ones, and the chosen FINA and masters points tables. The web addresses come
+/// from the program's configuration file (appSettings WebUrl, ReleaseNotesUrl, Web and
+/// ContactEmail).
 /// </summary>
 public class Settings
 {
@@ -43,6 +44,11 @@ public class Settings
     public List<ClubCounter> Clubs { get; } = [];
 
     public List<Records> Records { get; } = [];
+
+    /// <summary>
+    /// The disqualification rules and reasons offered when an entry is disqualified.
+    /// </summary>
+    public List<Disqualification> Disqualifications { get; } = [];
 
     /// <summary>
     /// Never null; an empty table when none is found.
@@ -117,6 +123,10 @@ public class Settings
         }));
         this.configurationService.SaveClubs(clubs);
 
+        var disqualifications = new DisqualificationList();
+        disqualifications.AddRange(this.Disqualifications.Select(d => new DisqualificationItem { Id = d.Id, Rule = d.Rule, Reason = d.Reason }));
+        this.configurationService.SaveDisqualifications(disqualifications);
+
         var records = new RecordsList();
         records.AddRange(this.Records.Select(r => new RecordsTableItem
         {
@@ -184,6 +194,9 @@ public class Settings
             Country = c.Country,
             Region = c.Region
         }));
+
+        this.Disqualifications.Clear();
+        this.Disqualifications.AddRange(this.configurationService.GetDisqualifications().Select(d => new Disqualification(d.Rule, d.Reason) { Id = d.Id }));
 
         this.Records.Clear();
         this.Records.AddRange(this.configurationService.GetRecords().Select(r => new Records

@@ -128,7 +128,7 @@ namespace SwimMeetManager
 
             await this.logger.LogInfoAsync("Application started");
             if (this.settings.App.ShowWebNews == true)
-                await this.customDialogs.ShowWebNewsView(forceLoad: true);
+                await this.customDialogs.ShowWebNewsView(fromLastDate: true);
 
             // Silent at startup: a "no update" message is shown only when the check comes from the
             // menu.
@@ -259,7 +259,7 @@ namespace SwimMeetManager
             this.mastersPointsCalcMenuItem.Click += (s, e) => this.customDialogs.ShowMastersPointsCalculatorView();
             this.menuItemResultClassSettings.Click += (s, e) => this.customDialogs.ShowResultsClassForm();
 
-            this.disqualificationsMenuItem.Click += (s, e) => this.customDialogs.ShowDisqualificationsForm(showAlways: true);
+            this.disqualificationsMenuItem.Click += (s, e) => this.customDialogs.ShowDisqualificationsForm(canEdit: true);
             this.menuItemClubsList.Click += (s, e) => this.customDialogs.ShowClubsCounterForm();
             this.menuItemStrokes.Click += (s, e) => this.customDialogs.ShowStrokesForm();
             this.menuItemDistances.Click += (s, e) => this.customDialogs.ShowDistancesForm();
@@ -268,7 +268,7 @@ namespace SwimMeetManager
             this.menuItemOmegaOnline.Click += (s, e) => this.customDialogs.ShowOnlineResultsForm(s);
 
             this.menuItemNews.Click += async (s, e) => await this.customDialogs.ShowNewsForm();
-            this.menuItemWebNews.Click += async (s, e) => await this.customDialogs.ShowWebNewsView(forceLoad: false);
+            this.menuItemWebNews.Click += async (s, e) => await this.customDialogs.ShowWebNewsView(fromLastDate: false);
             this.menuItemAbout.Click += (s, e) => this.customDialogs.ShowAboutForm();
             this.menuItemManual.Click += (s, e) => this.customDialogs.ShowUserManual();
             this.menuItemCheckUpdate.Click += async (s, e) => await this.CheckUpdate(true);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 namespace DataModel.Configuration
@@ -66,5 +67,17 @@ namespace DataModel.Configuration
 
         [DataMember(Order = 17, IsRequired = true)]
         public bool LightTheme { get; set; }
+
+        [DataMember(Order = 18, IsRequired = false)]
+        public bool Transparent { get; set; }
+
+        [DataMember(Order = 19, IsRequired = false)]
+        public bool SortByRank { get; set; }
+
+        /// <summary>
+        /// Values for the variables of the results templates, by variable name.
+        /// </summary>
+        [DataMember(Order = 20, IsRequired = false)]
+        public Dictionary<string, string> TemplateVariables { get; set; } = new Dictionary<string, string>();
     }
 }

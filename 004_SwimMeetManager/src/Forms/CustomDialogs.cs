@@ -156,7 +156,7 @@ public class CustomDialogs
         model.FileNamePattern = settings.App.OmegaFileNamePattern;
         // Any load type other than OmegaBackup is shown as OmegaCore, so saving can change another
         // load type to OmegaCore.
-        model.OmegaType = context.Competition.ResultLoadType == ResultLoadType.OmegaBackup ? Views.Wpf.Enums.OmegaType.OmegaBackup : Views.Wpf.Enums.OmegaType.OmegaCore;
+        model.OmegaType = context.Competition.ResultLoadType == ResultLoadType.Quantum ? Views.Wpf.Enums.OmegaType.OmegaBackup : Views.Wpf.Enums.OmegaType.OmegaCore;
         view.ShowDialogCentered();
 
         if (model.Save)
@@ -167,7 +167,7 @@ public class CustomDialogs
             settings.Save();
             // The load type is stored on the competition, not in settings, so settings.Save() does
             // not persist it.
-            context.Competition.ResultLoadType = model.OmegaType == Views.Wpf.Enums.OmegaType.OmegaCore ? ResultLoadType.OmegaCore : ResultLoadType.OmegaBackup;
+            context.Competition.ResultLoadType = model.OmegaType == Views.Wpf.Enums.OmegaType.OmegaCore ? ResultLoadType.InfoTab : ResultLoadType.Quantum;
         }
     }
 

@@ -310,7 +310,7 @@ public class EditDialogs
         if (competitor is null)
             return false;
         
-        var question = $"Opravdu chcete smazat závodníka {competitor.FullName} ({competitor.Club})?";
+        FormattableString question = $"Opravdu chcete smazat závodníka {competitor.FullName} ({competitor.Club})?";
         // A competitor without a club is never removed, even after the user confirms. The
         // competitor is also taken out of every relay that lists them.
         if (competitor is not null && (dialogService.ShowQuestion(question).GetValueOrDefault() && competitor.Club is not null))
@@ -342,7 +342,7 @@ public class EditDialogs
         
         if (entry is EntryIndividual ei)
         {
-            var question = $"Opravdu chcete smazat přihlášku závodníka {ei.Competitor.FullName} na {ei.Event.Name}?";
+            FormattableString question = $"Opravdu chcete smazat přihlášku závodníka {ei.Competitor.FullName} na {ei.Event.Name}?";
             if (dialogService.ShowQuestion(question).GetValueOrDefault())
             {
                 if (ei.ParentEntry is not null && ei.IsAccepted)

@@ -109,7 +109,7 @@ namespace SwimMeetManager.Mappers
             // Male event is followed by a Female one; any other gender, Mix included, is followed
             // by Male.
             var gender = lastEvent.Gender == Gender.Male ? Gender.Female : Gender.Male;
-            return new Event(string.Empty, eventNumber, [], Seeding.None, EventType.Open, null, lastEvent.Distance, lastEvent.Stroke, gender, LimitType.None, decimal.Zero, 0)
+            return new Event(string.Empty, eventNumber, [], Seeding.Default, EventType.Heat, null, lastEvent.Distance, lastEvent.Stroke, gender, LimitType.NoLimit, decimal.Zero, 0)
             {
                 PrintSettings = new EventPrintSettings(true),
                 Categories = Settings.App.SelectAllCategories ? context.Categories.ToArray() : [],
@@ -143,7 +143,7 @@ namespace SwimMeetManager.Mappers
             var distance = Settings.Distances.FirstOrDefault(CheckDistance) ?? Settings.Distances.First();
             var stroke = Settings.Strokes.FirstOrDefault(CheckStroke) ?? Settings.Strokes.First();
 
-            return new Event(string.Empty, 1, [], Seeding.None, EventType.Open, null, distance, stroke, Gender.Male, LimitType.None, decimal.Zero, 0)
+            return new Event(string.Empty, 1, [], Seeding.Default, EventType.Heat, null, distance, stroke, Gender.Male, LimitType.NoLimit, decimal.Zero, 0)
             {
                 PrintSettings = new EventPrintSettings(true),
                 Categories = Settings.App.SelectAllCategories ? context.Categories.ToArray() : [],
@@ -159,7 +159,7 @@ namespace SwimMeetManager.Mappers
             context.Categories.ForEach(x => viewModel.Categories.Add(MapCategoryToViewModel(x)));
             context.Sessions.ForEach(x => viewModel.Sessions.Add(new SessionsItemViewModel(x.Id, x.SessionNumber, x.Name, x.Order, x.Date)));
             // Events numbered 0 or below are left out of the parent choices.
-            context.Events.GetEventsSorted().Where(x => x.EventNumber > 0).ForEach(x => viewModel.Events.Add(new EventParentItemViewModel(x.Id, x.EventNumber, x.Name, x.Gender, x.Session.Name, x.Distance.SectionCount)));
+            context.Events.GetEventsSorted().Where(x => x.EventNumber > 0).ForEach(x => viewModel.Events.Add(new EventParentItemViewModel(x.Id, x.EventNumber, x.Name, (Enums.Gender)x.Gender, x.Session.Name, x.Distance.SectionCount)));
             Settings.Distances.ForEach(x => viewModel.Distances.Add(new DistanceListItem(x.Id, x.Name, x.SectionCount)));
             Settings.Strokes.ForEach(x => viewModel.Strokes.Add(new ListItem<long>(x.Id, x.Name)));
             ResultsGroupingItemViewModel.GetList().ForEach(x => viewModel.ResultsGroupings.Add(x));
@@ -173,20 +173,20 @@ namespace SwimMeetManager.Mappers
             viewModel.Session = new SessionsItemViewModel(session.Id, session.SessionNumber, session.Name, session.Order, session.Date);
             viewModel.Distance = new DistanceListItem(model.Distance.Id, model.Distance.Name, model.Distance.SectionCount);
             viewModel.Stroke = new ListItem<long>(model.Stroke.Id, model.Stroke.Name);
-            viewModel.Gender = model.Gender;
-            viewModel.ResultsGrouping = ResultsGroupingItemViewModel.Create(model.ResultsGrouping);
-            viewModel.Seeding = model.Seeding;
-            // Blocks show as enabled for prelims seeding, or for any other seeding once final
+            viewModel.Gender = (Enums.Gender)model.Gender;
+            viewModel.ResultsGrouping = ResultsGroupingItemViewModel.Create((Enums.ResultsGrouping)model.ResultsGrouping);
+            viewModel.Seeding = (Enums.SeedingType)model.Seeding;
+            // Blocks show as enabled for block seeding, or for any other seeding once final
             // block heats have been stored.
-            viewModel.BlocksEnabled = model.Seeding == Seeding.Prelims || model.FinalBlockHeatsCount > 0;
+            viewModel.BlocksEnabled = model.Seeding == Seeding.Blocks || model.FinalBlockHeatsCount > 0;
             viewModel.EventName = model.Name;
             viewModel.EventNumber = model.EventNumber;
-            viewModel.EventType = model.EventType;
+            viewModel.EventType = (Enums.EventType)model.EventType;
             // Without a stored parent the first listed event is preselected; with an empty list a
             // placeholder with Id 0 keeps the combo box bound.
             viewModel.EventParent = model.EventParent == null 
                 ? viewModel.Events.FirstOrDefault() ?? new EventParentItemViewModel(0L, 0, string.Empty, Enums.Gender.Mix, string.Empty, 0)
-                : new EventParentItemViewModel(model.EventParent.Id, model.EventParent.EventNumber, model.EventParent.Name, model.EventParent.Gender, model.EventParent.Session.Name, model.EventParent.Distance.SectionCount);
+                : new EventParentItemViewModel(model.EventParent.Id, model.EventParent.EventNumber, model.EventParent.Name, (Enums.Gender)model.EventParent.Gender, model.EventParent.Session.Name, model.EventParent.Distance.SectionCount);
             viewModel.FinaHeatsCount = model.FinaHeatsCount;
             viewModel.FinalBlockHeatsCount = model.FinalBlockHeatsCount;
             // The name stays in automatic mode when it is empty or still looks like one the screen
@@ -196,12 +196,11 @@ namespace SwimMeetManager.Mappers
 
         private void MapToLimitsTab(Event model, LimitsTabViewModel viewModel)
         {
-            // The event-level list offers four limit types; the upper competitor limit is only
-            // offered for category limits.
-            viewModel.EventLimits.Add(GetEventLimitItem(LimitType.None));
-            viewModel.EventLimits.Add(GetEventLimitItem(LimitType.Time));
-            viewModel.EventLimits.Add(GetEventLimitItem(LimitType.HeatsCount));
-            viewModel.EventLimits.Add(GetEventLimitItem(LimitType.CompetitorsCountLowerLimit));
+            // The event-level list offers the four limit types that category limits offer too.
+            viewModel.EventLimits.Add(GetEventLimitItem(LimitType.NoLimit));
+            viewModel.EventLimits.Add(GetEventLimitItem(LimitType.TimeLimit));
+            viewModel.EventLimits.Add(GetEventLimitItem(LimitType.HeatsLimit));
+            viewModel.EventLimits.Add(GetEventLimitItem(LimitType.CompetitorsLimit));
             
             // -1 stored in the model means "no limit"; the screen shows it as an unticked box with
             // value 0, and MapFromLimitsTab writes -1 back when the box is unticked.
@@ -213,8 +212,8 @@ namespace SwimMeetManager.Mappers
             // A single decimal holds either a count or a time. It is cast to int for count limits
             // and read as a swim time only for Time limits; the other field gets a neutral
             // default.
-            viewModel.NumericLimitValue = model.EventLimit.LimitType != LimitType.Time ? (int)model.EventLimit.LimitValue : 0;
-            viewModel.TimeLimitValue = model.EventLimit.LimitType == LimitType.Time ? SwimTime.FromDecimal(model.EventLimit.LimitValue).ToString() : SwimTime.Default.ToString();
+            viewModel.NumericLimitValue = model.EventLimit.LimitType != LimitType.TimeLimit ? (int)model.EventLimit.LimitValue : 0;
+            viewModel.TimeLimitValue = model.EventLimit.LimitType == LimitType.TimeLimit ? SwimTime.FromDecimal(model.EventLimit.LimitValue).ToString() : SwimTime.Default.ToString();
             
             foreach (var categoryLimit in model.EventLimits)
             {
@@ -304,9 +303,9 @@ namespace SwimMeetManager.Mappers
             {
                 model.Session = session;
             }
-            // Only events that are not Open keep a parent; an Open event always gets null here,
+            // Only events that are not heats keep a parent; a heats event always gets null here,
             // whatever was picked.
-            model.EventParent = viewModel.EventType != Enums.EventType.Open && viewModel.EventParent != null ? context.Events.TryFind(viewModel.EventParent.Id) : null;
+            model.EventParent = viewModel.EventType != Enums.EventType.Heat && viewModel.EventParent != null ? context.Events.TryFind(viewModel.EventParent.Id) : null;
 
             var distance = Settings.Distances.TryFind(viewModel.Distance.Id);
             if (distance != null)
@@ -320,19 +319,19 @@ namespace SwimMeetManager.Mappers
                 model.Stroke = stroke;
             }
 
-            model.Gender = viewModel.Gender;
-            model.ResultsGrouping = viewModel.ResultsGrouping.ResultsGrouping;
-            model.Seeding = viewModel.Seeding;
+            model.Gender = (Gender)viewModel.Gender;
+            model.ResultsGrouping = (ResultsGroup)viewModel.ResultsGrouping.ResultsGrouping;
+            model.Seeding = (Seeding)viewModel.Seeding;
             
             model.Name = viewModel.EventName;
             model.EventNumber = viewModel.EventNumber;
-            model.EventType = viewModel.EventType;
+            model.EventType = (EventType)viewModel.EventType;
 
-            // Heat counts apply only to matching seeding: FINA heats only with timed seeding,
-            // final block heats with prelims or when blocks are ticked. Otherwise they are stored
+            // Heat counts apply only to matching seeding: FINA heats only with FINA seeding,
+            // final block heats with block seeding or when blocks are ticked. Otherwise they are stored
             // as 0.
-            model.FinaHeatsCount = model.Seeding == Seeding.Timed ? viewModel.FinaHeatsCount : 0;
-            model.FinalBlockHeatsCount = model.Seeding == Seeding.Prelims || viewModel.BlocksEnabled ? viewModel.FinalBlockHeatsCount : 0;
+            model.FinaHeatsCount = model.Seeding == Seeding.Fina ? viewModel.FinaHeatsCount : 0;
+            model.FinalBlockHeatsCount = model.Seeding == Seeding.Blocks || viewModel.BlocksEnabled ? viewModel.FinalBlockHeatsCount : 0;
 
             var categories = new List<Category>();
             // Ticked categories of the other gender are dropped unless the event is Mix, so
@@ -434,11 +433,10 @@ namespace SwimMeetManager.Mappers
 
         private void MapToCategoryLimitViewModel(CategoryLimit model, CategoryLimitViewModel viewModel)
         {
-            viewModel.CategoryLimits.Add(GetEventLimitItem(LimitType.None));
-            viewModel.CategoryLimits.Add(GetEventLimitItem(LimitType.Time));
-            viewModel.CategoryLimits.Add(GetEventLimitItem(LimitType.HeatsCount));
-            viewModel.CategoryLimits.Add(GetEventLimitItem(LimitType.CompetitorsCountLowerLimit));
-            viewModel.CategoryLimits.Add(GetEventLimitItem(LimitType.CompetitorsCountUpperLimit));
+            viewModel.CategoryLimits.Add(GetEventLimitItem(LimitType.NoLimit));
+            viewModel.CategoryLimits.Add(GetEventLimitItem(LimitType.TimeLimit));
+            viewModel.CategoryLimits.Add(GetEventLimitItem(LimitType.HeatsLimit));
+            viewModel.CategoryLimits.Add(GetEventLimitItem(LimitType.CompetitorsLimit));
             context.Categories.ForEach(c => viewModel.Categories.Add(MapCategoryToViewModel(c)));
 
             // A new category limit preselects the first category, which assumes the context has at
@@ -450,14 +448,13 @@ namespace SwimMeetManager.Mappers
                 viewModel.CategoryLimitType = GetEventLimitItem(model.Limit.LimitType);
                 viewModel.KeepTogether = model.KeepTogether;
                 viewModel.HeatLast = model.HeatLast;
-                // Only lower competitor limits and heat counts are read as whole numbers here; an
-                // upper competitor limit shows 0 in the numeric field.
-                viewModel.NumericLimitValue = model.Limit.LimitType is LimitType.CompetitorsCountLowerLimit or LimitType.HeatsCount ? (int)model.Limit.LimitValue : 0;
-                viewModel.TimeLimitValue = model.Limit.LimitType == LimitType.Time ? SwimTime.FromDecimal(model.Limit.LimitValue).ToString() : SwimTime.Default.ToString();
+                // Only competitor limits and heat counts are read as whole numbers here.
+                viewModel.NumericLimitValue = model.Limit.LimitType is LimitType.CompetitorsLimit or LimitType.HeatsLimit ? (int)model.Limit.LimitValue : 0;
+                viewModel.TimeLimitValue = model.Limit.LimitType == LimitType.TimeLimit ? SwimTime.FromDecimal(model.Limit.LimitValue).ToString() : SwimTime.Default.ToString();
             }
             else
             {
-                viewModel.CategoryLimitType = GetEventLimitItem(LimitType.None);
+                viewModel.CategoryLimitType = GetEventLimitItem(LimitType.NoLimit);
                 viewModel.TimeLimitValue = SwimTime.Default.ToString();
             }
         }
@@ -484,7 +481,7 @@ namespace SwimMeetManager.Mappers
             return new CategoryLimit(category, eventLimit) { KeepTogether = viewModel.KeepTogether, HeatLast = viewModel.HeatLast };
         }
 
-        private CategoryItemViewModel MapCategoryToViewModel(Category category) => new CategoryItemViewModel(category.Id, category.ShortName, category.Name, category.Gender, category.LimitText, category.Region);
+        private CategoryItemViewModel MapCategoryToViewModel(Category category) => new CategoryItemViewModel(category.Id, category.ShortName, category.Name, (Enums.Gender)category.Gender, category.LimitText, category.Region);
 
         private ListItem<int> GetEventLimitItem(LimitType limit)
         {

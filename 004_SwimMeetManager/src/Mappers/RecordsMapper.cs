@@ -1,6 +1,7 @@
 using SwimMeetManager.Core.Extensions;
 using DataModel;
 using SwimMeetManager.Views.Wpf.Enums;
+using Gender = SwimMeetManager.Views.Wpf.Enums.Gender;
 using SwimMeetManager.Views.Wpf.Mappers;
 using SwimMeetManager.Views.Wpf.ViewModels;
 

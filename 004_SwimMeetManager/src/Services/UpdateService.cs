@@ -33,9 +33,9 @@ public class UpdateService
 
     public async Task<global::SwimMeetManager.Data.UpdateData?> GetReleaseNotesAsync(VersionUpdateData data)
     {
-        // Release notes are fetched only for a valid licence, a supported system and the manual
-        // update option; otherwise null.
-        if (!licenseManager.Valid || !SystemVersionInfo.IsSupported || settings.App.UpdateOption != UpdateOption.Manual)
+        // Release notes are fetched only for a valid licence, a supported system and the update
+        // option that asks first; otherwise null.
+        if (!licenseManager.Valid || !SystemVersionInfo.IsSupported || settings.App.UpdateOption != UpdateOption.AlwaysAsk)
             return null;
 
         // A missing server version is replaced by the current one, so no newer version is

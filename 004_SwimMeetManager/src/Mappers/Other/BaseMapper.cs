@@ -62,7 +62,7 @@ namespace SwimMeetManager.Mappers.Other
                 {
                     // Sort key puts session order first: session order 2 and event order 5 give
                     // 2005. Events with an order of 1000 or more would overlap the next session.
-                    target.Add(new EventItemViewModel(x.Id, x.Gender, x.EventNumber, x.Session.Id, x.Session.Name, x.Name, x.Order + (x.Session.Order * 1000)));
+                    target.Add(new EventItemViewModel(x.Id, (Views.Wpf.Enums.Gender)x.Gender, x.EventNumber, x.Session.Id, x.Session.Name, x.Name, x.Order + (x.Session.Order * 1000)));
                 });
         }
 

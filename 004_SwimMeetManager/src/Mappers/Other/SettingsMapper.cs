@@ -20,7 +20,7 @@ public class SettingsMapper
         model.RecycleCount = settings.App.BackupCount;
         model.SelectAllEventCategories = settings.App.SelectAllCategories;
         model.MoveCursorToNextHeat = settings.App.MoveCursorToNextHeat;
-        model.UpdateEnabled = settings.App.UpdateOption == DataModel.UpdateOption.Enabled;
+        model.UpdateEnabled = settings.App.UpdateOption == DataModel.UpdateOption.AlwaysAsk;
         model.KeepHeatNumbers = settings.App.KeepHeatNumbers;
         // A missing news setting shows as off.
         model.ShowWebNews = settings.App.ShowWebNews.GetValueOrDefault();
@@ -52,7 +52,7 @@ public class SettingsMapper
         settings.App.BackupCount = model.IsBackupEnabled && model.IsRecycleEnabled ? model.RecycleCount : 0;
         settings.App.SelectAllCategories = model.SelectAllEventCategories;
         settings.App.MoveCursorToNextHeat = model.MoveCursorToNextHeat;
-        settings.App.UpdateOption = model.UpdateEnabled ? DataModel.UpdateOption.Enabled : DataModel.UpdateOption.Disabled;
+        settings.App.UpdateOption = model.UpdateEnabled ? DataModel.UpdateOption.AlwaysAsk : DataModel.UpdateOption.Never;
         // Keeps the stored language when nothing is selected.
         settings.App.Localization = model.Localization?.Code ?? settings.App.Localization;
         settings.App.KeepHeatNumbers = model.KeepHeatNumbers;

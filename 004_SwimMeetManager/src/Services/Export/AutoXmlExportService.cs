@@ -1,6 +1,7 @@
 using DataModel;
 using DataModel.Configuration;
 using DataModel.Stream.Export;
+using Timer = System.Threading.Timer;
 
 namespace SwimMeetManager.Services.Export;
 

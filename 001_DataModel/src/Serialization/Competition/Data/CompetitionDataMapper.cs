@@ -187,6 +187,8 @@ namespace DataModel.Serialization.Competition.Data
                     EventParent = e.EventParent?.Id ?? 0,
                     FinaHeatsCount = e.FinaHeatsCount,
                     FinalBlockHeatsCount = e.FinalBlockHeatsCount,
+                    JackpotEnabled = e.JackpotEnabled,
+                    JackpotGap = e.JackpotGap,
                     ReservesLimit = e.ReservesLimit,
                     ReservesPrintLimit = e.ReservesPrintLimit,
                     ReservesPrintLimitSpecified = true,

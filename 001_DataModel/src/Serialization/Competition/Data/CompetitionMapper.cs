@@ -80,6 +80,8 @@ namespace DataModel.Serialization.Competition.Data
 			@event.ResultsGrouping = data.ResultsGrouping;
 			@event.EventParentId = data.EventParent;
 			@event.FinalBlockHeatsCount = data.FinalBlockHeatsCount;
+			@event.JackpotEnabled = data.JackpotEnabled;
+			@event.JackpotGap = data.JackpotGap;
 
 			@event.PrintSettings = new EventPrintSettings
 			{

@@ -101,5 +101,11 @@ namespace DataModel.Serialization.Competition.Data
 
 		[DataMember(Name = "FinalBlockHeatsCount", IsRequired = false, Order = 26)]
 		public int FinalBlockHeatsCount { get; set; }
+
+		[DataMember(Name = "JackpotEnabled", IsRequired = false, Order = 27)]
+		public bool JackpotEnabled { get; set; }
+
+		[DataMember(Name = "JackpotGap", IsRequired = false, Order = 28)]
+		public decimal JackpotGap { get; set; }
 	}
 }
