@@ -311,7 +311,14 @@ namespace DataModel
         Category,
         FinalTime,
         FinaPoints,
-        PageNumber
+        PageNumber,
+        /// <summary>
+        /// Texts of the page-layout designer that no report fills with values: they print as
+        /// written.
+        /// </summary>
+        SwimmerNotes,
+        SwimmerStroke,
+        LogoMeetName
     }
 
     /// <summary>

@@ -3,17 +3,18 @@
 // The designer itself is not rebuilt: this window only holds the templates and images its caller
 // puts in, and ShowDialog shows nothing and returns false, so the caller keeps the settings it had.
 using System.Collections.ObjectModel;
+using DataModel.Serialization;
 using RalteVik.PrintPageLayout.ViewModels;
 
 namespace RalteVik.PrintPageLayout;
 
 public class PrintSettingsWindow
 {
-    private readonly object diplomaSerializer;
+    private readonly DiplomaSerializer diplomaSerializer;
 
     /// <param name="diplomaSerializer">the program's diploma serializer, with which the designer
     /// would load and save diploma templates; only kept here</param>
-    public PrintSettingsWindow(object diplomaSerializer)
+    public PrintSettingsWindow(DiplomaSerializer diplomaSerializer)
     {
         this.diplomaSerializer = diplomaSerializer;
     }

@@ -19,7 +19,11 @@ namespace DataModel.Comparers
             ByHeatLine = 50,
             ByEventNumber = 60,
             ByLine = 70,
-            ByMastersPoints = 80
+            ByMastersPoints = 80,
+            /// <summary>
+            /// By entry name (the swimmer's or relay's name), ordinal.
+            /// </summary>
+            AthleteName = 90
         }
 
         static public EntryComparer ById()
@@ -125,6 +129,10 @@ namespace DataModel.Comparers
                 case SortType.ByEntryTimeDesc:
                 {
                     return CompareEntryTime(e1, e2, false);
+                }
+                case SortType.AthleteName:
+                {
+                    return string.CompareOrdinal(e1.EntryName, e2.EntryName);
                 }
                 default:
                 {

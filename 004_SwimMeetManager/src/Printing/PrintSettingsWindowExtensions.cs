@@ -229,8 +229,8 @@ namespace SwimMeetManager.Printing
 
         private static PrintCategory ToPrintCategory(CanvasItemText item)
         {
-            // Any text type without its own case maps to Competition.
-            PrintCategory newCategory = PrintCategory.Competition;
+            // Any text type without its own case maps to StaticText.
+            PrintCategory newCategory = PrintCategory.StaticText;
             switch (item.TextType)
             {
                 case TextType.Event:
@@ -240,13 +240,13 @@ namespace SwimMeetManager.Printing
                     newCategory = PrintCategory.Category;
                     break;
                 case TextType.Team:
-                    newCategory = PrintCategory.Team;
+                    newCategory = PrintCategory.Club;
                     break;
                 case TextType.MiscText:
-                    newCategory = PrintCategory.Misc;
+                    newCategory = PrintCategory.StaticText;
                     break;
                 case TextType.SwimmerName:
-                    newCategory = PrintCategory.SwimmerName;
+                    newCategory = PrintCategory.CompetitorName;
                     break;
                 case TextType.SwimmerNotes:
                     newCategory = PrintCategory.SwimmerNotes;
@@ -258,7 +258,7 @@ namespace SwimMeetManager.Printing
                     newCategory = PrintCategory.SwimmerStroke;
                     break;
                 case TextType.SwimmerRanking:
-                    newCategory = PrintCategory.SwimmerRanking;
+                    newCategory = PrintCategory.Position;
                     break;
                 case TextType.LogoMeetName:
                     newCategory = PrintCategory.LogoMeetName;
@@ -348,7 +348,7 @@ namespace SwimMeetManager.Printing
                 IsChecked = false
             };
             // ***** FontColor brush *****
-            if (ColorConverter.ConvertFromString(string.Format("#{0:X6}", text.FontColor)) is System.Windows.Media.Color c)
+            if (System.Windows.Media.ColorConverter.ConvertFromString(string.Format("#{0:X6}", text.FontColor)) is System.Windows.Media.Color c)
             {
                 // If the string does not convert to a colour, the label keeps its default
                 // foreground.
@@ -397,13 +397,13 @@ namespace SwimMeetManager.Printing
                 case PrintCategory.Category:
                     newCategory = TextType.Category;
                     break;
-                case PrintCategory.Team:
+                case PrintCategory.Club:
                     newCategory = TextType.Team;
                     break;
-                case PrintCategory.Misc:
+                case PrintCategory.StaticText:
                     newCategory = TextType.MiscText;
                     break;
-                case PrintCategory.SwimmerName:
+                case PrintCategory.CompetitorName:
                     newCategory = TextType.SwimmerName;
                     break;
                 case PrintCategory.SwimmerNotes:
@@ -412,7 +412,7 @@ namespace SwimMeetManager.Printing
                 case PrintCategory.SwimmerStroke:
                     newCategory = TextType.SwimmerStroke;
                     break;
-                case PrintCategory.SwimmerRanking:
+                case PrintCategory.Position:
                     newCategory = TextType.SwimmerRanking;
                     break;
                 case PrintCategory.LogoMeetName:

@@ -59,7 +59,7 @@ public class CompetitorEntryCardsMapper
         // Sort key puts session order above event order, for example session 2, event 15 gives
         // 2000015; this holds while event order stays below 1000000.
         return new CompetitorEntryCardsViewModel.EntryItemViewModel(entry.Id,
-            entry.Event.EventNumber, entry.Event.Name, entry.Event.Gender,
+            entry.Event.EventNumber, entry.Event.Name, (Views.Wpf.Enums.Gender)entry.Event.Gender,
             entry.Event.Session.Order * 1000000 + entry.Event.Order);
     }
 }

@@ -37,7 +37,7 @@ public class ClubCompetitorsPrinterService(ClubCompetitorsViewModel settings, Da
         return new PdfClubCompetitors(GetPageSetting(context.Competition.PrintSettings,
                                                      settings.SelectedPrintTemplate),
                                       clubs,
-                                      settings.Gender,
+                                      (Gender)settings.Gender,
                                       settings.OffsetTop);
     }
 }

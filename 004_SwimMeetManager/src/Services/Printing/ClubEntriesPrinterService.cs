@@ -53,7 +53,7 @@ public class ClubEntriesPrinterService : PrinterServiceBase
                                   Settings.PrintHeat,
                                   Settings.PrintReservePosition,
                                   Settings.PrintWithdrawnCompetitors,
-                                  Settings.EntriesSort,
+                                  (PdfClubEntries.EntriesSortType)Settings.EntriesSort,
                                   Settings.PrintOnlyAcceptedEntries,
                                   Settings.PrintRelays);
     }

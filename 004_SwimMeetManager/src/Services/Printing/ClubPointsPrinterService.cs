@@ -1,6 +1,5 @@
 using System.Linq;
 using DataModel;
-using DataModel.Data.Services;
 using DataModel.Pdf;
 using DataModel.Print;
 using SwimMeetManager.Views.Wpf.ViewModels.Printing;

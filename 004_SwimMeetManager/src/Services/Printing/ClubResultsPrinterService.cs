@@ -1,6 +1,5 @@
 using System.Linq;
 using DataModel;
-using DataModel.Data.Services;
 using DataModel.Extensions;
 using DataModel.Pdf;
 using SwimMeetManager.Views.Wpf.ViewModels.Printing;
@@ -24,9 +23,9 @@ public class ClubResultsPrinterService(ClubResultsViewModel settings,
 
     protected override PdfPrintBase GetPrinter()
     {
-        // When position printing is off, NONE is both stored on the manager and passed to the PDF,
+        // When position printing is off, No is both stored on the manager and passed to the PDF,
         // so the computed results and the printed columns agree.
-        var positionType = Settings.PrintPosition ? Settings.PositionType : FinalPosition.NONE;
+        var positionType = Settings.PrintPosition ? (FinalPosition)Settings.PositionType : FinalPosition.No;
         // This must run before GetClubResults is called below. The manager's results depend on the
         // position type set here.
         clubResultsManager.SetPositions(positionType);

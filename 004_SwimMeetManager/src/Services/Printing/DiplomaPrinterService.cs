@@ -99,7 +99,7 @@ public class DiplomaPrinterService : PrinterServiceBase
             {
                 var birthYearResults = GetBirthYearResults(birthYearItem.Id,
                                                            Settings.DiplomaCount,
-                                                           Settings.Gender);
+                                                           (Gender)Settings.Gender);
 
                 diplomaResults.AddRange(birthYearResults);
             }

@@ -68,7 +68,7 @@ namespace SwimMeetManager.Services.Printing
 		        // All accepted entries from every event are sorted by lane in one list before any
 		        // grouping.
 		        var list = events.SelectMany(evt => evt.GetEntries()).Where(en => en.IsAccepted).ToList();
-		        list.Sort(new EntryComparer(EntryComparer.SortType.LaneNumber));
+		        list.Sort(new EntryComparer(EntryComparer.SortType.ByLine));
 		        // zjednotím vše do jedné strany
 		        if (!eventSeparation)
 		        {

@@ -53,7 +53,7 @@ namespace SwimMeetManager.Services.Printing
 				// AllEvents means keep each event's own grouping even in edit mode.
 				var all = Settings.ResultsGrouping == ResultsGrouping.AllEvents;
 				if (isEdit && !all)
-					group = Settings.ResultsGrouping;
+					group = (ResultsGroup)Settings.ResultsGrouping;
 				// Results are recomputed for each event with the chosen grouping.
 				var result = resultsManager.GetResults(evt, group);
 

@@ -16,7 +16,7 @@ public class PlacedSummaryPrinterService(PlacedSummaryViewModel settings, DataCo
     {
         // Positions must be set before GetResults runs, so the results reflect the selected
         // position type.
-        clubResultsManager.SetPositions(Settings.PositionType);
+        clubResultsManager.SetPositions((FinalPosition)Settings.PositionType);
         // Every club is included, not just checked ones, in ShortName order.
         var results = context.Clubs
             .OrderBy(x => x.ShortName)

@@ -1,5 +1,6 @@
 using DataModel;
 using DataModel.Configuration;
+using DataModel.Serialization;
 using SwimMeetManager.Printing;
 using RalteVik.PrintPageLayout;
 

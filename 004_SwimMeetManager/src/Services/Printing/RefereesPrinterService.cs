@@ -1,5 +1,4 @@
 using DataModel;
-using DataModel.Language;
 using DataModel.Pdf;
 using SwimMeetManager.Core;
 using SwimMeetManager.Printing;
@@ -44,7 +43,7 @@ public class RefereesPrinterService : PrinterServiceBase
     {
         if (model != null)
             return new Column(model.Position, model.Title, (float)model.Width,
-                (float)model.MarginRight, model.Align, model.HeaderAlign, model.Visible);
+                (float)model.MarginRight, (TextAlignment)model.Align, (TextAlignment)model.HeaderAlign, model.Visible);
         return new Column(0, string.Empty, 0, 0, 0, 0, false);
     }
 }

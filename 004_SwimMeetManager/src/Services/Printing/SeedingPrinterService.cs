@@ -1,6 +1,7 @@
 using DataModel;
 using DataModel.Configuration;
 using DataModel.Data;
+using DataModel.Extensions;
 using DataModel.Pdf;
 using SwimMeetManager.Core;
 using SwimMeetManager.Printing;
@@ -40,9 +41,7 @@ public class SeedingPrinterService(SeedingViewModel settings) : PrinterServiceBa
             return new PdfSeedingReferee(startList, printTemplate, printSettings, title, settingsHistory, lanes, Settings.AlignLeft);
         }
 
-        // Blocks are null unless printing by blocks is on.
-        var blocks = Settings.PrintByBlocks ? new BlockSettings(Settings.PrintFastBlocks, Settings.PrintSlowBlocks, Settings.PrintNoBlocks) : null;
-        return new PdfSeeding(startList, printTemplate, printSettings, title, settingsHistory, blocks);
+        return new PdfSeeding(startList, printTemplate, printSettings, title, settingsHistory);
     }
 
     private EventPrintSeedingSettings GetPrintSettings(SeedingViewModel settings)
