@@ -169,7 +169,7 @@ public class PdfReportsTests
     /// <summary>
     /// A page template with a text per category and format, one under the other.
     /// </summary>
-    private static PageSetting Template(params object[] texts)
+    internal static PageSetting Template(params object[] texts)
     {
         var page = Page;
         for (var i = 0; i < texts.Length; i += 2)
@@ -184,7 +184,7 @@ public class PdfReportsTests
     /// Two clubs and a boys' 100 m freestyle for the category Žáci, seeded into one heat; the
     /// junior swims outside the category.
     /// </summary>
-    private static async Task<(DataContext, Event, Category)> Competition()
+    internal static async Task<(DataContext, Event, Category)> Competition()
     {
         var context = Start();
         var home = new Club("PKB", "Plavecký klub Brno", null, null, null, null);
@@ -229,7 +229,7 @@ public class PdfReportsTests
         return path;
     }
 
-    private static string Run(string tool, string arguments)
+    internal static string Run(string tool, string arguments)
     {
         using var process = Process.Start(new ProcessStartInfo(tool, arguments) { UseShellExecute = false, RedirectStandardOutput = true });
         var output = process.StandardOutput.ReadToEnd();
@@ -240,7 +240,7 @@ public class PdfReportsTests
     /// <summary>
     /// The text of each page of a page template, its fields' lines joined by " | ".
     /// </summary>
-    private static string[] Pages(string text) => text.Split('\f')
+    internal static string[] Pages(string text) => text.Split('\f')
         .Select(p => string.Join(" | ", p.Split('\n').Select(l => string.Join(" ", l.Split([' '], StringSplitOptions.RemoveEmptyEntries))).Where(l => l.Length > 0)))
         .Where(p => p.Length > 0).ToArray();
 }

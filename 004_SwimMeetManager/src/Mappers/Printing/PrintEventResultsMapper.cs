@@ -36,7 +36,7 @@ public class PrintEventResultsMapper
         var mapper = new BaseMapper();
 
         mapper.InitSessions(target.Sessions, true);
-        mapper.InitEvents(target.Events, new[] { EventStatus.InEvent });
+        mapper.InitEvents(target.Events, new[] { EventStatus.Finished });
         
         // The session selection is set only when a session for the given id is found; otherwise
         // the target's current selection is kept.

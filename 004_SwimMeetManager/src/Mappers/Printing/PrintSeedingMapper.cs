@@ -53,8 +53,8 @@ namespace SwimMeetManager.Mappers.Printing
             var mapper = new BaseMapper();
             // A blank session entry with id 0 comes first, so no session can be chosen.
             mapper.InitSessions(target.Sessions, true);
-            // Only events already in racing order or racing-ordered are offered for printing.
-            mapper.InitEvents(target.Events, EventStatus.InRacingOrder, EventStatus.RacingOrdered);
+            // Only events that are seeded, finished or not, are offered for printing.
+            mapper.InitEvents(target.Events, EventStatus.Seeded, EventStatus.Finished);
 
             // The selection stays unchanged when no id is given or it matches no listed session.
             SessionsItemViewModel? selectedSessionItem = mapper.GetSelectedSession(target.Sessions, selectedSessionId);
