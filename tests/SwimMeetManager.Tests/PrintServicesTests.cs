@@ -91,7 +91,7 @@ public class PrintServicesTests
     }
 
     [Fact]
-    public async Task DiplomasGoToTheBestOfTheCheckedBirthYearsCategoriesOrTheEvent()
+    public async Task PlacesAndDiplomasFollowTheResultsOfTheCheckedGroups()
     {
         var (context, evt, category) = await Competition();
         var entries = evt.GetEntries().Cast<EntryIndividual>().OrderBy(e => e.EntryTime.Time).ToList();
@@ -120,6 +120,10 @@ public class PrintServicesTests
         Assert.Equal(["PLAVEC3 Jan | 1. místo"], Pages(Print(byYear, new DiplomaPrinterService(byYear, evt))));
         Assert.Equal(["ŠŤASTNÝ Řehoř | 1. místo"], Pages(Print(byCategory, new DiplomaPrinterService(byCategory, evt))));
         Assert.Equal(["ŠŤASTNÝ Řehoř | 1. místo", "PLAVEC3 Jan | 2. místo"], Pages(Print(overall, new DiplomaPrinterService(overall, evt))));
+        var placed = new PlacedSummaryViewModel { Title = "Umístění podle klubů", PositionType = WpfEnums.FinalPosition.Total };
+        var placedText = Print(placed, new PlacedSummaryPrinterService(placed, context, new ClubResultsManager(context)));
+        Assert.Matches(@"PKB\s+1\s+0\s+1\s+0", placedText);
+        Assert.Matches(@"SKP\s+0\s+0\s+0\s+1", placedText);
         var error = Assert.Throws<InvalidOperationException>(() => Print(untemplated, new DiplomaPrinterService(untemplated, evt)));
         Assert.StartsWith("Není vybrána žádná šablona pro diplom", error.InnerException.Message);
     }
