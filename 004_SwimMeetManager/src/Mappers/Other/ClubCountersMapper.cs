@@ -1,7 +1,6 @@
 using DataModel;
 using SwimMeetManager.Core;
 using SwimMeetManager.Views.Wpf.ViewModels.Other;
-using ClubCounterViewModel = SwimMeetManager.Views.Wpf.ViewModels.Other.ClubCounterViewModel;
 
 namespace SwimMeetManager.Mappers.Other;
 
