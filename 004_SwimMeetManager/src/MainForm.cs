@@ -180,7 +180,7 @@ namespace SwimMeetManager
             this.menuItemBackups.Click += async (s, e) => await this.OnShowBackupsClick();
             // Saves to CurrentCompetitionPath, which is empty after a backup has been loaded or
             // the competition closed.
-            this.menuItemSave.Click += async (s, e) => await this.CompetitionLoaderService.SaveCompetitionAsync(this.CurrentCompetitionPath, canShowResult: true);
+            this.menuItemSave.Click += async (s, e) => await this.CompetitionLoaderService.SaveCompetitionAsync(this.CurrentCompetitionPath, changePath: true);
             this.menuItemSaveAs.Click += async (s, e) => await this.CompetitionLoaderService.SaveCompetitionAsAsync(this.CurrentCompetitionPath);
             this.menuItemSetting.Click += (s, e) => this.customDialogs.ShowSettingsForm(this.AutoBackupService, this.CurrentCompetitionPath);
             this.menuItemCloseCompetition.Click += (s, e) => this.OnCloseCompetitionClick();
@@ -287,7 +287,7 @@ namespace SwimMeetManager
             // Automatic reopening happens only with a valid license, so a demo install always
             // starts empty.
             if (!string.IsNullOrEmpty(this.CurrentCompetitionPath) && this.licenseManager.Valid)
-                await this.CompetitionLoaderService.LoadCompetition(this.CurrentCompetitionPath, showResult: false);
+                await this.CompetitionLoaderService.LoadCompetition(this.CurrentCompetitionPath, closeCompetition: false);
         }
 
         internal void InitCompetition()
@@ -439,7 +439,7 @@ namespace SwimMeetManager
                 // A null result means the backups form was closed without choosing a backup.
                 if (info != default(BackupInfo))
                 {
-                    await this.CompetitionLoaderService.LoadCompetition(info.BackupPath, showResult: true);
+                    await this.CompetitionLoaderService.LoadCompetition(info.BackupPath, closeCompetition: true);
                     // Cleared after the backup is loaded so the backup file becomes neither the
                     // current path nor the competition reopened on the next start.
                     this.CurrentCompetitionPath = string.Empty;

@@ -45,8 +45,9 @@ public static class Program
 
             InitEnvironment();
 
-            // DPI mode and visual styles must be set before the first window exists, so this has
-            // to run before MainForm is resolved.
+            // Visual styles must be set before the first window exists, so this has to run before
+            // MainForm is resolved. On .NET Framework a program is DPI-unaware unless its manifest
+            // says otherwise.
             SetupApplication();
             var form = serviceProvider.GetRequiredService<MainForm>();
 
@@ -75,7 +76,6 @@ public static class Program
 
     private static void SetupApplication()
     {
-        Application.SetHighDpiMode(HighDpiMode.DpiUnaware);
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
         // UI-thread exceptions are logged and shown here instead of going to the default dialog.

@@ -27,6 +27,7 @@ using SwimMeetManager.Views.Wpf.Services.Export;
 using SwimMeetManager.Views.Wpf.ViewModels.Export;
 using RalteVik.RestApi;
 using AutoBackupService = SwimMeetManager.Services.AutoBackupService;
+using CompetitionExporter = DataModel.Stream.Export.CompetitionXmlExporter;
 
 namespace SwimMeetManager.Installers;
 
@@ -36,11 +37,12 @@ public class ServicesInstaller
     {
         get
         {
+            // The configuration file may point the portal elsewhere (e.g. at this machine). Otherwise
             // Env.IsDebug selects the development host, so debug builds never publish results to
             // the live portal.
-            return Env.IsDebug ? 
+            return System.Configuration.ConfigurationManager.AppSettings["ExportResultsUrl"] ?? (Env.IsDebug ? 
                 "https://is-dev.federation.example" : 
-                "https://is.federation.example";
+                "https://is.federation.example");
         }
     }
     private const string ExportResultsEndpoint = "/portal.rest/tapi/intranet/competition-results/{0}";
@@ -59,7 +61,9 @@ public class ServicesInstaller
         // The adapter reads Settings.WebUrl statically here, before any Settings singleton exists,
         // so later changes to that URL do not reach this client. Anonymous authentication means no
         // credentials are attached to its requests.
-        var restAdapter = new HttpClientRequestAdapter(new AnonymousAuthenticationProvider())
+        // The plain HttpClientHandler is given because Kiota's default handler on .NET Framework
+        // (WinHttp) does not exist under Mono.
+        var restAdapter = new HttpClientRequestAdapter(new AnonymousAuthenticationProvider(), httpClient: KiotaClientFactory.Create(new System.Net.Http.HttpClientHandler()))
         {
             BaseUrl = Settings.WebUrl
         };

@@ -1,6 +1,4 @@
 using DataModel;
-using DataModel.Helpers;
-using DataModel.Models;
 using DataModel.Serialization.Competition;
 using DataModel.Services;
 using SwimMeetManager.Core;
