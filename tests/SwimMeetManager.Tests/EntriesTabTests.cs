@@ -1,0 +1,107 @@
+using DataModel;
+using DataModel.Data;
+using DataModel.Services;
+using Microsoft.Extensions.DependencyInjection;
+using SwimMeetManager.Controls;
+using SwimMeetManager.Controls.SyncfusionEx;
+using SwimMeetManager.Core.Data;
+using SwimMeetManager.Core.Services;
+using SwimMeetManager.Forms;
+using SwimMeetManager.Mappers;
+using SwimMeetManager.Mappers.Other;
+using SwimMeetManager.Services.Export;
+using SwimMeetManager.ViewModels.Entries;
+using Xunit;
+using static SwimMeetManager.Tests.DataModelTestContext;
+
+namespace SwimMeetManager.Tests;
+
+/// <summary>
+/// The entries tab, created from a container as the program registers it, on a form under Xvfb.
+/// </summary>
+public class EntriesTabTests
+{
+    [Fact]
+    public void SelectedCompetitorsEntriesAreShownAndOneIsRemovedThroughTheTab()
+    {
+        var context = Start();
+        var club = new Club("PKB", "Plavecký klub Brno", null, null, null, null);
+        var other = new Club("KPO", "Klub plaveckých sportů Ostrava", null, null, null, null);
+        context.Clubs.Add(club);
+        context.Clubs.Add(other);
+        var first = AddEvent(context, "100", club, LimitType.NoLimit, 0, 70m, 65m);
+        var second = AddEvent(context, "50", other, LimitType.NoLimit, 0, 32m);
+        var swimmer = context.IndividualEntries[0].Competitor;
+        var entry = new EntryIndividual(new TimePeriod(31m), second, false, swimmer);
+        context.IndividualEntries.Add(entry);
+        var dialogs = new AnsweringDialogService();
+        using var provider = new ServiceCollection()
+            .AddSingleton(context)
+            .AddSingleton(Resolve<Settings>())
+            .AddSingleton(Resolve<LicenseManager>())
+            .AddSingleton(Resolve<IServiceLogger>())
+            .AddSingleton(Resolve<ApplicationDirectory>())
+            .AddSingleton<IDialogService>(dialogs)
+            .AddSingleton<AutoXmlExportService>()
+            .AddSingleton<DistancesMapper>()
+            .AddSingleton<CategoryMapper>()
+            .AddSingleton<ClubMapper>()
+            .AddSingleton<CustomDialogs>()
+            .AddSingleton<EditDialogs>()
+            .AddTransient<EntriesUserControl>()
+            .BuildServiceProvider();
+        var tab = provider.GetRequiredService<EntriesUserControl>();
+        using var form = new Form();
+        tab.Dock = DockStyle.Fill;
+        form.Controls.Add(tab);
+        form.Show();
+        tab.InitData();
+        tab.RefreshAll();
+        var clubs = Grid<ClubViewModel>(tab, "dataGridClubs");
+        var competitors = Grid<CompetitorViewModel>(tab, "dataGridCompetitors");
+        var entries = Grid<IndividualEntryViewModel>(tab, "dataGridEntries");
+        Assert.Equal(new[] { "KPO", "PKB" }, Column(clubs, nameof(ClubViewModel.ShortName)));
+        Assert.Empty(Column(competitors, nameof(CompetitorViewModel.FullName)));
+
+        clubs.SelectedItem = ((List<ClubViewModel>)clubs.DataSource).Single(x => x.Club == club);
+        Assert.Equal(context.Competitors.Where(x => x.Club == club).Select(x => x.FullName).OrderBy(x => x), Column(competitors, nameof(CompetitorViewModel.FullName)));
+        competitors.SelectedItem = ((List<CompetitorViewModel>)competitors.DataSource).Single(x => x.Competitor == swimmer);
+        Assert.Equal(new[] { first.Name, second.Name }, Column(entries, nameof(IndividualEntryViewModel.EventName)));
+
+        entries.SelectedItem = ((List<IndividualEntryViewModel>)entries.DataSource).Single(x => x.Entry == entry);
+        entries.RecordContextMenu.Items.Cast<ToolStripItem>().Single(x => x.Text == "Smazat přihlášku").PerformClick();
+        Assert.Contains(second.Name, Assert.Single(dialogs.Questions));
+        Assert.DoesNotContain(entry, context.IndividualEntries);
+        Assert.Equal(new[] { first.Name }, Column(entries, nameof(IndividualEntryViewModel.EventName)));
+        Assert.Same(swimmer, competitors.SelectedItem!.Competitor);
+        var names = Column(competitors, nameof(CompetitorViewModel.FullName));
+        Assert.Equal(1, Column(competitors, nameof(CompetitorViewModel.EntriesCount))[names.IndexOf(swimmer.FullName)]);
+    }
+
+    private static DataGridSf<T> Grid<T>(Control tab, string name) => (DataGridSf<T>)tab.Controls.Find(name, true).Single();
+
+    private static List<object> Column<T>(DataGridSf<T> grid, string column)
+        => ((DataGridView)grid.Controls[0]).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value).ToList();
+
+    /// <summary>
+    /// Says yes to every question and keeps it; an error fails the test.
+    /// </summary>
+    private class AnsweringDialogService : IDialogService
+    {
+        public List<string> Questions { get; } = new();
+        public void ShowInfo(FormattableString message) { }
+        public void ShowWarning(FormattableString message) { }
+        public void ShowError(FormattableString message) => throw new InvalidOperationException(message.ToString());
+        public void ShowError(Exception ex, string message = null) => throw new InvalidOperationException(message, ex);
+        public bool? ShowQuestion(FormattableString message)
+        {
+            this.Questions.Add(message.ToString());
+            return true;
+        }
+        public string ShowOpenFile(params FileFilter[] filters) => throw new NotSupportedException();
+        public string[] ShowOpenFiles(params FileFilter[] filters) => throw new NotSupportedException();
+        public string ShowSaveFile(params FileFilter[] filters) => throw new NotSupportedException();
+        public string ShowSaveFile(string fileName, params FileFilter[] filters) => throw new NotSupportedException();
+        public string ShowOpenDirectory(string selectedPath = null) => throw new NotSupportedException();
+    }
+}
