@@ -123,11 +123,16 @@ public class PrintEvents
         this.ShowPrint(view, model, new EventEntryCardsPrinterService(model));
     }
 
-    public void PrintSeedingMenuItemClick(object sender, EventArgs e)
+    public void PrintSeedingMenuItemClick(object sender, EventArgs e) => this.PrintSeeding(null);
+
+    /// <summary>
+    /// The start list dialog, with the session chosen when the seeding tab shows one.
+    /// </summary>
+    public void PrintSeeding(long? selectedSessionId)
     {
         var view = new SeedingView();
         var model = view.ViewModel;
-        new PrintSeedingMapper().Map(this.seedingSettings, model, null);
+        new PrintSeedingMapper().Map(this.seedingSettings, model, selectedSessionId);
         this.seedingSettings = model;
         this.ShowPrint(view, model, new SeedingPrinterService(model));
     }
