@@ -1,0 +1,138 @@
+using System.Reflection;
+using DataModel;
+using DataModel.Extensions;
+using DataModel.Localizations;
+using DataModel.Serialization;
+using DataModel.Services;
+using DataModel.Stream.Export;
+using Microsoft.Extensions.DependencyInjection;
+using SwimMeetManager.Controls;
+using SwimMeetManager.Controls.DataGrids;
+using SwimMeetManager.Controls.SyncfusionEx;
+using SwimMeetManager.Core.Services;
+using SwimMeetManager.Forms;
+using SwimMeetManager.Mappers;
+using SwimMeetManager.Services;
+using SwimMeetManager.Services.Printing;
+using SwimMeetManager.ViewModels.Seeding;
+using Xunit;
+using static SwimMeetManager.Tests.DataModelTestContext;
+
+namespace SwimMeetManager.Tests;
+
+/// <summary>
+/// The seeding tab on a form under Xvfb, made by a container that registers what it takes as the
+/// program's ServicesInstaller does.
+/// </summary>
+public class SeedingTabTests
+{
+    private static readonly ServiceProvider Program = new ServiceCollection()
+        .AddSingleton(_ => Resolve<DataContext>())
+        .AddSingleton(_ => Resolve<Settings>())
+        .AddSingleton(_ => Resolve<LicenseManager>())
+        .AddSingleton(_ => Resolve<IDialogService>())
+        .AddSingleton(_ => Resolve<ILocalizationManager>())
+        .AddSingleton(_ => Resolve<IServiceLogger>())
+        .AddSingleton<DiplomaSerializer>()
+        .AddSingleton<OmegaDataExporter>()
+        .AddSingleton<PrintEvents>()
+        .AddSingleton<PrintPageLayoutFactory>()
+        .AddSingleton<OmegaEvents>()
+        .AddSingleton<SeedingEvents>()
+        .AddSingleton<ClubResultsManager>()
+        .AddSingleton<SummaryCalculator>()
+        .AddSingleton<CategoryMapper>()
+        .AddSingleton<ClubMapper>()
+        .AddTransient<SeedingUserControl>()
+        .AddSingleton<EditDialogs>()
+        .BuildServiceProvider();
+
+    [Fact]
+    public void SeedingTheSelectedEventFillsItsHeatsAndLanes()
+    {
+        var evt = AddEvent(Start(), "100", Club(), LimitType.NoLimit, 0, 61m, 62m, 63m, 64m, 65m, 66m, 67m, 68m);
+        using var form = Show(out var tab);
+
+        ((ToolStrip)tab.Controls.Find("toolStrip", true)[0]).Items["toolStripButtonSeed"].PerformClick();
+        var timeout = DateTime.Now.AddSeconds(20);
+        while (Records<HeatViewModel>(tab, "dataGridHeats").Count == 0 && DateTime.Now < timeout)
+            Application.DoEvents();
+
+        Assert.Equal(EventStatus.Seeded, evt.EventStatus);
+        Assert.Equal(new[] { 3, 5 }, Records<HeatViewModel>(tab, "dataGridHeats").Select(h => h.Entries));
+        Assert.Equal(new object[] { 1, 2, 3, 4, 5, 6 }, Cells(tab, "dataGridLanes", 0));
+        Assert.Equal(3, Cells(tab, "dataGridLanes", 1).Count(name => name != null));
+        Assert.Equal(2, Cells(tab, "dataGridEvents", 7).Single());
+    }
+
+    [Fact]
+    public async Task ReserveDroppedOntoAFreeLaneIsSeededThere()
+    {
+        var context = Start();
+        var evt = AddEvent(context, "100", Club(), LimitType.NoLimit, 0, 61m, 62m, 63m, 64m);
+        await evt.Seed(Seeding.Normal, Resolve<ILocalizationManager>(), Resolve<IServiceLogger>());
+        var reserve = new EntryIndividual(new TimePeriod(70m), evt, false, context.IndividualEntries[0].Competitor);
+        context.IndividualEntries.Add(reserve);
+        using var form = Show(out var tab);
+        var freeLane = Records<HeatEntryViewModel>(tab, "dataGridLanes").First(l => l.Entry == null).Lane;
+
+        var lanes = (DataGridView)Grid<HeatEntryViewModel>(tab, "dataGridLanes").Controls[0];
+        var cell = lanes.GetCellDisplayRectangle(0, freeLane - 1, false);
+        var point = lanes.PointToScreen(new Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+        var drop = new DragEventArgs(new DataObject(new DragData(Records<ReserveEntryViewModel>(tab, "dataGridReserves").Single())), 0, point.X, point.Y, DragDropEffects.Move, DragDropEffects.Move);
+        typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lanes, new object[] { drop });
+
+        Assert.Equal((evt.GetHeats().Single(), freeLane), (reserve.Heat, reserve.LineNumber));
+        Assert.Empty(Records<ReserveEntryViewModel>(tab, "dataGridReserves"));
+        Assert.Equal(reserve.EntryName, Cells(tab, "dataGridLanes", 1)[freeLane - 1]);
+    }
+
+    [Fact]
+    public async Task OmegaExportOfAHeatWritesItsLanesFile()
+    {
+        var evt = AddEvent(Start(), "100", Club(), LimitType.NoLimit, 0, 61m, 62m);
+        await evt.Seed(Seeding.Normal, Resolve<ILocalizationManager>(), Resolve<IServiceLogger>());
+        var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+        var settings = Resolve<Settings>();
+        settings.App.OmegaBackupFolderPath = folder;
+        using var form = Show(out var tab);
+
+        Grid<HeatViewModel>(tab, "dataGridHeats").RecordContextMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Export do Omegy").PerformClick();
+
+        var heat = evt.GetHeats().Single();
+        var lines = File.ReadAllLines(Path.Combine(folder, settings.GetOmegaFileName(heat)));
+        Assert.Equal(heat.GetEntries().Select(e => $"{e.LineNumber}.").OrderBy(l => l), lines.Select(l => l.Split(' ')[0]));
+        Directory.Delete(folder, true);
+    }
+
+    private static Club Club()
+    {
+        var club = new Club("PKB", "Plavecký klub Brno", null, null, null, null);
+        Resolve<DataContext>().Clubs.Add(club);
+        return club;
+    }
+
+    /// <summary>
+    /// The tab as MainForm shows it: on its tab page, its data read and shown, with the only event
+    /// selected.
+    /// </summary>
+    private static Form Show(out SeedingUserControl tab)
+    {
+        tab = Program.GetRequiredService<SeedingUserControl>();
+        var form = new Form { Size = new Size(1400, 800) };
+        tab.Dock = DockStyle.Fill;
+        form.Controls.Add(tab);
+        form.Show();
+        tab.InitData();
+        tab.RefreshAll();
+        Grid<EventViewModel>(tab, "dataGridEvents").SelectedItem = Records<EventViewModel>(tab, "dataGridEvents").Single();
+        return form;
+    }
+
+    private static DataGridSf<T> Grid<T>(Control tab, string name) => (DataGridSf<T>)tab.Controls.Find(name, true)[0];
+
+    private static List<T> Records<T>(Control tab, string name) => (List<T>)Grid<T>(tab, name).DataSource ?? new List<T>();
+
+    private static List<object> Cells(Control tab, string name, int column) =>
+        ((DataGridView)tab.Controls.Find(name, true)[0].Controls[0]).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value).ToList();
+}
