@@ -53,10 +53,23 @@ public class SeedingTabTests
         var evt = AddEvent(Start(), "100", Club(), LimitType.NoLimit, 0, 61m, 62m, 63m, 64m, 65m, 66m, 67m, 68m);
         using var form = Show(out var tab);
 
-        ((ToolStrip)tab.Controls.Find("toolStrip", true)[0]).Items["toolStripButtonSeed"].PerformClick();
-        var timeout = DateTime.Now.AddSeconds(20);
-        while (Records<HeatViewModel>(tab, "dataGridHeats").Count == 0 && DateTime.Now < timeout)
-            Application.DoEvents();
+        var previous = SynchronizationContext.Current;
+        var queue = new QueueContext();
+        SynchronizationContext.SetSynchronizationContext(queue);
+        try
+        {
+            ((ToolStrip)tab.Controls.Find("toolStrip", true)[0]).Items["toolStripButtonSeed"].PerformClick();
+            var timeout = DateTime.Now.AddSeconds(20);
+            while (Records<HeatViewModel>(tab, "dataGridHeats").Count == 0 && DateTime.Now < timeout)
+            {
+                queue.RunPending();
+                Application.DoEvents();
+            }
+        }
+        finally
+        {
+            SynchronizationContext.SetSynchronizationContext(previous);
+        }
 
         Assert.Equal(EventStatus.Seeded, evt.EventStatus);
         Assert.Equal(new[] { 3, 5 }, Records<HeatViewModel>(tab, "dataGridHeats").Select(h => h.Entries));
@@ -135,4 +148,22 @@ public class SeedingTabTests
 
     private static List<object> Cells(Control tab, string name, int column) =>
         ((DataGridView)tab.Controls.Find(name, true)[0].Controls[0]).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value).ToList();
+
+    /// <summary>
+    /// Runs the continuations of the tab's async handlers on the test's own thread, in the wait
+    /// loop. Mono's WinForms context posts to the thread that first used WinForms, which need not
+    /// be the thread xunit runs this test on.
+    /// </summary>
+    private sealed class QueueContext : SynchronizationContext
+    {
+        private readonly System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback Callback, object? State)> queue = new();
+
+        public override void Post(SendOrPostCallback d, object? state) => this.queue.Enqueue((d, state));
+
+        public void RunPending()
+        {
+            while (this.queue.TryDequeue(out var item))
+                item.Callback(item.State);
+        }
+    }
 }
