@@ -10,6 +10,7 @@ using SwimMeetManager.Services;
 using SwimMeetManager.Services.Export;
 using Syncfusion.SfDataGrid.WinForms;
 using static SwimMeetManager.Services.AutoBackupService;
+using LicenseManager = DataModel.LicenseManager;
 
 #pragma warning disable CS8618
 
@@ -367,7 +368,7 @@ namespace SwimMeetManager
         {
             VersionUpdateData? data = await this.updateService.GetUpdateDataAsync();
 
-            var noNewUpdate = $"Není k dispozici novější aktualizace";
+            FormattableString noNewUpdate = $"Není k dispozici novější aktualizace";
             if (data == null)
             {
                 if (showNoUpdate)

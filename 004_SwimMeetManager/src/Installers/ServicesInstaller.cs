@@ -1,5 +1,4 @@
 using DataModel;
-using DataModel.Ares;
 using DataModel.Data;
 using DataModel.Serialization;
 using DataModel.Serialization.Competition;
