@@ -20,11 +20,7 @@ namespace SwimMeetManager.Views.Wpf.Enums
     {
         Heat = 10,
         Semifinal = 20,
-        Final = 30,
-        /// <summary>
-        /// An event that is no round of another event.
-        /// </summary>
-        Open = 40
+        Final = 30
     }
 
     /// <summary>
