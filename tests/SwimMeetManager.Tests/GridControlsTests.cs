@@ -97,7 +97,7 @@ public class GridControlsTests
             var typed = Message.Create(editor.Handle, WM_CHAR, (IntPtr)digit, IntPtr.Zero);
             editor.WindowTarget.OnMessage(ref typed);
         }
-        Assert.Equal(65.47m, editor.Time.Time);
+        Assert.Equal(65.47m, TimePeriod.ParseExact(editor.Text).Time);
 
         PressDown(grid);
         Assert.Equal(65.47m, splits[0].Split.Time.Time);

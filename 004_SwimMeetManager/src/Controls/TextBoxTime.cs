@@ -1,5 +1,3 @@
-using DataModel;
-
 namespace SwimMeetManager.Controls
 {
     /// <summary>
@@ -13,10 +11,5 @@ namespace SwimMeetManager.Controls
             Mask = @"00\:00\,00";
             TextMaskFormat = MaskFormat.IncludePromptAndLiterals;
         }
-
-        /// <summary>
-        /// The time typed.
-        /// </summary>
-        public TimePeriod Time => TimePeriod.ParseExact(Text);
     }
 }

@@ -36,11 +36,6 @@ namespace SwimMeetManager.Controls.DataGrids
             }
         }
 
-        /// <summary>
-        /// The item of the current row, or the default when there is none.
-        /// </summary>
-        public T? SelectedItem => BindingSource.Current is T item ? item : default;
-
         protected override void OnEditingControlShowing(DataGridViewEditingControlShowingEventArgs e)
         {
             base.OnEditingControlShowing(e);
