@@ -10,13 +10,11 @@ using SwimMeetManager.Forms;
 using SwimMeetManager.Mappers.Printing;
 using SwimMeetManager.Services.Printing;
 using SwimMeetManager.ViewModels.Results;
-using SwimMeetManager.Views.Wpf.Services;
 using SwimMeetManager.Views.Wpf.Views.Printing;
 using Syncfusion.WinForms.DataGrid.Enums;
 using CategoryItem = SwimMeetManager.Views.Wpf.ViewModels.ClubPointsViewModel.CategoryItem;
 using DiplomaViewModel = SwimMeetManager.Views.Wpf.ViewModels.Printing.DiplomaViewModel;
 using EventResultsViewModel = SwimMeetManager.Views.Wpf.ViewModels.Printing.EventResultsViewModel;
-using PrintViewModel = SwimMeetManager.Views.Wpf.ViewModels.Printing.PrintViewModel;
 
 namespace SwimMeetManager.Controls
 {
@@ -630,7 +628,7 @@ namespace SwimMeetManager.Controls
             new PrintEventResultsMapper().Map(this.resultsPrintSettings, model, null);
             this.resultsPrintSettings = model;
             model.Events.Where(x => x.Id == evt.Id).ForEach(x => x.IsChecked = true);
-            this.ShowPrint(view, model, new EventResultsPrinterService(model), false);
+            this.printEvents.ShowPrint(view, model, new EventResultsPrinterService(model));
         }
 
         /// <summary>
@@ -650,7 +648,7 @@ namespace SwimMeetManager.Controls
             evt.Categories.ForEach(x => model.Categories.Add(new CategoryItem(x.Id, x.ShortName, x.Name, (Views.Wpf.Enums.Gender)x.Gender) { IsChecked = x == this.SelectedCategory }));
             model.BirthYearsVisible = this.SelectedBirthYear != null;
             model.CategoriesVisible = this.SelectedCategory != null;
-            this.ShowPrint(view, model, new DiplomaPrinterService(model, evt), true);
+            this.printEvents.ShowPrint(view, model, new DiplomaPrinterService(model, evt), diploma: true);
         }
 
         /// <summary>
@@ -663,19 +661,7 @@ namespace SwimMeetManager.Controls
                 : (DiplomaPrinterService.GetGenderName(this.SelectedGender), DiplomaPrinterService.GetGenderShortName(this.SelectedGender));
             var view = new DiplomaView();
             var model = view.ViewModel;
-            this.ShowPrint(view, model, new DiplomaPrinterService(model, new DiplomaResult(result.Result, name, shortName)), true);
-        }
-
-        /// <summary>
-        /// Opens the print dialog with its printer service and the page templates, diploma ones
-        /// for diplomas; the first one is selected.
-        /// </summary>
-        private void ShowPrint(System.Windows.Window view, PrintViewModel model, IPrinterService printerService, bool diploma)
-        {
-            model.PrinterService = printerService;
-            this.context.Competition.PrintSettings.Templates.Where(x => x.IsDiploma == diploma).ForEach(x => model.PrintTemplates.Add(x.Name));
-            model.SelectedPrintTemplate = model.PrintTemplates.FirstOrDefault();
-            view.ShowDialogCentered();
+            this.printEvents.ShowPrint(view, model, new DiplomaPrinterService(model, new DiplomaResult(result.Result, name, shortName)), diploma: true);
         }
 
         #endregion

@@ -274,7 +274,7 @@ public class PrintEvents
     /// templates for reports laid out on them (diplomas, letters, cards, team rosters), the others
     /// for the rest. The first one is selected.
     /// </summary>
-    private void ShowPrint(System.Windows.Window view, PrintViewModel model, IPrinterService printerService, bool diploma = false)
+    public void ShowPrint(System.Windows.Window view, PrintViewModel model, IPrinterService printerService, bool diploma = false)
     {
         model.PrinterService = printerService;
         this.context.Competition.PrintSettings.Templates.Where(x => x.IsDiploma == diploma).ForEach(x => model.PrintTemplates.Add(x.Name));
