@@ -297,9 +297,8 @@ namespace SwimMeetManager.Controls
         private void ShowEvents()
         {
             var session = (this.sessionComboBox.SelectedItem as SessionViewModel)?.Session;
-            var events = this.context.Events
+            var events = this.context.Events.GetEventsSorted()
                 .Where(x => x.EventStatus != EventStatus.Created && (session == null || x.Session.Id == session.Id))
-                .OrderBy(x => x.Session.Order).ThenBy(x => x.Order)
                 .Select(x => new EventViewModel(x, x.GetHeats().Count, x.GetEntriesCount()))
                 .ToList();
             this.loading = true;
@@ -336,7 +335,7 @@ namespace SwimMeetManager.Controls
             var competition = this.context.Competition;
             this.heatEntries = heat == null
                 ? new()
-                : Enumerable.Range(competition.FirstLine, competition.LastLine - competition.FirstLine + 1)
+                : Enumerable.Range(competition.FirstLine, competition.Lines)
                     .Select(lane => new HeatEntryViewModel(entries.FirstOrDefault(x => x.LineNumber == lane), lane))
                     .ToList();
             this.SetHeatPositions();
