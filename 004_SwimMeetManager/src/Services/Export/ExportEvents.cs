@@ -173,7 +173,7 @@ public class ExportEvents(DataContext context, Settings settings, IDialogService
         {
             var builder = new StringBuilder();
             foreach (var heat in context.Events.GetEventsSorted().Where(x => x.EventStatus == EventStatus.Seeded)
-                .SelectMany(evt => context.Heats.Where(h => h.Event.Id == evt.Id).OrderBy(h => h.HeatNumber)))
+                .SelectMany(evt => evt.GetHeats()))
             {
                 foreach (var entry in heat.GetEntries().OrderBy(x => x.LineNumber))
                 {
@@ -266,7 +266,7 @@ public class ExportEvents(DataContext context, Settings settings, IDialogService
     private void ExportEventsSeedingToCsv(string filePath)
         => WriteCsv(filePath, ["EventNumber", "EventName", "Heat", "Lane", "LastName", "FirstName", "BirthYear", "Club", "EntryTime"],
             context.Events.GetEventsSorted().Where(x => x.EventStatus == EventStatus.Seeded || x.EventStatus == EventStatus.Finished)
-                .SelectMany(evt => context.Heats.Where(h => h.Event.Id == evt.Id).OrderBy(h => h.HeatNumber))
+                .SelectMany(evt => evt.GetHeats())
                 .SelectMany(heat => heat.GetEntries().OrderBy(x => x.LineNumber))
                 .Select(x => x is EntryIndividual individual
                     ? new object[] { x.Event.EventNumber, x.Event.Name, x.Heat.HeatNumberText, x.LineNumber, individual.Competitor.LastName, individual.Competitor.FirstName, individual.Competitor.BirthYear, x.Club.ShortName, x.EntryTime }
