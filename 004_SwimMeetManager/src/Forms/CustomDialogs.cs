@@ -154,8 +154,8 @@ public class CustomDialogs
         model.FolderPath = settings.App.OmegaFolderPath;
         model.BackupFolderPath = settings.App.OmegaBackupFolderPath;
         model.FileNamePattern = settings.App.OmegaFileNamePattern;
-        // Any load type other than OmegaBackup is shown as OmegaCore, so saving can change another
-        // load type to OmegaCore.
+        // Any load type other than Quantum is shown as OmegaCore, so saving can change another
+        // load type to InfoTab.
         model.OmegaType = context.Competition.ResultLoadType == ResultLoadType.Quantum ? Views.Wpf.Enums.OmegaType.OmegaBackup : Views.Wpf.Enums.OmegaType.OmegaCore;
         view.ShowDialogCentered();
 
