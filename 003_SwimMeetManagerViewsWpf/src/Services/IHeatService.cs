@@ -9,10 +9,6 @@ namespace SwimMeetManager.Views.Wpf.Services
     /// </summary>
     public interface IHeatService
     {
-        int FirstLane { get; }
-
-        int LastLane { get; }
-
         int PoolLength { get; }
 
         Heat GetHeat(int eventNumber, int heatNumber);

@@ -13,10 +13,6 @@ namespace SwimMeetManager.Views.Wpf.Services
 
         event EventHandler<EventArgs<Exception>> ErrorOccured;
 
-        bool LogMessages { get; set; }
-
-        bool IsConnected { get; }
-
         void Connect(string portName, string protocol);
 
         void Disconnect();

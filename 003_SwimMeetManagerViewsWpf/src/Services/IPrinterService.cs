@@ -6,8 +6,6 @@ namespace SwimMeetManager.Views.Wpf.Services
     /// </summary>
     public interface IPrinterService
     {
-        string DefaultPdfName { get; }
-
         void Print(string printer);
 
         void Save();
