@@ -64,8 +64,6 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Other
 
     public class DisqualificationItemViewModel : PropertyChangedNotification
     {
-        public long Id { get; set; }
-
         public string Rule
         {
             get => GetValue(() => Rule);

@@ -21,7 +21,7 @@ public class DisqualificationsMapper
         model.CanEdit = canEdit;
         foreach (var disqualification in settings.Disqualifications)
         {
-            model.Disqualifications.Add(new DisqualificationItemViewModel { Id = disqualification.Id, Rule = disqualification.Rule, Reason = disqualification.Reason });
+            model.Disqualifications.Add(new DisqualificationItemViewModel { Rule = disqualification.Rule, Reason = disqualification.Reason });
         }
     }
 
