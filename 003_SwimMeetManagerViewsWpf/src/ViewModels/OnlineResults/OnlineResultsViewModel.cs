@@ -66,12 +66,6 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.OnlineResults
             set => SetValue(() => SelectedProtocol, value);
         }
 
-        public string SelectedTemplate
-        {
-            get => GetValue(() => SelectedTemplate);
-            set => SetValue(() => SelectedTemplate, value);
-        }
-
         public bool ShowSettings
         {
             get => GetValue(() => ShowSettings);
