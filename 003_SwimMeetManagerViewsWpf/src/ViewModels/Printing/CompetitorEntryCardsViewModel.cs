@@ -83,11 +83,6 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Printing
                     NotifyPropertyChanged(nameof(IsChecked));
                 }
             }
-
-            protected override bool Equals(EntryItemViewModel obj)
-            {
-                return obj.EntryId == EntryId;
-            }
         }
     }
 }

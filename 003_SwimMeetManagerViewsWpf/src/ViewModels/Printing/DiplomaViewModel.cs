@@ -62,16 +62,6 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Printing
                     NotifyPropertyChanged(nameof(IsChecked));
                 }
             }
-
-            protected override bool Equals(BirthYearItem obj)
-            {
-                return obj.Id == Id;
-            }
-
-            public override string ToString()
-            {
-                return Id.ToString();
-            }
         }
     }
 }

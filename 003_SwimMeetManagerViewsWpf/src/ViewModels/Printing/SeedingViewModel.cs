@@ -127,11 +127,6 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Printing
                     NotifyPropertyChanged(nameof(IsChecked));
                 }
             }
-
-            protected override bool Equals(LaneItem obj)
-            {
-                return obj.Lane == Lane;
-            }
         }
     }
 }
