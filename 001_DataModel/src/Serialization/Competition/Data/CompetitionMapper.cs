@@ -427,10 +427,6 @@ namespace DataModel.Serialization.Competition.Data
 		/// The items of source whose Id is in ids, in the order of ids, so relay swimmers keep their
 		/// order; ids that match no item are skipped.
 		/// </summary>
-		private IEnumerable<T> GetByIds<T>(IEnumerable<T> source, IdList ids) where T : class, IIdentity
-		{
-			var items = source.ToList();
-			return ids.Select(id => items.Find(x => x.Id == id)).Where(x => x != null);
-		}
+		private List<T> GetByIds<T>(IEnumerable<T> source, IdList ids) where T : IIdentity => source.GetItemsById(ids);
 	}
 }
