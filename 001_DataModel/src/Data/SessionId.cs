@@ -5,5 +5,4 @@ namespace DataModel.Data;
 /// </summary>
 public class SessionId
 {
-    public Guid Value { get; } = Guid.NewGuid();
 }
