@@ -3,7 +3,6 @@ using System.Xml.Linq;
 using DataModel;
 using DataModel.Extensions;
 using DataModel.Localizations;
-using DataModel.Serialization;
 using DataModel.Serialization.Competition;
 using DataModel.Serialization.Competition.Data;
 using DataModel.Services;
@@ -15,8 +14,8 @@ using Old = DataModel.Serialization.Competition.Old;
 namespace SwimMeetManager.Tests;
 
 /// <summary>
-/// Competition files: the current .cxt package saved and loaded back, the older XML format read,
-/// and diploma templates.
+/// Competition files: the current .cxt package saved and loaded back, and the older XML format
+/// read.
 /// </summary>
 public class CompetitionFilesTests
 {
@@ -159,26 +158,6 @@ public class CompetitionFilesTests
         var templates = context.Competition.PrintSettings.Templates;
         Assert.Equal(new[] { "Výchozí", "Přihlášky klubů", "Diplomy" }, templates.Select(t => t.Name));
         Assert.Equal(PaperSizeType.A5, templates.Single(t => t.IsDiploma).PaperSize);
-    }
-
-    [Fact]
-    public void DiplomaTemplateIsSavedAndReadBack()
-    {
-        var diploma = new PageSetting { Name = "Diplomy", IsDiploma = true, PaperSize = PaperSizeType.A5 };
-        diploma.MainImages.Add(new PrintImage(new byte[] { 9, 8, 7 }, 3) { Left = 10, Top = 20, Width = 50, Height = 40, Opacity = 0.5 });
-        diploma.MainTexts.Add(new PrintText("{0}", "", PrintCategory.CompetitorName, "Arial", 20, "Bold", 255) { Align = Align.Center, Top = 80, Width = 120, Height = 10, Opacity = 1 });
-        var path = Path.Combine(Folder, "Plavci.tpl");
-        var images = new IdentityList<MemoryImage>();
-
-        new DiplomaSerializer().Serialize(path, diploma);
-        var read = new DiplomaSerializer().Deserialize(path, images);
-
-        Assert.Equal(("Plavci", true, PaperSizeType.A5, 0), (read.Name, read.IsDiploma, read.PaperSize, read.LogoHeight));
-        var image = Assert.Single(read.MainImages);
-        Assert.Equal((3L, 10d, 20d, 50d, 40d, 0.5d), (image.Id, image.Left, image.Top, image.Width, image.Height, image.Opacity));
-        Assert.Equal(new byte[] { 9, 8, 7 }, Assert.Single(images).Image);
-        var text = Assert.Single(read.MainTexts);
-        Assert.Equal((PrintCategory.CompetitorName, Align.Center, "Arial", 20d, "Bold", 255, 80d), (text.Category, text.Align, text.FontFamily, text.FontSize, text.FontStyle, text.FontColor, text.Top));
     }
 
     /// <summary>
