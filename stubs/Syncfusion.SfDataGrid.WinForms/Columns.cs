@@ -1,6 +1,6 @@
 // Stand-in for the Syncfusion WinForms data grid (see SfDataGrid.cs): its columns. A column's
-// settings are read when it is added to the grid, except Visible and HeaderText, which show at
-// once; its FilterPredicates filter the grid's rows whenever they change.
+// settings are read when it is added to the grid; its FilterPredicates filter the grid's rows
+// whenever they change.
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -32,32 +32,10 @@ public class Columns : Collection<GridColumn>
         item.Owner = owner;
         owner.OnColumnsChanged();
     }
-
-    protected override void SetItem(int index, GridColumn item)
-    {
-        base.SetItem(index, item);
-        item.Owner = owner;
-        owner.OnColumnsChanged();
-    }
-
-    protected override void RemoveItem(int index)
-    {
-        base.RemoveItem(index);
-        owner.OnColumnsChanged();
-    }
-
-    protected override void ClearItems()
-    {
-        base.ClearItems();
-        owner.OnColumnsChanged();
-    }
 }
 
 public abstract class GridColumn
 {
-    private bool visible = true;
-    private string headerText = string.Empty;
-
     protected GridColumn()
     {
         FilterPredicates.CollectionChanged += (s, e) => Owner?.RefreshView();
@@ -68,31 +46,9 @@ public abstract class GridColumn
     /// </summary>
     public string MappingName { get; set; } = string.Empty;
 
-    public string HeaderText
-    {
-        get => headerText;
-        set
-        {
-            headerText = value;
-            if (Inner != null)
-            {
-                Inner.HeaderText = value;
-            }
-        }
-    }
+    public string HeaderText { get; set; } = string.Empty;
 
-    public bool Visible
-    {
-        get => visible;
-        set
-        {
-            visible = value;
-            if (Inner != null)
-            {
-                Inner.Visible = value;
-            }
-        }
-    }
+    public bool Visible { get; set; } = true;
 
     public AutoSizeColumnsMode AutoSizeColumnsMode { get; set; }
 
