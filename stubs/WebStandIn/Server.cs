@@ -1,7 +1,7 @@
 // Stand-in for the maker's web API (the server behind the DataModel.RalteVik Kiota client), which
 // can't be had. It answers the routes the client calls, on the address it is given:
 //   GET  api/License/IsLicenseUserValid, POST api/License/RegisterLicense  always refused;
-//   POST api/Logging/LogInfo|LogWarning|LogError  entries kept, and appended to the log file;
+//   POST api/Logging/LogInfo|LogWarning|LogError  entries appended to the log file, if one is given;
 //   GET  api/News/GetNews?count=N        the newest N items of the news file (JSON array);
 //   GET  api/ReleaseNotes/Get?version=V  the notes of the release-notes file (JSON array) for V;
 //   GET  api/Update/GetUpdator           the update file (JSON object).
@@ -23,8 +23,6 @@ public class Server
     public string UpdateFile { get; set; }
 
     public string LogFile { get; set; }
-
-    public List<string> LogEntries { get; } = new();
 
     /// <summary>
     /// Prefix as HttpListener takes it, e.g. "http://localhost:5080/".
@@ -87,13 +85,9 @@ public class Server
         {
             using var reader = new StreamReader(request.InputStream, Encoding.UTF8);
             var entry = $"{route.Substring(route.LastIndexOf('/') + 1)} {reader.ReadToEnd()}";
-            lock (this.LogEntries)
+            if (this.LogFile != null)
             {
-                this.LogEntries.Add(entry);
-                if (this.LogFile != null)
-                {
-                    File.AppendAllText(this.LogFile, entry + Environment.NewLine);
-                }
+                File.AppendAllText(this.LogFile, entry + Environment.NewLine);
             }
             context.Response.StatusCode = 204;
         }
