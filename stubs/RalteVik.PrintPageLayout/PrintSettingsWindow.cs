@@ -10,13 +10,10 @@ namespace RalteVik.PrintPageLayout;
 
 public class PrintSettingsWindow
 {
-    private readonly DiplomaSerializer diplomaSerializer;
-
     /// <param name="diplomaSerializer">the program's diploma serializer, with which the designer
-    /// would load and save diploma templates; only kept here</param>
+    /// would load and save diploma templates; not used here</param>
     public PrintSettingsWindow(DiplomaSerializer diplomaSerializer)
     {
-        this.diplomaSerializer = diplomaSerializer;
     }
 
     /// <summary>
