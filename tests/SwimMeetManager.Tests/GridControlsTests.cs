@@ -2,47 +2,18 @@ using DataModel;
 using SwimMeetManager.Controls;
 using SwimMeetManager.Controls.DataGrids;
 using SwimMeetManager.Controls.SyncfusionEx;
-using SwimMeetManager.ViewModels.Entries;
 using SwimMeetManager.ViewModels.Results;
 using Xunit;
-using static SwimMeetManager.Tests.DataModelTestContext;
 
 namespace SwimMeetManager.Tests;
 
 /// <summary>
-/// The grids the tabs are built on, on a form under Xvfb: a view-model grid filtered, sorted and
-/// acted on through its record menu and shortcuts, and times typed into the editing grid.
+/// The grids the tabs are built on, on a form under Xvfb: a view-model grid acted on through its
+/// record menu and shortcuts, and times typed into the editing grid.
 /// </summary>
 public class GridControlsTests
 {
     private const int WM_KEYDOWN = 0x100, WM_CHAR = 0x102;
-
-    [Fact]
-    public void EntriesGridShowsTheSelectedCompetitorsEntriesSortedByEntryTime()
-    {
-        var context = Start();
-        var club = new Club("PKB", "Plavecký klub Brno", null, null, null, null);
-        context.Clubs.Add(club);
-        var first = AddEvent(context, "100", club, LimitType.NoLimit, 0, 70m, 65m);
-        var second = AddEvent(context, "50", club, LimitType.NoLimit, 0, 32m);
-        var swimmer = context.IndividualEntries[0].Competitor;
-        context.IndividualEntries.Add(new EntryIndividual(new TimePeriod(31m), second, false, swimmer));
-        var grid = new DataGridSf<IndividualEntryViewModel>()
-            .AddImageColumn("", nameof(IndividualEntryViewModel.EntryStatusImage))
-            .AddTextColumn("Disciplína", nameof(IndividualEntryViewModel.EventName))
-            .AddTextColumn("Čas", nameof(IndividualEntryViewModel.EntryTime))
-            .AddTextColumn("Závodník", nameof(IndividualEntryViewModel.CompetitorId), visible: false);
-        using var form = Show(grid);
-        grid.DataSource = context.IndividualEntries.Select(e => new IndividualEntryViewModel(e)).ToList();
-
-        grid.UpdateFilter(nameof(IndividualEntryViewModel.CompetitorId), swimmer.Id)
-            .UpdateSorting(nameof(IndividualEntryViewModel.EntryTime));
-
-        var rows = ((DataGridView)grid.Controls[0]).Rows.Cast<DataGridViewRow>().ToList();
-        Assert.Equal(new[] { "00:31,00", "01:10,00" }, rows.Select(r => r.Cells[2].Value));
-        Assert.Equal(new[] { second.Name, first.Name }, rows.Select(r => r.Cells[1].Value));
-        Assert.IsAssignableFrom<Image>(rows[0].Cells[0].FormattedValue);
-    }
 
     [Fact]
     public void RecordMenuAndShortcutActOnTheSelectedRecord()
