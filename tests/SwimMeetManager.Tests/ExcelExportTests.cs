@@ -169,22 +169,6 @@ public class ExcelExportTests
         Assert.Equal(new[] { "2) 50 VZ", "Jméno|RN|Klub", "PLAVEC4 Jan|2008|SKP", "" }, sheets["2"]);
     }
 
-    [Fact]
-    public void EntriesSummaryExportCountsEachClubAndTheTotalWithTheFeeWhenAsked()
-    {
-        var (context, _, clubs) = Competition();
-        clubs[0].EntryFee = 300;
-        clubs[1].EntryFee = 150;
-        var path = TempFile();
-
-        new EntriesSumaryExport(true, new SummaryCalculator(context)).Export(path);
-
-        var rows = Read(path)["Počty"];
-        Assert.Equal("|Přihlášení závodníci|Přihlášené starty|Přijatí závodníci|Přijaté starty", rows[0]);
-        Assert.EndsWith("|Startovné", rows[1]);
-        Assert.Equal(new[] { "PKB|2|0|2|2|0|2|2|0|2|2|0|2|300 Kč", "SKP|1|0|1|1|0|1|1|0|1|1|0|1|150 Kč", "|3|0|3|3|0|3|3|0|3|3|0|3|450 Kč" }, rows.Skip(3));
-    }
-
     /// <summary>
     /// Two clubs, one seeded 100 m event: PKB's two swimmers enter with 60 and 61 s and swim 61.00
     /// and 59.50, SKP's one enters with 62 s and swims 62.25.

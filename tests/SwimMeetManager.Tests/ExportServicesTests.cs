@@ -151,6 +151,7 @@ public class ExportServicesTests : IDisposable
         using var document = SpreadsheetDocument.Open(this.Save("pocty.xlsx", () => this.events.OnMenuItemExcelSummaryExportClick(null, EventArgs.Empty)), false);
         var rows = document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>()
             .Select(r => string.Join("|", r.Elements<DocumentFormat.OpenXml.Spreadsheet.Cell>().Select(c => c.InnerText))).ToList();
+        Assert.Equal("|Přihlášení závodníci|Přihlášené starty|Přijatí závodníci|Přijaté starty", rows[0]);
         Assert.EndsWith("|Startovné", rows[1]);
         Assert.Equal(new[] { "PKB|3|0|3|3|0|3|3|0|3|3|0|3|300 Kč", "SKP|2|0|2|2|0|2|2|0|2|2|0|2|0 Kč", "|5|0|5|5|0|5|5|0|5|5|0|5|300 Kč" }, rows.Skip(3));
     }
