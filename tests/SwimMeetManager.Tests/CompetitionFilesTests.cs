@@ -4,10 +4,7 @@ using DataModel;
 using DataModel.Extensions;
 using DataModel.Localizations;
 using DataModel.Serialization;
-using DataModel.Serialization.Competition;
-using DataModel.Serialization.Competition.Data;
 using DataModel.Services;
-using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 using static SwimMeetManager.Tests.DataModelTestContext;
 using Old = DataModel.Serialization.Competition.Old;
@@ -21,17 +18,6 @@ namespace SwimMeetManager.Tests;
 public class CompetitionFilesTests
 {
     private static readonly string Folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
-
-    /// <summary>
-    /// The serializer as the program's container builds it, from the mapper and initializer.
-    /// </summary>
-    private static CompetitionSerializer Serializer()
-    {
-        var mapper = ActivatorUtilities.CreateInstance<CompetitionMapper>(Provider);
-        var initializer = ActivatorUtilities.CreateInstance<CompetitionInitializer>(Provider, mapper);
-        var dataMapper = ActivatorUtilities.CreateInstance<CompetitionDataMapper>(Provider);
-        return ActivatorUtilities.CreateInstance<CompetitionSerializer>(Provider, dataMapper, initializer);
-    }
 
     [Fact]
     public async Task SavedCompetitionLoadsBackEqual()

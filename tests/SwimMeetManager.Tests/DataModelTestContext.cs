@@ -1,6 +1,8 @@
 using DataModel;
 using DataModel.Data;
 using DataModel.Localizations;
+using DataModel.Serialization.Competition;
+using DataModel.Serialization.Competition.Data;
 using DataModel.RalteVik;
 using DataModel.Services;
 using Microsoft.Extensions.DependencyInjection;
@@ -61,6 +63,18 @@ public static class DataModelTestContext
     }
 
     public static T Resolve<T>() => Provider.GetRequiredService<T>();
+
+    /// <summary>
+    /// The competition file serializer as the program's container builds it, from the mapper and
+    /// initializer.
+    /// </summary>
+    public static CompetitionSerializer Serializer()
+    {
+        var mapper = ActivatorUtilities.CreateInstance<CompetitionMapper>(Provider);
+        var initializer = ActivatorUtilities.CreateInstance<CompetitionInitializer>(Provider, mapper);
+        var dataMapper = ActivatorUtilities.CreateInstance<CompetitionDataMapper>(Provider);
+        return ActivatorUtilities.CreateInstance<CompetitionSerializer>(Provider, dataMapper, initializer);
+    }
 
     /// <summary>
     /// A men's event in a new session, with one competitor and entry per time, in seconds.

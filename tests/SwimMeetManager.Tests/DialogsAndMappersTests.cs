@@ -3,10 +3,7 @@ using DataModel;
 using DataModel.Data;
 using DataModel.Extensions;
 using DataModel.Localizations;
-using DataModel.Serialization.Competition;
-using DataModel.Serialization.Competition.Data;
 using DataModel.Services;
-using Microsoft.Extensions.DependencyInjection;
 using SwimMeetManager.Core.Data;
 using SwimMeetManager.Core.Services;
 using SwimMeetManager.Forms;
@@ -30,14 +27,6 @@ namespace SwimMeetManager.Tests;
 /// </summary>
 public class DialogsAndMappersTests
 {
-    private static CompetitionSerializer Serializer()
-    {
-        var mapper = ActivatorUtilities.CreateInstance<CompetitionMapper>(Provider);
-        var initializer = ActivatorUtilities.CreateInstance<CompetitionInitializer>(Provider, mapper);
-        var dataMapper = ActivatorUtilities.CreateInstance<CompetitionDataMapper>(Provider);
-        return ActivatorUtilities.CreateInstance<CompetitionSerializer>(Provider, dataMapper, initializer);
-    }
-
     private static Club AddClub(DataContext context)
     {
         var club = new Club("PKB", "Plavecký klub Brno", "Brno", null, null, null);
