@@ -1,16 +1,11 @@
-using System.Net.Http;
 using System.Xml.Linq;
 using DataModel;
 using DataModel.Extensions;
 using DataModel.Lenex;
 using DataModel.Localizations;
-using DataModel.RalteVik;
 using DataModel.Services;
 using DataModel.Stream;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Kiota.Abstractions.Authentication;
-using Microsoft.Kiota.Http.HttpClientLibrary;
-using SwimMeetManager.Core.Data;
 using Xunit;
 using static SwimMeetManager.Tests.DataModelTestContext;
 
@@ -130,10 +125,8 @@ public class LenexTests : IDisposable
     /// </summary>
     private string Export(string name, bool schedule, bool entries, bool results)
     {
-        var client = new RalteVikClient(new HttpClientRequestAdapter(new AnonymousAuthenticationProvider(), httpClient: KiotaClientFactory.Create(new HttpClientHandler())));
-        var licenseManager = new LicenseManager(client, Resolve<AppDataPath>());
         var path = Path.Combine(this.folder, name);
-        new LenexExporter(schedule, entries, results, Resolve<Settings>(), Resolve<DataContext>(), licenseManager).Export(path);
+        new LenexExporter(schedule, entries, results, Resolve<Settings>(), Resolve<DataContext>(), Resolve<LicenseManager>()).Export(path);
         return path;
     }
 }
