@@ -1,11 +1,9 @@
 using System.Xml.Linq;
 using DataModel;
-using DataModel.Data;
 using DataModel.Extensions;
 using DataModel.Localizations;
 using DataModel.Services;
 using SwimMeetManager.Core.Data;
-using SwimMeetManager.Core.Services;
 using SwimMeetManager.Forms;
 using SwimMeetManager.Mappers;
 using SwimMeetManager.Mappers.Other;
@@ -207,18 +205,18 @@ public class DialogsAndMappersTests
     {
         var context = Start();
         AddEvent(context, "100", AddClub(context), LimitType.NoLimit, 0, Enumerable.Repeat(70m, 19).ToArray());
-        var dialogService = new RecordingDialogService();
+        var dialogService = new Dialogs();
         var dialogs = new EditDialogs(dialogService, context, Resolve<LicenseManager>(), new CategoryMapper(), new ClubMapper());
         var checkDemoVersion = typeof(EditDialogs).GetMethod("CheckDemoVersion", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
         bool AddCompetitorStops() => (bool)checkDemoVersion.Invoke(dialogs, [context.Competitors.Count >= 20]);
 
         Assert.True(dialogs.IsDemoVersion);
         Assert.False(AddCompetitorStops());
-        Assert.Empty(dialogService.Errors);
+        Assert.Empty(dialogService.Messages);
 
         context.Competitors.Add(new Competitor("Jan", "Novák", null, Gender.Male, 2008, null) { Club = context.Clubs[0] });
         Assert.True(AddCompetitorStops());
-        Assert.Equal(["Dosažen limit pro demo verzi."], dialogService.Errors);
+        Assert.Equal(["Dosažen limit pro demo verzi."], dialogService.Messages);
     }
 
     [Fact]
@@ -289,20 +287,5 @@ public class DialogsAndMappersTests
         }
 
         settings.App.BackupInterval = settings.App.BackupCount = 0;
-    }
-
-    private class RecordingDialogService : IDialogService
-    {
-        public List<string> Errors { get; } = [];
-        public void ShowInfo(FormattableString message) { }
-        public void ShowWarning(FormattableString message) { }
-        public void ShowError(FormattableString message) => Errors.Add(message.ToString());
-        public void ShowError(Exception ex, string message = null) => Errors.Add(message ?? ex.Message);
-        public bool? ShowQuestion(FormattableString message) => false;
-        public string ShowOpenFile(params FileFilter[] filters) => null;
-        public string[] ShowOpenFiles(params FileFilter[] filters) => [];
-        public string ShowSaveFile(params FileFilter[] filters) => null;
-        public string ShowSaveFile(string fileName, params FileFilter[] filters) => null;
-        public string ShowOpenDirectory(string selectedPath = null) => null;
     }
 }
