@@ -1,12 +1,7 @@
 using DataModel;
-using DataModel.Localizations;
-using DataModel.Stream.Import;
-using Microsoft.Extensions.DependencyInjection;
 using SwimMeetManager.Controls;
 using SwimMeetManager.Controls.SyncfusionEx;
 using SwimMeetManager.Core.Services;
-using SwimMeetManager.Forms;
-using SwimMeetManager.Mappers;
 using SwimMeetManager.ViewModels.Competition;
 using Xunit;
 using static SwimMeetManager.Tests.DataModelTestContext;
@@ -14,7 +9,7 @@ using static SwimMeetManager.Tests.DataModelTestContext;
 namespace SwimMeetManager.Tests;
 
 /// <summary>
-/// The Závod tab, created from a container as the program registers it, on a form under Xvfb.
+/// The Závod tab from the program's container, on a form under Xvfb.
 /// </summary>
 public class CompetitionTabTests
 {
@@ -23,7 +18,8 @@ public class CompetitionTabTests
     [Fact]
     public void TabShowsTheCompetitionAndMovesAnEventDownThroughTheSchedule()
     {
-        var context = Start();
+        using var services = new ProgramServices(Resolve<IDialogService>());
+        var context = Resolve<DataContext>();
         var first = AddEvent(context, "100", null, LimitType.NoLimit, 0);
         var second = AddEvent(context, "50", null, LimitType.NoLimit, 0);
         // Both events in the first session; the second session is left empty.
@@ -36,11 +32,7 @@ public class CompetitionTabTests
         Resolve<Settings>().Records.Add(records);
         try
         {
-            using var provider = TabProvider();
-            var tab = provider.GetRequiredService<CompetitionUserControl>();
-            using var form = Show(tab);
-            tab.InitData();
-            tab.RefreshAll();
+            using var form = services.ShowTab(out CompetitionUserControl tab);
 
             var schedule = Grid(tab, "dataGridSchedule");
             Assert.Equal(new[] { "100 VZ", "50 VZ", "Žádná disciplína" }, Column(schedule, 3));
@@ -69,12 +61,9 @@ public class CompetitionTabTests
     [Fact]
     public void BasicSettingsWriteToTheCompetitionAndShowALoadedOne()
     {
-        var competition = Start().Competition;
-        using var provider = TabProvider();
-        var tab = provider.GetRequiredService<CompetitionUserControl>();
-        using var form = Show(tab);
-        tab.InitData();
-        tab.RefreshAll();
+        using var services = new ProgramServices(Resolve<IDialogService>());
+        var competition = Resolve<DataContext>().Competition;
+        using var form = services.ShowTab(out CompetitionUserControl tab);
 
         Find<TextBox>(tab, "textBoxTitle").Text = "Velká cena Brna";
         Find<NumericUpDown>(tab, "numericLines").Value = 8;
@@ -91,35 +80,9 @@ public class CompetitionTabTests
         Assert.True(Find<RadioButton>(tab, "radioButtonAutomatic").Checked);
     }
 
-    /// <summary>
-    /// What ServicesInstaller registers for the tab, on the test container's shared instances.
-    /// </summary>
-    private static ServiceProvider TabProvider() => new ServiceCollection()
-        .AddSingleton(Resolve<DataContext>())
-        .AddSingleton(Resolve<Settings>())
-        .AddSingleton(Resolve<LicenseManager>())
-        .AddSingleton(Resolve<IDialogService>())
-        .AddSingleton(Resolve<ILocalizationManager>())
-        .AddSingleton<RecordsReader>()
-        .AddSingleton<CategoryMapper>()
-        .AddSingleton<ClubMapper>()
-        .AddSingleton<EditDialogs>()
-        .AddTransient<BasicSettings>()
-        .AddTransient<CompetitionUserControl>()
-        .BuildServiceProvider();
-
     private static T Find<T>(Control control, string name) where T : Control => (T)control.Controls.Find(name, true).Single();
 
     private static DataGridView Grid(Control tab, string name) => (DataGridView)Find<Control>(tab, name).Controls[0];
 
     private static object[] Column(DataGridView grid, int index) => grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[index].Value).ToArray();
-
-    private static Form Show(Control control)
-    {
-        var form = new Form { Size = new Size(1400, 900) };
-        control.Dock = DockStyle.Fill;
-        form.Controls.Add(control);
-        form.Show();
-        return form;
-    }
 }

@@ -1,15 +1,6 @@
 using DataModel;
-using DataModel.Data;
-using DataModel.Services;
-using Microsoft.Extensions.DependencyInjection;
 using SwimMeetManager.Controls;
 using SwimMeetManager.Controls.SyncfusionEx;
-using SwimMeetManager.Core.Data;
-using SwimMeetManager.Core.Services;
-using SwimMeetManager.Forms;
-using SwimMeetManager.Mappers;
-using SwimMeetManager.Mappers.Other;
-using SwimMeetManager.Services.Export;
 using SwimMeetManager.ViewModels.Entries;
 using Xunit;
 using static SwimMeetManager.Tests.DataModelTestContext;
@@ -17,14 +8,16 @@ using static SwimMeetManager.Tests.DataModelTestContext;
 namespace SwimMeetManager.Tests;
 
 /// <summary>
-/// The entries tab, created from a container as the program registers it, on a form under Xvfb.
+/// The entries tab from the program's container, on a form under Xvfb.
 /// </summary>
 public class EntriesTabTests
 {
     [Fact]
     public void SelectedCompetitorsEntriesAreShownAndOneIsRemovedThroughTheTab()
     {
-        var context = Start();
+        var dialogs = new Dialogs();
+        using var services = new ProgramServices(dialogs);
+        var context = Resolve<DataContext>();
         var club = new Club("PKB", "Plavecký klub Brno", null, null, null, null);
         var other = new Club("KPO", "Klub plaveckých sportů Ostrava", null, null, null, null);
         context.Clubs.Add(club);
@@ -34,29 +27,7 @@ public class EntriesTabTests
         var swimmer = context.IndividualEntries[0].Competitor;
         var entry = new EntryIndividual(new TimePeriod(31m), second, false, swimmer);
         context.IndividualEntries.Add(entry);
-        var dialogs = new AnsweringDialogService();
-        using var provider = new ServiceCollection()
-            .AddSingleton(context)
-            .AddSingleton(Resolve<Settings>())
-            .AddSingleton(Resolve<LicenseManager>())
-            .AddSingleton(Resolve<IServiceLogger>())
-            .AddSingleton(Resolve<ApplicationDirectory>())
-            .AddSingleton<IDialogService>(dialogs)
-            .AddSingleton<AutoXmlExportService>()
-            .AddSingleton<DistancesMapper>()
-            .AddSingleton<CategoryMapper>()
-            .AddSingleton<ClubMapper>()
-            .AddSingleton<CustomDialogs>()
-            .AddSingleton<EditDialogs>()
-            .AddTransient<EntriesUserControl>()
-            .BuildServiceProvider();
-        var tab = provider.GetRequiredService<EntriesUserControl>();
-        using var form = new Form();
-        tab.Dock = DockStyle.Fill;
-        form.Controls.Add(tab);
-        form.Show();
-        tab.InitData();
-        tab.RefreshAll();
+        using var form = services.ShowTab(out EntriesUserControl tab);
         var clubs = Grid<ClubViewModel>(tab, "dataGridClubs");
         var competitors = Grid<CompetitorViewModel>(tab, "dataGridCompetitors");
         var entries = Grid<IndividualEntryViewModel>(tab, "dataGridEntries");
@@ -70,7 +41,7 @@ public class EntriesTabTests
 
         entries.SelectedItem = ((List<IndividualEntryViewModel>)entries.DataSource).Single(x => x.Entry == entry);
         entries.RecordContextMenu.Items.Cast<ToolStripItem>().Single(x => x.Text == "Smazat přihlášku").PerformClick();
-        Assert.Contains(second.Name, Assert.Single(dialogs.Questions));
+        Assert.Contains(second.Name, Assert.Single(dialogs.Messages));
         Assert.DoesNotContain(entry, context.IndividualEntries);
         Assert.Equal(new[] { first.Name }, Column(entries, nameof(IndividualEntryViewModel.EventName)));
         Assert.Same(swimmer, competitors.SelectedItem!.Competitor);
@@ -82,26 +53,4 @@ public class EntriesTabTests
 
     private static List<object> Column<T>(DataGridSf<T> grid, string column)
         => ((DataGridView)grid.Controls[0]).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value).ToList();
-
-    /// <summary>
-    /// Says yes to every question and keeps it; an error fails the test.
-    /// </summary>
-    private class AnsweringDialogService : IDialogService
-    {
-        public List<string> Questions { get; } = new();
-        public void ShowInfo(FormattableString message) { }
-        public void ShowWarning(FormattableString message) { }
-        public void ShowError(FormattableString message) => throw new InvalidOperationException(message.ToString());
-        public void ShowError(Exception ex, string message = null) => throw new InvalidOperationException(message, ex);
-        public bool? ShowQuestion(FormattableString message)
-        {
-            this.Questions.Add(message.ToString());
-            return true;
-        }
-        public string ShowOpenFile(params FileFilter[] filters) => throw new NotSupportedException();
-        public string[] ShowOpenFiles(params FileFilter[] filters) => throw new NotSupportedException();
-        public string ShowSaveFile(params FileFilter[] filters) => throw new NotSupportedException();
-        public string ShowSaveFile(string fileName, params FileFilter[] filters) => throw new NotSupportedException();
-        public string ShowOpenDirectory(string selectedPath = null) => throw new NotSupportedException();
-    }
 }

@@ -148,6 +148,22 @@ internal sealed class ProgramServices : IServiceProvider, IDisposable
     }
 
     /// <summary>
+    /// The tab made by the program's container, on a form of its own, its data read and shown as
+    /// the main form shows a tab when it is selected.
+    /// </summary>
+    public Form ShowTab<T>(out T tab) where T : Control, IUserControl
+    {
+        tab = this.GetRequiredService<T>();
+        var form = new Form { Size = new Size(1400, 900) };
+        tab.Dock = DockStyle.Fill;
+        form.Controls.Add(tab);
+        form.Show();
+        tab.InitData();
+        tab.RefreshAll();
+        return form;
+    }
+
+    /// <summary>
     /// Runs a job as a menu click does, on this thread: the continuations are queued and run in the
     /// wait loop. Mono's WinForms context, which a window made on the way (the wait window) would
     /// install, posts to the thread that first used WinForms, which need not be this test's.

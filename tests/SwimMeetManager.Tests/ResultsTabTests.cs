@@ -1,13 +1,10 @@
 using DataModel;
-using DataModel.Data;
 using DataModel.Extensions;
 using DataModel.Localizations;
 using DataModel.Services;
-using Microsoft.Extensions.DependencyInjection;
 using SwimMeetManager.Controls;
 using SwimMeetManager.Controls.DataGrids;
 using SwimMeetManager.Controls.SyncfusionEx;
-using SwimMeetManager.Core.Data;
 using SwimMeetManager.Core.Services;
 using SwimMeetManager.ViewModels.Results;
 using Xunit;
@@ -26,7 +23,9 @@ public class ResultsTabTests
     [Fact]
     public async Task TimesTypedForAHeatRankTheEventAndTheClubsAndSwimmers()
     {
-        var context = Start();
+        var dialogs = new Dialogs();
+        using var services = new ProgramServices(dialogs);
+        var context = Resolve<DataContext>();
         var (home, guests) = (new Club("PKB", "Plavecký klub Brno", null, null, null, null), new Club("SKP", "Sportovní klub Praha", null, null, null, null));
         context.Clubs.Add(home);
         context.Clubs.Add(guests);
@@ -42,8 +41,7 @@ public class ResultsTabTests
         var finished = new List<EntryBase>();
         EventHandler<EntryBase> onFinished = (s, e) => finished.Add(e);
         context.EntryFinishedChanged += onFinished;
-        var dialogs = new Dialogs();
-        using var form = Show(dialogs);
+        using var form = services.ShowTab(out ResultsUserControl _);
         var splits = Find<DataGridEditing<SplitViewModel>>(form);
 
         // Lanes 2 (the guest), 3 and 4, each time followed by Down to the next swimmer.
@@ -57,7 +55,7 @@ public class ResultsTabTests
         Assert.Equal(new[] { 2, 3, 4 }, finished.Select(x => x.LineNumber));
         Assert.Equal(new[] { 31.5m, 30.2m, 31.5m }, finished.Select(x => x.FinalTime.Time));
         Assert.Equal(EventStatus.Finished, evt.EventStatus);
-        Assert.Equal(new[] { "Shoda času na drahách: 2,4." }, dialogs.Warnings);
+        Assert.Equal(new[] { "Shoda času na drahách: 2,4." }, dialogs.Messages);
         Assert.Equal(new object[] { "", "2.", "1.", "2.", "", "" }, Rows(Find<DataGridSf<HeatEntryViewModel>>(form)).Select(x => x.Cells[7].Value));
         var results = Rows(Find<DataGridSf<ResultViewModel>>(form));
         Assert.Equal(new object[] { "1.", "2.", "2." }, results.Select(x => x.Cells[0].Value));
@@ -69,7 +67,8 @@ public class ResultsTabTests
     [Fact]
     public async Task TimingFilesFillTheHeatsAsTheResultLoadTypeSays()
     {
-        var context = Start();
+        using var services = new ProgramServices(Resolve<IDialogService>());
+        var context = Resolve<DataContext>();
         var settings = Resolve<Settings>();
         var club = new Club("PKB", "Plavecký klub Brno", null, null, null, null);
         context.Clubs.Add(club);
@@ -84,7 +83,7 @@ public class ResultsTabTests
             heats[0].GetEntries().Select(x => $"{x.LineNumber}. 31.{x.LineNumber:D2} 1:05.{x.LineNumber:D2}"));
         File.WriteAllLines(Path.Combine(folder, "LstRslt.txt"),
             heats[1].GetEntries().Select(x => $"{evt.EventNumber};0;{heats[1].HeatNumber - 1};100;{x.LineNumber};0;0;{66000 + x.LineNumber * 10}"));
-        using var form = Show(new Dialogs());
+        using var form = services.ShowTab(out ResultsUserControl _);
         var load = ((ToolStrip)form.Controls.Find("toolStrip", true).Single()).Items["loadResultsButton"];
 
         context.Competition.ResultLoadType = ResultLoadType.InfoTab;
@@ -107,7 +106,8 @@ public class ResultsTabTests
     [Fact]
     public async Task ShiftEndGoesToTheHeatsLastSwimmerAndDownPastItToTheNextHeatWhenTheSettingsSay()
     {
-        var context = Start();
+        using var services = new ProgramServices(Resolve<IDialogService>());
+        var context = Resolve<DataContext>();
         var settings = Resolve<Settings>();
         var club = new Club("PKB", "Plavecký klub Brno", null, null, null, null);
         context.Clubs.Add(club);
@@ -115,7 +115,7 @@ public class ResultsTabTests
         await evt.Seed(Seeding.Normal, Resolve<ILocalizationManager>(), Resolve<IServiceLogger>());
         var heats = evt.GetHeats();
         settings.App.MoveCursorToNextHeat = true;
-        using var form = Show(new Dialogs());
+        using var form = services.ShowTab(out ResultsUserControl _);
         var splits = Find<DataGridEditing<SplitViewModel>>(form);
 
         splits.CurrentCell = splits.Rows[0].Cells[1];
@@ -143,63 +143,8 @@ public class ResultsTabTests
         editor.PreProcessControlMessage(ref key);
     }
 
-    /// <summary>
-    /// The tab from the program's container (classes the tests don't register are made as the
-    /// container would make them), on a form, with its data read and shown.
-    /// </summary>
-    private static Form Show(IDialogService dialogs)
-    {
-        var services = new Services(dialogs);
-        var control = (ResultsUserControl)ActivatorUtilities.CreateInstance(services, typeof(ResultsUserControl));
-        var form = new Form { Size = new Size(1400, 800) };
-        form.Disposed += (s, e) => services.Dispose();
-        control.Dock = DockStyle.Fill;
-        form.Controls.Add(control);
-        form.Show();
-        control.InitData();
-        control.RefreshAll();
-        return form;
-    }
-
     private static T Find<T>(Control parent) where T : Control
         => parent.Controls.OfType<T>().FirstOrDefault() ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(x => x != null);
 
     private static List<DataGridViewRow> Rows(Control grid) => ((DataGridView)grid.Controls[0]).Rows.Cast<DataGridViewRow>().ToList();
-
-    /// <summary>
-    /// Disposing it disposes what it made, such as the automatic XML export hooked on the context.
-    /// </summary>
-    private class Services(IDialogService dialogs) : IServiceProvider, IDisposable
-    {
-        private readonly List<object> made = new();
-
-        public object GetService(Type type) => type == typeof(IDialogService) ? dialogs : Provider.GetService(type) ?? this.Make(type);
-
-        public void Dispose() => this.made.OfType<IDisposable>().ToList().ForEach(x => x.Dispose());
-
-        private object Make(Type type)
-        {
-            var item = ActivatorUtilities.CreateInstance(this, type);
-            this.made.Add(item);
-            return item;
-        }
-    }
-
-    /// <summary>
-    /// Keeps the warnings; an error fails the test.
-    /// </summary>
-    private class Dialogs : IDialogService
-    {
-        public List<string> Warnings { get; } = new();
-        public void ShowWarning(FormattableString message) => Warnings.Add(message.ToString());
-        public void ShowInfo(FormattableString message) { }
-        public void ShowError(FormattableString message) => throw new InvalidOperationException(message.ToString());
-        public void ShowError(Exception ex, string message = null) => throw new InvalidOperationException(message, ex);
-        public bool? ShowQuestion(FormattableString message) => throw new NotSupportedException();
-        public string ShowOpenFile(params FileFilter[] filters) => throw new NotSupportedException();
-        public string[] ShowOpenFiles(params FileFilter[] filters) => throw new NotSupportedException();
-        public string ShowSaveFile(params FileFilter[] filters) => throw new NotSupportedException();
-        public string ShowSaveFile(string fileName, params FileFilter[] filters) => throw new NotSupportedException();
-        public string ShowOpenDirectory(string selectedPath = null) => throw new NotSupportedException();
-    }
 }

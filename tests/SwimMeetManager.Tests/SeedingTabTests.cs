@@ -2,18 +2,11 @@ using System.Reflection;
 using DataModel;
 using DataModel.Extensions;
 using DataModel.Localizations;
-using DataModel.Serialization;
 using DataModel.Services;
-using DataModel.Stream.Export;
-using Microsoft.Extensions.DependencyInjection;
 using SwimMeetManager.Controls;
 using SwimMeetManager.Controls.DataGrids;
 using SwimMeetManager.Controls.SyncfusionEx;
 using SwimMeetManager.Core.Services;
-using SwimMeetManager.Forms;
-using SwimMeetManager.Mappers;
-using SwimMeetManager.Services;
-using SwimMeetManager.Services.Printing;
 using SwimMeetManager.ViewModels.Seeding;
 using Xunit;
 using static SwimMeetManager.Tests.DataModelTestContext;
@@ -21,38 +14,18 @@ using static SwimMeetManager.Tests.DataModelTestContext;
 namespace SwimMeetManager.Tests;
 
 /// <summary>
-/// The seeding tab on a form under Xvfb, made by a container that registers what it takes as the
-/// program's ServicesInstaller does.
+/// The seeding tab from the program's container, on a form under Xvfb.
 /// </summary>
 public class SeedingTabTests
 {
-    private static readonly ServiceProvider Program = new ServiceCollection()
-        .AddSingleton(_ => Resolve<DataContext>())
-        .AddSingleton(_ => Resolve<Settings>())
-        .AddSingleton(_ => Resolve<LicenseManager>())
-        .AddSingleton(_ => Resolve<IDialogService>())
-        .AddSingleton(_ => Resolve<ILocalizationManager>())
-        .AddSingleton(_ => Resolve<IServiceLogger>())
-        .AddSingleton<DiplomaSerializer>()
-        .AddSingleton<OmegaDataExporter>()
-        .AddSingleton<PrintEvents>()
-        .AddSingleton<PrintPageLayoutFactory>()
-        .AddSingleton<OmegaEvents>()
-        .AddSingleton<SeedingEvents>()
-        .AddSingleton<ClubResultsManager>()
-        .AddSingleton<SummaryCalculator>()
-        .AddSingleton<CategoryMapper>()
-        .AddSingleton<ClubMapper>()
-        .AddTransient<SeedingUserControl>()
-        .AddSingleton<EditDialogs>()
-        .BuildServiceProvider();
-
     [Fact]
     public void SeedingTheSelectedEventFillsItsHeatsAndLanes()
     {
-        var evt = AddEvent(Start(), "100", Club(), LimitType.NoLimit, 0, 61m, 62m, 63m, 64m, 65m, 66m, 67m, 68m);
-        using var form = Show(out var tab);
+        using var services = new ProgramServices(Resolve<IDialogService>());
+        var evt = AddEvent(Resolve<DataContext>(), "100", Club(), LimitType.NoLimit, 0, 61m, 62m, 63m, 64m, 65m, 66m, 67m, 68m);
+        using var form = Show(services, out var tab);
 
+        // The click's continuations run in the wait loop, on this thread (see ProgramServices.Run).
         var previous = SynchronizationContext.Current;
         var queue = new QueueContext();
         SynchronizationContext.SetSynchronizationContext(queue);
@@ -81,12 +54,13 @@ public class SeedingTabTests
     [Fact]
     public async Task ReserveDroppedOntoAFreeLaneIsSeededThere()
     {
-        var context = Start();
+        using var services = new ProgramServices(Resolve<IDialogService>());
+        var context = Resolve<DataContext>();
         var evt = AddEvent(context, "100", Club(), LimitType.NoLimit, 0, 61m, 62m, 63m, 64m);
         await evt.Seed(Seeding.Normal, Resolve<ILocalizationManager>(), Resolve<IServiceLogger>());
         var reserve = new EntryIndividual(new TimePeriod(70m), evt, false, context.IndividualEntries[0].Competitor);
         context.IndividualEntries.Add(reserve);
-        using var form = Show(out var tab);
+        using var form = Show(services, out var tab);
         var freeLane = Records<HeatEntryViewModel>(tab, "dataGridLanes").First(l => l.Entry == null).Lane;
 
         var lanes = (DataGridView)Grid<HeatEntryViewModel>(tab, "dataGridLanes").Controls[0];
@@ -103,12 +77,13 @@ public class SeedingTabTests
     [Fact]
     public async Task OmegaExportOfAHeatWritesItsLanesFile()
     {
-        var evt = AddEvent(Start(), "100", Club(), LimitType.NoLimit, 0, 61m, 62m);
+        using var services = new ProgramServices(Resolve<IDialogService>());
+        var evt = AddEvent(Resolve<DataContext>(), "100", Club(), LimitType.NoLimit, 0, 61m, 62m);
         await evt.Seed(Seeding.Normal, Resolve<ILocalizationManager>(), Resolve<IServiceLogger>());
         var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
         var settings = Resolve<Settings>();
         settings.App.OmegaBackupFolderPath = folder;
-        using var form = Show(out var tab);
+        using var form = Show(services, out var tab);
 
         Grid<HeatViewModel>(tab, "dataGridHeats").RecordContextMenu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Export do Omegy").PerformClick();
 
@@ -126,18 +101,11 @@ public class SeedingTabTests
     }
 
     /// <summary>
-    /// The tab as MainForm shows it: on its tab page, its data read and shown, with the only event
-    /// selected.
+    /// The tab shown with the only event selected.
     /// </summary>
-    private static Form Show(out SeedingUserControl tab)
+    private static Form Show(ProgramServices services, out SeedingUserControl tab)
     {
-        tab = Program.GetRequiredService<SeedingUserControl>();
-        var form = new Form { Size = new Size(1400, 800) };
-        tab.Dock = DockStyle.Fill;
-        form.Controls.Add(tab);
-        form.Show();
-        tab.InitData();
-        tab.RefreshAll();
+        var form = services.ShowTab(out tab);
         Grid<EventViewModel>(tab, "dataGridEvents").SelectedItem = Records<EventViewModel>(tab, "dataGridEvents").Single();
         return form;
     }
@@ -148,22 +116,4 @@ public class SeedingTabTests
 
     private static List<object> Cells(Control tab, string name, int column) =>
         ((DataGridView)tab.Controls.Find(name, true)[0].Controls[0]).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[column].Value).ToList();
-
-    /// <summary>
-    /// Runs the continuations of the tab's async handlers on the test's own thread, in the wait
-    /// loop. Mono's WinForms context posts to the thread that first used WinForms, which need not
-    /// be the thread xunit runs this test on.
-    /// </summary>
-    private sealed class QueueContext : SynchronizationContext
-    {
-        private readonly System.Collections.Concurrent.ConcurrentQueue<(SendOrPostCallback Callback, object? State)> queue = new();
-
-        public override void Post(SendOrPostCallback d, object? state) => this.queue.Enqueue((d, state));
-
-        public void RunPending()
-        {
-            while (this.queue.TryDequeue(out var item))
-                item.Callback(item.State);
-        }
-    }
 }
