@@ -8,8 +8,6 @@ using DataModel.Stream;
 using DataModel.Stream.Export;
 using DocumentFormat.OpenXml.Packaging;
 using Microsoft.Extensions.DependencyInjection;
-using RalteVik.RestApi;
-using SwimMeetManager.Core;
 using SwimMeetManager.Core.Data;
 using SwimMeetManager.Core.Services;
 using SwimMeetManager.Services.Export;
@@ -20,43 +18,30 @@ using static SwimMeetManager.Tests.DataModelTestContext;
 namespace SwimMeetManager.Tests;
 
 /// <summary>
-/// Each export menu job run through ExportEvents or the export service beneath its window, on a
-/// small competition, with a dialog service that answers the save prompt; the written file is read
-/// back.
+/// Each export menu job run through ExportEvents from the program's container or the export
+/// service beneath its window, on a small competition, with a dialog service that answers the
+/// save prompt; the written file is read back.
 /// </summary>
 public class ExportServicesTests : IDisposable
 {
     private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
     private readonly SaveDialog dialog = new();
+    private readonly ProgramServices services;
     private readonly DataContext context;
     private readonly ExportEvents events;
 
     public ExportServicesTests()
     {
+        this.services = new ProgramServices(this.dialog);
         this.context = Competition();
-        var provider = new ServiceCollection()
-            .AddSingleton(this.context)
-            .AddSingleton(Resolve<Settings>())
-            .AddSingleton(Resolve<LicenseManager>())
-            .AddSingleton(Resolve<IServiceLogger>())
-            .AddSingleton(Resolve<ClubPointsManager>())
-            .AddSingleton<SummaryCalculator>()
-            .AddSingleton<OmegaCsvExporter>()
-            .AddSingleton<OldPeldetroWebExporter>()
-            .AddSingleton<TextResultsOldService>()
-            .AddSingleton<ExportEvents>()
-            // Never called here: the results portal is only reached by an upload.
-            .AddSingleton<IExportResultsClient>(new ExportResultsClient("http://localhost:9/{0}"))
-            .AddSingleton<IDialogService>(this.dialog)
-            .BuildServiceProvider();
-        Repository.Initialize(provider);
-        this.events = provider.GetRequiredService<ExportEvents>();
+        this.events = this.services.GetRequiredService<ExportEvents>();
         this.events.NotifyIcon = new NotifyIcon();
     }
 
     public void Dispose()
     {
         this.events.NotifyIcon.Dispose();
+        this.services.Dispose();
         Directory.Delete(this.folder, true);
     }
 
@@ -175,7 +160,7 @@ public class ExportServicesTests : IDisposable
     /// </summary>
     private static DataContext Competition()
     {
-        var context = Start();
+        var context = Resolve<DataContext>();
         context.Competition.Title = "Velká cena";
         var clubs = new List<Club> { new("PKB", "Plavecký klub Brno", null, null, null, null) { Country = "CZE", Region = "JM" }, new("SKP", "Sportovní klub Praha", null, null, null, null) { Country = "CZE", Region = "PHA" } };
         clubs.ForEach(context.Clubs.Add);
