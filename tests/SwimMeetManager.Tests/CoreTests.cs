@@ -1,11 +1,13 @@
 using System.Runtime.Serialization;
+using Microsoft.Extensions.DependencyInjection;
 using SwimMeetManager.Core;
 using Xunit;
 
 namespace SwimMeetManager.Tests;
 
 /// <summary>
-/// The zip writer/reader pair that competition files are stored with.
+/// The zip writer/reader pair that competition files are stored with, and the service locator
+/// that the program initializes from its container.
 /// </summary>
 public class CoreTests
 {
@@ -45,5 +47,16 @@ public class CoreTests
         {
             File.Delete(path);
         }
+    }
+
+    [Fact]
+    public void RepositoryResolvesFromTheProgramsServiceProvider()
+    {
+        var provider = new ServiceCollection().AddSingleton(new Item { Name = "x" }).BuildServiceProvider();
+        Repository.Initialize(provider);
+
+        Assert.Same(provider.GetRequiredService<Item>(), Repository.Resolve<Item>());
+        Assert.Same(Repository.Resolve<Item>(), new SwimMeetManager.Core.Data.Lazy<Item>().Value);
+        Assert.Throws<InvalidOperationException>(() => Repository.Resolve<CoreTests>());
     }
 }
