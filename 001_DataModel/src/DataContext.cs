@@ -64,6 +64,7 @@ public class DataContext
         // Set before SetOrderCollections exists to change it, and SetOrderCollections never
         // touches this collection.
         this.IndividualEntries.ChangeOrders = false;
+        this.SetPositionPoints();
 
         // Uses the encoding name from the registry when it is present; an empty value or an
         // unknown name falls back to Windows-1250.

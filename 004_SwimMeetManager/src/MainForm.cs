@@ -286,9 +286,11 @@ namespace SwimMeetManager
             // "-" is shown when no points table is configured.
             this.Competition.FinaPointsName = this.settings.FinaPoints?.Name ?? "-";
             // Automatic reopening happens only with a valid license, so a demo install always
-            // starts empty.
+            // starts empty, with no path that a save would overwrite.
             if (!string.IsNullOrEmpty(this.CurrentCompetitionPath) && this.licenseManager.Valid)
                 await this.CompetitionLoaderService.LoadCompetition(this.CurrentCompetitionPath, closeCompetition: false);
+            else
+                this.CurrentCompetitionPath = string.Empty;
         }
 
         internal void InitCompetition()
@@ -464,8 +466,9 @@ namespace SwimMeetManager
 
                 this.UseWaitCursor = true;
 
-                this.context.Clear();
+                // The path is cleared first, so the caption that Clear rewrites names no file.
                 this.CurrentCompetitionPath = string.Empty;
+                this.context.Clear();
                 this.settings.App.LastCompetitionPath = string.Empty;
                 // The stored token and id belong to the closed competition and are cleared along
                 // with the path.

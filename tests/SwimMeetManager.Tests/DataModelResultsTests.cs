@@ -117,6 +117,8 @@ public class DataModelResultsTests
         Assert.Equal(new EntryBase[] { entries[1], entries[0], entries[2], entries[4], entries[5], entries[3] }, results.Select(r => r.Entry));
         Assert.Equal(new[] { "1.", "2.", "2.", "4.", "MS", "-" }, results.Select(r => r.PositionText));
         Assert.Equal(new int?[] { 20, 17, 17, 13, null, null }, results.Select(r => r.PositionPoints));
+        // A competition made after the start, never cleared, has the same placing points.
+        Assert.Equal(results.Select(r => r.PositionPoints), new ResultsManager(new DataContext()).GetResults(evt, ResultsGroup.All).Groups.Single().Results.Select(r => r.PositionPoints));
         Assert.Equal("+2,75", results[3].DelayText);
         Assert.Equal("-", results[5].DelayText);
         // 1000 * (46.86 / 59.50)^3 in the 50 m pool table; a disqualified swim scores nothing.

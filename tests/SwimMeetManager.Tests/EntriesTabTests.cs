@@ -27,11 +27,13 @@ public class EntriesTabTests
         var swimmer = context.IndividualEntries[0].Competitor;
         var entry = new EntryIndividual(new TimePeriod(31m), second, false, swimmer);
         context.IndividualEntries.Add(entry);
+        context.Competition.FeeIndividual = 100;
         using var form = services.ShowTab(out EntriesUserControl tab);
         var clubs = Grid<ClubViewModel>(tab, "dataGridClubs");
         var competitors = Grid<CompetitorViewModel>(tab, "dataGridCompetitors");
         var entries = Grid<IndividualEntryViewModel>(tab, "dataGridEntries");
         Assert.Equal(new[] { "KPO", "PKB" }, Column(clubs, nameof(ClubViewModel.ShortName)));
+        Assert.Equal(new[] { "100 Kč", "300 Kč" }, Column(clubs, nameof(ClubViewModel.Fee)));
         Assert.Empty(Column(competitors, nameof(CompetitorViewModel.FullName)));
 
         clubs.SelectedItem = ((List<ClubViewModel>)clubs.DataSource).Single(x => x.Club == club);

@@ -90,6 +90,12 @@ public class ExportServicesTests : IDisposable
         Assert.Equal($"0,,{this.context.Competitors[0].Id},\"PKB\",\"PLAVEC1\",\"Jan\",\"1\",\"2008\",1,\"1) 100 VZ\",\"01:00.00\",\"1\",\"3\",\"00:59.50\",488,1,1,0,59.50", results[1]);
         var schedule = this.Lines(this.Save("rozpis.txt", () => this.events.ExportScheduleClick(null, EventArgs.Empty)));
         Assert.StartsWith("0,,1,\"100 K\",\"100\",\"Volný způsob\",\"Muži\"", schedule[1]);
+        // The Plav09 schedule, exported twice into one file, holds it once: the date, the lanes,
+        // and seven lines an event.
+        this.Save("plav09.txt", () => this.events.MenuItemPlav09ScheduleClick(null, EventArgs.Empty));
+        var plav09 = this.Lines(this.Save("plav09.txt", () => this.events.MenuItemPlav09ScheduleClick(null, EventArgs.Empty)));
+        Assert.Equal(16, plav09.Length);
+        Assert.Equal(new[] { "02", "50 VZ", "50 VZ", "R", "1", "M", "0" }, plav09.Skip(9));
         // Seeding and entries share one format: a line per entry with the competitor's id after it.
         var seeding = this.Lines(this.Save("rozlosovani.txt", () => this.events.ExportSeedingClick(null, EventArgs.Empty)));
         Assert.Equal("0,,5,\"PKB\",\"PLAVEC5\",\"Jan\",\"1\",\"2008\",2,\"2) 50 VZ\",\"00:29.00\",\"1\",\"3\",\"00:29.00\",0,0,0,0,0,5,\"50 K\"", seeding[5]);
@@ -131,14 +137,14 @@ public class ExportServicesTests : IDisposable
     [Fact]
     public void ExcelCountsTakeTheFeeColumnWhenAsked()
     {
-        this.context.Clubs[0].EntryFee = 300;
+        this.context.Competition.FeeIndividual = 100;
         this.dialog.Answer = true;
         using var document = SpreadsheetDocument.Open(this.Save("pocty.xlsx", () => this.events.OnMenuItemExcelSummaryExportClick(null, EventArgs.Empty)), false);
         var rows = document.WorkbookPart.WorksheetParts.Single().Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Row>()
             .Select(r => string.Join("|", r.Elements<DocumentFormat.OpenXml.Spreadsheet.Cell>().Select(c => c.InnerText))).ToList();
         Assert.Equal("|Přihlášení závodníci|Přihlášené starty|Přijatí závodníci|Přijaté starty", rows[0]);
         Assert.EndsWith("|Startovné", rows[1]);
-        Assert.Equal(new[] { "PKB|3|0|3|3|0|3|3|0|3|3|0|3|300 Kč", "SKP|2|0|2|2|0|2|2|0|2|2|0|2|0 Kč", "|5|0|5|5|0|5|5|0|5|5|0|5|300 Kč" }, rows.Skip(3));
+        Assert.Equal(new[] { "PKB|3|0|3|3|0|3|3|0|3|3|0|3|300 Kč", "SKP|2|0|2|2|0|2|2|0|2|2|0|2|200 Kč", "|5|0|5|5|0|5|5|0|5|5|0|5|500 Kč" }, rows.Skip(3));
     }
 
     [Fact]

@@ -86,6 +86,14 @@ public class ImportServiceTests : IDisposable
     public void ACompetitionIsCreatedFromAResultsFileInPlaceOfTheOpenOne()
     {
         AddEvent(this.context, "200", this.club, LimitType.NoLimit, 0, 130m);
+        var path = typeof(MainForm).GetProperty("CurrentCompetitionPath", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        path.SetValue(this.form, "velka-cena.cxt");
+        // A file the reader refuses leaves the cleared competition, with no file to save over.
+        this.dialogs.Files.Enqueue(this.File(".csv", "2024-17", "Velká cena Brna", "květen", "Brno", "50", "18.05.2024", "R"));
+        ProgramServices.Run(() => this.import.ImportCompetition());
+        Assert.Equal(("Závod se nepodařilo vytvořit z výsledků.", "", 0), (Assert.Single(this.dialogs.Messages), path.GetValue(this.form), this.context.Events.Count));
+        this.dialogs.Errors.Clear();
+
         this.dialogs.Files.Enqueue(this.File(".csv",
             "2024-17", "Velká cena Brna", "18.05.2024", "Brno", "50", "18.05.2024", "R",
             "1;100K;0;novák;Petr;2005;M;SKP;00:58,20;0;2;8;18.05.2024;00:28,00;;;;;;;;"));

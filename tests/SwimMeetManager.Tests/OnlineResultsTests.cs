@@ -6,8 +6,11 @@ using DataModel.Localizations;
 using DataModel.Services;
 using Microsoft.Extensions.DependencyInjection;
 using SwimMeetManager.Core;
+using SwimMeetManager.Controls;
+using SwimMeetManager.Controls.SyncfusionEx;
 using SwimMeetManager.Core.Data;
 using SwimMeetManager.Services;
+using SwimMeetManager.ViewModels.Results;
 using SwimMeetManager.Views.Wpf.Models;
 using Xunit;
 using static SwimMeetManager.Tests.DataModelTestContext;
@@ -16,7 +19,8 @@ namespace SwimMeetManager.Tests;
 
 /// <summary>
 /// Online results: the timing console's message lines go through a socat pseudo-terminal pair to
-/// the listener, and the heat service writes their times into the heat's entries.
+/// the listener, the heat service writes their times into the heat's entries, and the results
+/// tab shows them.
 /// </summary>
 public sealed class OnlineResultsTests : IDisposable
 {
@@ -43,7 +47,8 @@ public sealed class OnlineResultsTests : IDisposable
     [Fact]
     public async Task ConsoleMessagesWriteSplitAndFinishTimesIntoTheHeatsEntries()
     {
-        var context = Start();
+        using var services = new ProgramServices(new Dialogs());
+        var context = Resolve<DataContext>();
         var club = new Club("PKB", "Plavecký klub Brno", null, null, null, null);
         context.Clubs.Add(club);
         var evt = AddEvent(context, "100", club, LimitType.NoLimit, 0, 61m, 62m, 63m);
@@ -52,7 +57,8 @@ public sealed class OnlineResultsTests : IDisposable
         entries[2].FinalTime = new TimePeriod(70m);
 
         var service = ActivatorUtilities.CreateInstance<OnlineResultsService>(Provider);
-        var heatService = ActivatorUtilities.CreateInstance<OnlineResultsHeatService>(Provider);
+        var heatService = services.GetRequiredService<OnlineResultsHeatService>();
+        using var form = services.ShowTab(out ResultsUserControl _);
         var received = new BlockingCollection<object>();
         // As OnlineResultsViewModel does: the distance of a message is its lap times the pool length.
         service.MessageReceived += (o, e) =>
@@ -77,13 +83,17 @@ public sealed class OnlineResultsTests : IDisposable
                 console.Write(lines, 0, lines.Length);
             }
 
-            var items = Enumerable.Range(0, 5).Select(_ => received.TryTake(out var item, 10000) ? item : null).ToList();
+            var items = Enumerable.Range(0, 5).Select(_ => Take(received)).ToList();
 
             Assert.IsType<FormatException>(items[1]);
             var finish = Assert.IsType<OnlineResultMessage>(items[2]);
             Assert.Equal((true, 1, 1, 3, 1, "01:00,45"), (finish.KindOfTime.IsFinish, finish.EventNumber, finish.HeatNumber, finish.Lane, finish.Rank, finish.Time));
             Assert.Equal(29.87m, entries[3].SplitTimes[50].Time.Time);
             Assert.Equal((60.45m, 61.2m, 0m), (entries[3].FinalTime.Time, entries[4].FinalTime.Time, entries[2].FinalTime.Time));
+            var lanes = ResultsTabTests.Rows(ResultsTabTests.Find<DataGridSf<HeatEntryViewModel>>(form));
+            Assert.Equal(new object[] { "", "-", "01:00,45", "01:01,20", "", "" }, lanes.Select(x => x.Cells[5].Value));
+            Assert.Equal(new object[] { "", "", "1.", "2.", "", "" }, lanes.Select(x => x.Cells[7].Value));
+            Assert.Equal(new object[] { "01:00,45", "01:01,20" }, ResultsTabTests.Rows(ResultsTabTests.Find<DataGridSf<ResultViewModel>>(form)).Select(x => x.Cells[5].Value));
 
             var heat = heatService.GetHeat(1, 1);
             Assert.Equal(("1) 100 VZ", 3), (heat.EventDescription, heat.Results.Count));
@@ -95,5 +105,20 @@ public sealed class OnlineResultsTests : IDisposable
         {
             service.Disconnect();
         }
+    }
+
+    /// <summary>
+    /// The next item received; the tab shows each time on this thread, which runs its messages
+    /// while it waits.
+    /// </summary>
+    private static object Take(BlockingCollection<object> received)
+    {
+        for (var until = DateTime.Now.AddSeconds(10); DateTime.Now < until; Application.DoEvents())
+        {
+            if (received.TryTake(out var item, 10))
+                return item;
+        }
+
+        return null;
     }
 }

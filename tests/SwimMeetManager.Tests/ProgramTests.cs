@@ -46,6 +46,13 @@ public class ProgramTests
 
         // No file was asked for: the dialog service has none to give.
         Assert.Equal(new[] { "Tato funkce není v demo verzi k dispozici." }, dialogs.Messages);
+
+        // A competition file given at the start is not opened either, and a save would not write
+        // over it.
+        var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".cxt");
+        typeof(Program).GetMethod("InitCompetitionPath", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, [form, new[] { path }]);
+        ProgramServices.Run(() => (Task)Member(form, "InitConfig"));
+        Assert.Equal("", Member(form, "CurrentCompetitionPath"));
     }
 
     [Fact]
@@ -76,8 +83,13 @@ public class ProgramTests
         Assert.True(File.Exists(second));
         Assert.Equal((second, second), (Member(form, "CurrentCompetitionPath"), settings.App.LastCompetitionPath));
 
+        // The caption follows the title as the form's events, wired past the load handler's WPF
+        // step on Windows, have it; the shared competition keeps no handler of this form after.
+        Member(form, "InitEvents");
         Member(form, "OnCloseCompetitionClick");
+        typeof(Bindable).GetField(nameof(Bindable.PropertyChanged), BindingFlags.NonPublic | BindingFlags.Instance).SetValue(context.Competition, null);
         Assert.Equal((0, 0, "", ""), (context.Competitors.Count, context.Events.Count, Member(form, "CurrentCompetitionPath"), settings.App.LastCompetitionPath));
+        Assert.DoesNotContain(".cxt", form.Text);
 
         // Opened as the Open menu opens a file past its demo check, with the wait window.
         WaitForm waitForm = null;

@@ -143,8 +143,8 @@ public class ResultsTabTests
         editor.PreProcessControlMessage(ref key);
     }
 
-    private static T Find<T>(Control parent) where T : Control
+    internal static T Find<T>(Control parent) where T : Control
         => parent.Controls.OfType<T>().FirstOrDefault() ?? parent.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(x => x != null);
 
-    private static List<DataGridViewRow> Rows(Control grid) => ((DataGridView)grid.Controls[0]).Rows.Cast<DataGridViewRow>().ToList();
+    internal static List<DataGridViewRow> Rows(Control grid) => ((DataGridView)grid.Controls[0]).Rows.Cast<DataGridViewRow>().ToList();
 }

@@ -1,4 +1,5 @@
 using DataModel;
+using DataModel.Extensions;
 using SwimMeetManager.Controls.SyncfusionEx;
 using SwimMeetManager.Forms;
 using SwimMeetManager.Mappers.Printing;
@@ -38,6 +39,7 @@ namespace SwimMeetManager.Controls
 
         public void InitData()
         {
+            this.context.CalculateFees();
             this.clubs = this.context.Clubs.Select(x => new ClubViewModel(x)).ToList();
             this.competitors = this.context.Competitors.Select(x => new CompetitorViewModel(x)).ToList();
             this.entries = this.context.IndividualEntries.Select(x => new IndividualEntryViewModel(x)).ToList();

@@ -8,6 +8,7 @@ using SwimMeetManager.Core.Extensions;
 using SwimMeetManager.Core.Services;
 using SwimMeetManager.Forms;
 using SwimMeetManager.Mappers.Printing;
+using SwimMeetManager.Services;
 using SwimMeetManager.Services.Printing;
 using SwimMeetManager.ViewModels.Results;
 using SwimMeetManager.Views.Wpf.Views.Printing;
@@ -23,7 +24,7 @@ namespace SwimMeetManager.Controls
     /// splits and final time of the selected entry typed in the editing grid, the event's results
     /// by gender, category or birth year, its records, and the club and individual points
     /// standings. Times are loaded from the timing system's files as the competition's result load
-    /// type says.
+    /// type says; those the timing console writes are shown as they come.
     /// </summary>
     public partial class ResultsUserControl : UserControlBase, IUserControl
     {
@@ -36,6 +37,7 @@ namespace SwimMeetManager.Controls
         private readonly IDialogService dialogService;
         private readonly ClubPointsManager clubPointsManager;
         private readonly IndividualPointsManager individualPointsManager;
+        private readonly OnlineResultsHeatService heatService;
 
         private DataGridSf<EventViewModel> eventsGrid;
         private DataGridSf<HeatViewModel> heatsGrid;
@@ -59,7 +61,7 @@ namespace SwimMeetManager.Controls
         /// </summary>
         private bool loading;
 
-        public ResultsUserControl(DataContext context, Settings settings, CustomDialogs customDialogs, PrintEvents printEvents, IDialogService dialogService, ClubPointsManager clubPointsManager, IndividualPointsManager individualPointsManager)
+        public ResultsUserControl(DataContext context, Settings settings, CustomDialogs customDialogs, PrintEvents printEvents, IDialogService dialogService, ClubPointsManager clubPointsManager, IndividualPointsManager individualPointsManager, OnlineResultsHeatService heatService)
         {
             this.context = context;
             this.settings = settings;
@@ -68,6 +70,7 @@ namespace SwimMeetManager.Controls
             this.dialogService = dialogService;
             this.clubPointsManager = clubPointsManager;
             this.individualPointsManager = individualPointsManager;
+            this.heatService = heatService;
 
             this.InitializeComponent();
             this.InitControls();
@@ -246,6 +249,8 @@ namespace SwimMeetManager.Controls
             this.splitsGrid.EditingControlShowing += this.OnEditingControlShowing;
             this.splitsGrid.MoveNextRow += (s, e) => this.MoveToEntry(this.EntryIndex() + 1, 0);
             this.splitsGrid.MovePrevRow += (s, e) => this.MoveToEntry(this.EntryIndex() - 1, this.splits.Count - 1);
+            // Times from the timing console are written on its listener's thread.
+            this.heatService.ResultReceived += (s, e) => this.Invoke(new Action(this.RefreshResults));
 
             this.loadResultsButton.Click += (s, e) => this.LoadResults(null);
             this.printResultsButton.Click += (s, e) => this.PrintResults();

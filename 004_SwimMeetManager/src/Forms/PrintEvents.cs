@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using DataModel;
+using DataModel.Extensions;
 using DataModel.Services;
 using SwimMeetManager.Core.Extensions;
 using SwimMeetManager.Mappers.Other;
@@ -38,6 +39,7 @@ public class PrintEvents
 
     public void PrintCountsMenuClick(object sender, EventArgs e)
     {
+        this.context.CalculateFees();
         var view = new CountsView();
         var model = view.ViewModel;
         model.Title = "Počty přihlášek";

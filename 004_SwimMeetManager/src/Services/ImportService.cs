@@ -107,7 +107,7 @@ public class ImportService
 
     /// <summary>
     /// A new competition: the open one is cleared, as when a competition is opened, and the new
-    /// one has no file until it is saved.
+    /// one, or the cleared one when the file is refused, has no file until it is saved.
     /// </summary>
     public async Task ImportCompetition()
     {
@@ -128,7 +128,6 @@ public class ImportService
         {
             await this.logger.LogErrorAsync(ex);
             this.dialogService.ShowError(ex, "Závod se nepodařilo vytvořit z výsledků.");
-            return;
         }
 
         this.Form.CurrentCompetitionPath = string.Empty;

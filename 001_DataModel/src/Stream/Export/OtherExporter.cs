@@ -14,12 +14,11 @@ public class OtherExporter
     }
 
     /// <summary>
-    /// The file is opened in append mode, so exporting twice into the same file writes the schedule
-    /// twice.
+    /// The file is written anew, replacing what it held.
     /// </summary>
     public void ExportSchedulePlav09(string filePath)
     {
-        using (var sw = new StreamWriter(filePath, true))
+        using (var sw = new StreamWriter(filePath, false))
         {
             sw.WriteLine(Competition.DateSince.ToString("yyMMdd"));
             sw.WriteLine(Competition.Lines.ToString());

@@ -108,6 +108,7 @@ public class ExportEvents(DataContext context, Settings settings, IDialogService
     public void OnMenuItemExcelSummaryExportClick(object sender, EventArgs e)
     {
         var printFee = dialogService.ShowQuestion($"Exportovat také startovné klubů?") == true;
+        context.CalculateFees();
         ExportToFile("Počty exportovány do souboru {0}", new EntriesSumaryExport(printFee, summaryCalculator).Export, FileFilters.ExcelFiles);
     }
 
