@@ -2,7 +2,8 @@
 //   mono WebStandIn.exe [--url http://localhost:5080/] [--folder DIR]
 //                       [--news FILE] [--release-notes FILE] [--update FILE] [--log FILE]
 // --folder takes news.json, releasenotes.json, update.json and log.txt from DIR where they are;
-// a file named on its own option wins. It runs until it is stopped.
+// a file named on its own option wins. The results uploaded to the portal route are kept in DIR,
+// or in the working directory without --folder. It runs until it is stopped.
 namespace WebStandIn;
 
 public static class Program
@@ -28,6 +29,7 @@ public static class Program
             ReleaseNotesFile = options.TryGetValue("release-notes", out var notes) ? notes : FromFolder("releasenotes.json"),
             UpdateFile = options.TryGetValue("update", out var update) ? update : FromFolder("update.json"),
             LogFile = options.TryGetValue("log", out var log) ? log : FromFolder("log.txt", mustExist: false),
+            ResultsFolder = options.TryGetValue("folder", out var folder) ? folder : Directory.GetCurrentDirectory(),
         };
         server.Start();
         Console.WriteLine($"Web stand-in listening on {url}");

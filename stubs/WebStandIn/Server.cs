@@ -6,9 +6,16 @@
 //   GET  api/ReleaseNotes/Get?version=V  the notes of the release-notes file (JSON array) for V;
 //   GET  api/Update/GetUpdator           the update file (JSON object).
 // A file that is not given is answered with 204 No Content.
+// It also stands in for the federation results portal that RalteVik.RestApi.ExportResultsClient
+// calls, each request with the "token" header (one without a token is answered "Unauthorized"):
+//   POST portal.rest/tapi/intranet/competition-results/{id}  the multipart part "content" kept as
+//        {id}.txt in the results folder; answered with the file's time as "date";
+//   GET  portal.rest/tapi/intranet/competition-results/{id}  the time of that file, null before
+//        the first upload.
 using System.Net;
 using System.Text;
 using System.Text.Json.Nodes;
+using System.Text.RegularExpressions;
 
 namespace WebStandIn;
 
@@ -23,6 +30,8 @@ public class Server
     public string UpdateFile { get; set; }
 
     public string LogFile { get; set; }
+
+    public string ResultsFolder { get; set; }
 
     /// <summary>
     /// Prefix as HttpListener takes it, e.g. "http://localhost:5080/".
@@ -108,10 +117,49 @@ public class Server
         {
             Write(context, Read(this.UpdateFile));
         }
+        else if (route.IndexOf("/portal.rest/tapi/intranet/competition-results/", StringComparison.OrdinalIgnoreCase) >= 0)
+        {
+            if (string.IsNullOrEmpty(request.Headers["token"]))
+            {
+                context.Response.StatusCode = 401;
+                Write(context, new JsonObject { ["msg"] = "Unauthorized" });
+                return;
+            }
+
+            var path = Path.Combine(this.ResultsFolder, Path.GetFileName(route) + ".txt");
+            if (request.HttpMethod == "POST")
+            {
+                File.WriteAllBytes(path, ReadPart(request, "content"));
+            }
+            Write(context, new JsonObject { ["date"] = File.Exists(path) ? File.GetLastWriteTime(path) : null });
+        }
         else
         {
             context.Response.StatusCode = 404;
         }
+    }
+
+    /// <summary>
+    /// The bytes of the named part of a multipart/form-data body.
+    /// </summary>
+    private static byte[] ReadPart(HttpListenerRequest request, string name)
+    {
+        var boundary = "--" + request.ContentType.Substring(request.ContentType.IndexOf("boundary=") + 9).Trim('"');
+        using var body = new MemoryStream();
+        request.InputStream.CopyTo(body);
+        // Latin-1 maps each byte to one character, so the text keeps the part's bytes as they came.
+        var latin1 = Encoding.GetEncoding(28591);
+        foreach (var part in latin1.GetString(body.ToArray()).Split(new[] { boundary }, StringSplitOptions.None))
+        {
+            var headersEnd = part.IndexOf("\r\n\r\n");
+            if (headersEnd > 0 && Regex.IsMatch(part.Substring(0, headersEnd), $"name=\"?{name}\"?(;|\r|$)"))
+            {
+                var content = part.Substring(headersEnd + 4);
+                return latin1.GetBytes(content.EndsWith("\r\n") ? content.Substring(0, content.Length - 2) : content);
+            }
+        }
+
+        return [];
     }
 
     private static JsonNode Read(string path) => path == null ? null : JsonNode.Parse(File.ReadAllText(path));

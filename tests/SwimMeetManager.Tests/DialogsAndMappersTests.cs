@@ -174,26 +174,16 @@ public class DialogsAndMappersTests
         mapper.MapFromViewModel(tables, settings, selection);
         Assert.Equal((selection.SelectedPointsTable, selection.SelectedPointsTable), (settings.FinaPoints.Name, context.Competition.FinaPointsName));
 
-        // Masters points: 1000 * (base time / time)^3 with the base time of the swimmer's age.
-        var table = new MastersPointsTable("Masters", 1);
-        var baseTimes = new MasterPointsEventBaseTimes(50, Gender.Male, "VZ", 100);
-        baseTimes.BaseTimes.Add(new MastersPointsBaseTime { AgeFrom = 40, AgeTo = 44, BaseTime = new TimePeriod(60m) });
-        table.EventTimes.Add(baseTimes);
-        settings.MastersPoints.Add(table);
-        settings.App.MastersPoints = settings.MastersPoints.Count - 1;
+        // Masters points: 1000 * (base time / time)^3 with the base time of the swimmer's age, from
+        // the table shipped beside the program (46.86 for 100 m freestyle, men, from 25 years).
+        Assert.Single(settings.MastersPoints);
+        settings.App.MastersPoints = 0;
         var masters = new MastersPointsCalculatorViewModel();
         new MastersPointsCalculatorMapper().MapToViewModel(masters);
         var distance = settings.Distances.TryFindByName("100");
         var stroke = settings.Strokes.TryFindByShortName("VZ");
-        try
-        {
-            Assert.Equal(512d, masters.CalculatePointsFunc("01:15,00", stroke.Id, distance.Id, (int)Gender.Male, DateTime.Today.Year - 42, 50), 6);
-            Assert.Equal(0d, masters.CalculatePointsFunc("01:15,00", stroke.Id, distance.Id, (int)Gender.Male, DateTime.Today.Year - 30, 50));
-        }
-        finally
-        {
-            settings.MastersPoints.Remove(table);
-        }
+        Assert.Equal(731.8, masters.CalculatePointsFunc("00:52,00", stroke.Id, distance.Id, (int)Gender.Male, DateTime.Today.Year - 42, 50), 1);
+        Assert.Equal(0d, masters.CalculatePointsFunc("00:52,00", stroke.Id, distance.Id, (int)Gender.Male, DateTime.Today.Year - 20, 50));
     }
 
     /// <summary>

@@ -1,5 +1,6 @@
 using System.Reflection;
 using DataModel;
+using DataModel.Data;
 using Microsoft.Extensions.DependencyInjection;
 using SwimMeetManager.Controls;
 using SwimMeetManager.Core;
@@ -33,6 +34,8 @@ public class ProgramTests
         Assert.Equal(new[] { typeof(CompetitionUserControl), typeof(EntriesUserControl), typeof(SeedingUserControl), typeof(ResultsUserControl) }, tabs.Select(t => t.Controls.Cast<Control>().Single().GetType()));
         var menu = form.MainMenuStrip ?? form.Controls.OfType<MenuStrip>().Single();
         Assert.Equal(new[] { "Soubor", "Import", "Export", "Nastavení", "Tisk", "Online výsledky", "Nápověda" }, menu.Items.Cast<ToolStripItem>().Select(i => i.Text));
+        // The manual that Nápověda → Manuál opens lies in the program folder.
+        Assert.True(File.Exists(services.GetRequiredService<ApplicationDirectory>().GetFilePath("SwimMeetManager_dokumentace.pdf")));
     }
 
     [Fact]

@@ -9,6 +9,7 @@ using DataModel.RalteVik;
 using DataModel.Services;
 using Microsoft.Kiota.Abstractions.Authentication;
 using Microsoft.Kiota.Http.HttpClientLibrary;
+using RalteVik.RestApi;
 using SwimMeetManager.Core.Data;
 using Xunit;
 
@@ -16,20 +17,22 @@ namespace SwimMeetManager.Tests;
 
 /// <summary>
 /// The Kiota client of the maker's web API, built as the program builds it, against the web
-/// stand-in on a free localhost port, and the licence that rests on it.
+/// stand-in on a free localhost port, and the licence that rests on it; the results portal's
+/// client against the same stand-in.
 /// </summary>
 public class WebApiTests : IDisposable
 {
     private readonly string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
     private readonly WebStandIn.Server server;
     private readonly RalteVikClient client;
+    private readonly string url;
 
     public WebApiTests()
     {
         Directory.CreateDirectory(this.folder);
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
-        var url = $"http://localhost:{((IPEndPoint)listener.LocalEndpoint).Port}";
+        var url = this.url = $"http://localhost:{((IPEndPoint)listener.LocalEndpoint).Port}";
         listener.Stop();
 
         this.server = new WebStandIn.Server(url)
@@ -48,6 +51,7 @@ public class WebApiTests : IDisposable
                 {"fileName": "setup.exe", "updateFileUrl": "http://localhost/setup.exe", "mimeType": "application/octet-stream",
                  "version": "2.1.0.0", "type": "Full", "creationTime": "2024-03-01T10:00:00+01:00"}
                 """),
+            ResultsFolder = this.folder,
         };
         this.server.Start();
         // As the program builds it (ServicesInstaller), with HttpClientHandler: Kiota's default WinHttpHandler does not run on Mono.
@@ -96,6 +100,26 @@ public class WebApiTests : IDisposable
         Assert.Equal("2.1.0.0", data.Version);
         Assert.Equal("http://localhost/setup.exe", data.UpdateFileUrl);
         Assert.Equal("setup.exe", data.FileName);
+    }
+
+    [Fact]
+    public async Task ResultsUploadedToThePortalAreKeptAndTheirTimeAnswered()
+    {
+        // As ServicesInstaller builds it, from ExportResultsUrl and the portal's route.
+        var portal = new ExportResultsClient($"{this.url}/portal.rest/tapi/intranet/competition-results/{{0}}");
+        var encoding = Encoding.GetEncoding(1250);
+
+        Assert.Null(await portal.GetLastUpdate("2024-17", "abc"));
+        var refused = await Assert.ThrowsAsync<ExportResultsException>(() => portal.ExportResults("2024-17", "2024-17", "", encoding));
+        Assert.Equal("Chybný token!", refused.Message);
+        Assert.False(File.Exists(Path.Combine(this.folder, "2024-17.txt")));
+
+        await portal.ExportResults("2024-17\r\nVelká cena Brna\r\n", "2024-17", "abc", encoding);
+
+        var uploaded = Path.Combine(this.folder, "2024-17.txt");
+        Assert.Equal("2024-17\r\nVelká cena Brna\r\n", File.ReadAllText(uploaded, encoding));
+        Assert.Equal(File.GetLastWriteTime(uploaded), await portal.GetLastUpdate("2024-17", "abc"));
+        Assert.Null(await portal.GetLastUpdate("2024-18", "abc"));
     }
 
     [Fact]
