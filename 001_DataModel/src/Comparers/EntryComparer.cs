@@ -313,7 +313,7 @@ namespace DataModel.Comparers
             // A finished entry with zero time sorts after every timed one.
             if (e1.FinalTime.Time == 0M)
             {
-                return 1;
+                return e2.FinalTime.Time == 0M ? 0 : 1;
             }
 
             if (e2.FinalTime.Time == 0M)
