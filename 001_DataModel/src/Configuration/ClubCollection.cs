@@ -67,7 +67,7 @@ namespace DataModel.Configuration
         /// </param>
         public void Remove(DataModel.Club disqualification)
         {
-            this.BaseRemove(disqualification.GetHashCode());
+            this.BaseRemove(disqualification.ShortName);
         }
 
         /// <summary>
