@@ -62,7 +62,7 @@ namespace DataModel.Configuration
         /// </param>
         public void Remove(DataModel.Disqualification disqualification)
         {
-            this.BaseRemove(disqualification.GetHashCode());
+            this.BaseRemove(Disqualification.Create(disqualification).Id);
         }
 
         /// <summary>
