@@ -96,6 +96,7 @@ public class DataContext
         this.ClubPointsSettings.Clear();
         this.PositionPoints.Clear();
         this.Images.Clear();
+        this.Referees.Clear();
         // The default placing points are refilled straight after clearing, so a cleared context
         // still has them.
         this.SetPositionPoints();
@@ -202,10 +203,9 @@ public class DataContext
         if (!RemoveSubitems)
             return;
 
-        // Heats are handled by calling the handler directly, so entries are deregistered but the
-        // heats stay in Heats.
+        // Heats are removed from Heats; each removal raises HeatRemoved, which deregisters their entries.
         foreach (var heat in this.Heats.Where(h => h.Event.Id == e.Item.Id).ToList())
-            this.HeatRemoved(sender, new EventArgs<Heat>(heat));
+            this.Heats.Remove(heat);
 
         if (e.Item.IsRelay)
             this.RemoveRelayEvent(e.Item);

@@ -87,6 +87,10 @@ public class DataModelResultsTests
         Assert.Equal(new[] { 57m, 58m, 59m, 60m, 61m, 62m }, finalHeat.GetEntries().Select(e => e.EntryTime.Time).OrderBy(t => t));
         Assert.Equal(57m, finalHeat.GetEntries().Single(e => e.LineNumber == 3).EntryTime.Time);
         Assert.True(evt.GetEntries().Single(e => e.FinalTime.Time == 57m).GoToNexRound);
+
+        // Removing the final takes its heat out of the competition too.
+        context.Events.Remove(final);
+        Assert.DoesNotContain(finalHeat, context.Heats);
     }
 
     [Fact]

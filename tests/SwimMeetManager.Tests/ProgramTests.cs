@@ -69,6 +69,7 @@ public class ProgramTests
         var club = new Club("PKB", "Plavecký klub Brno", null, null, null, null);
         context.Clubs.Add(club);
         AddEvent(context, "100", club, LimitType.NoLimit, 0, 61m, 62m);
+        context.Referees.Add(new Referee("Vrchní rozhodčí", "Věra Říhová", "I.", "PKB"));
         using var form = services.Show();
         var loader = services.GetRequiredService<CompetitionLoaderService>();
         var settings = Resolve<Settings>();
@@ -92,6 +93,7 @@ public class ProgramTests
         Member(form, "OnCloseCompetitionClick");
         typeof(Bindable).GetField(nameof(Bindable.PropertyChanged), BindingFlags.NonPublic | BindingFlags.Instance).SetValue(context.Competition, null);
         Assert.Equal((0, 0, "", ""), (context.Competitors.Count, context.Events.Count, Member(form, "CurrentCompetitionPath"), settings.App.LastCompetitionPath));
+        Assert.Empty(context.Referees);
         Assert.DoesNotContain(".cxt", form.Text);
 
         // Opened as the Open menu opens a file past its demo check, with the wait window.
