@@ -196,7 +196,7 @@ public class EntryRelay : EntryBase
         for (int sectionId = 1; sectionId <= sectionsPerCompetitor; sectionId++)
         {
             int secondSplit = firstSplit + sectionId * splitLength;
-            TimePeriod time = GetRelaySplit(firstSplit, secondSplit);
+            TimePeriod time = GetRelaySplit(secondSplit - splitLength, secondSplit);
             splits.Add(time);
         }
 
