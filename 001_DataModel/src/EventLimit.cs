@@ -1,7 +1,7 @@
 namespace DataModel;
 
 /// <summary>
-/// Equality compares hash codes only, so two different limits whose hashes collide count as equal.
+/// Equality compares limit type, limit value and the final-A flag.
 /// </summary>
 public struct EventLimit
 {
@@ -27,5 +27,5 @@ public struct EventLimit
 
     public override int GetHashCode() => LimitType.GetHashCode() + LimitValue.GetHashCode() + OnlyFinalA.GetHashCode();
 
-    public override bool Equals(object obj) => obj != null && obj.GetHashCode() == GetHashCode();
+    public override bool Equals(object obj) => obj is EventLimit other && LimitType == other.LimitType && LimitValue == other.LimitValue && OnlyFinalA == other.OnlyFinalA;
 }
