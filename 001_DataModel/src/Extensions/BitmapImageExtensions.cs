@@ -21,13 +21,10 @@ public static class BitmapImageExtensions
     }
 
     /// <summary>
-    /// The stream is disposed as soon as the Bitmap is built.
+    /// The stream stays open for the Bitmap's whole lifetime.
     /// </summary>
     public static Image CreateBitmapImage(this byte[] data)
     {
-        using (var ms = new MemoryStream(data))
-        {
-            return new Bitmap(ms);
-        }
+        return new Bitmap(new MemoryStream(data));
     }
 }
