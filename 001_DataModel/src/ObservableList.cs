@@ -99,6 +99,7 @@ public class ObservableList<T> : ObservableCollection<T>
     {
         if (this.RaiseEvents)
         {
+            base.OnCollectionChanged(e);
             this.CheckEvents(e);
         }
     }
