@@ -398,7 +398,7 @@ public class PdfPageEvent : PdfPageEventHelper
         List<string[]> records = new();
         foreach (string tableLine in tableLines)
         {
-            string[] columns = tableLine.Split(new string[] { "\t" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] columns = tableLine.Split(new string[] { "\t" }, StringSplitOptions.None);
             records.Add(columns);
         }
 
@@ -432,14 +432,14 @@ public class PdfPageEvent : PdfPageEventHelper
         float rectLeft = rect.Left + localleft;
         float rectTop = rect.Top - localtop - tableHeight;
 
-        // Each column's natural width is the widest cell in that column. Every row is assumed to
-        // have at least as many columns as the first row.
+        // Each column's natural width is the widest cell in that column. A row shorter than the
+        // first row counts as empty in its missing columns.
         float[] widths = new float[column0.Length];
         for (int i = 0; i < column0.Length; i++)
         {
             foreach (string[] record in records)
             {
-                float width1 = font.BaseFont.GetWidthPoint(record[i], textFontSizePt);
+                float width1 = font.BaseFont.GetWidthPoint(i < record.Length ? record[i] : string.Empty, textFontSizePt);
                 widths[i] = Math.Max(widths[i], width1);
             }
         }
