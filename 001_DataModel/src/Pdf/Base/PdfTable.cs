@@ -89,7 +89,7 @@ public class PdfTable : PdfPTable
         SetHeaderRowBorders(row);
         if (repeat)
         {
-            HeaderRows = 1;
+            HeaderRows = Rows.Count;
         }
 
         headerAdded = true;
