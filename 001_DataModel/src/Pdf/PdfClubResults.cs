@@ -220,7 +220,7 @@ public class PdfClubResults : PdfPrintBase
         var splits = new List<Split>();
         // With a step, each printed value is the time for that segment only, e.g. a 50 m step on
         // 200 m gives times for 50, 100, 150 and the final leg.
-        for (int distance = SplitsDistance; distance <= result.Entry.Event.Distance.Length; distance += SplitsDistance)
+        for (int distance = SplitsDistance; distance < result.Entry.Event.Distance.Length; distance += SplitsDistance)
         {
             var element = result.Entry.SplitTimes.TryGetSplit(distance, out var split);
 
