@@ -56,14 +56,15 @@ public class PdfIndividualPointsResults : PdfPrintBase
             PdfTable table = new PdfTable(GetTableColumns(setting))
                 .SetSpacingAfter(5);
             table.SetTitle(setting.Name);
-            // Equal points to the previous row leave the position empty to mark a tie; the first
-            // row is numbered unless its points are 0.
-            double prevPoints = 0;
+            // Equal points (or time sum, for a times-summary ranking) to the previous row leave the
+            // position empty to mark a tie; the first row is numbered unless its points are 0.
+            object prevKey = 0d;
             for (int j = 0; j < results.Count; j++)
             {
                 IndividualPointsResult result = results[j];
                 double points = setting.IndividualScorePoints == PointsType.Fina ? result.FinaPoints : result.MastersPoints;
-                string position = prevPoints == points ? string.Empty : (j + 1).ToString();
+                object key = setting.IndividualPointsType == IndividualPoints.TimesSummary ? (object)result.TimeSummary : points;
+                string position = Equals(prevKey, key) ? string.Empty : (j + 1).ToString();
                 PdfRow row = GetCompetitorRow(position, result, setting);
                 table.AddRow(row);
                 // Keeps a swimmer's row with their event detail rows across page breaks; rows with
@@ -73,7 +74,7 @@ public class PdfIndividualPointsResults : PdfPrintBase
                 {
                     SetEventResults(result, table, setting);
                 }
-                prevPoints = points;
+                prevKey = key;
             }
             // Two-column tables are collected and laid out at the end, because the column
             // rendering needs all of them at once.
