@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Runtime.ExceptionServices;
 using DataModel.Data;
 using DataModel.Extensions;
 using DataModel.Localizations;
@@ -128,6 +129,11 @@ public abstract class PdfPrintBase
                 }
             }
 
+            if (ex is not null)
+            {
+                ExceptionDispatchInfo.Capture(ex).Throw();
+            }
+
             // Reached only when the file was written and closed without exceptions; only then is
             // it opened or printed.
             isSuccess = true;
@@ -228,7 +234,7 @@ public abstract class PdfPrintBase
     /// </summary>
     protected virtual void SetHeaderRowBorders(PdfPRow row)
     {
-        var cells = row.GetCells().ToList();
+        var cells = row.GetCells().Where(c => c is not null).ToList();
         if (cells.Count == 0)
         {
             return;
