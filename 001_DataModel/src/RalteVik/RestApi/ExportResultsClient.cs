@@ -42,7 +42,16 @@ namespace RalteVik.RestApi
             var httpResponse = await client.PostAsync(url, content);
             // The body is parsed and checked before the status code, so a known service message
             // wins over the generic status error.
-            var response = JsonSerializer.Deserialize<ExportResponse>(await httpResponse.Content.ReadAsStringAsync());
+            ExportResponse response;
+            try
+            {
+                response = JsonSerializer.Deserialize<ExportResponse>(await httpResponse.Content.ReadAsStringAsync());
+            }
+            catch (JsonException) when (httpResponse.StatusCode != HttpStatusCode.OK)
+            {
+                // A body that is not JSON leaves the status check below to report the error.
+                response = new ExportResponse();
+            }
             this.CheckResponse(response);
             if (httpResponse.StatusCode != HttpStatusCode.OK)
             {
@@ -56,7 +65,16 @@ namespace RalteVik.RestApi
             client.DefaultRequestHeaders.Add(TokenHeaderName, token);
             var url = string.Format(CultureInfo.InvariantCulture, this.Url, competitionId);
             var httpResponse = await client.GetAsync(url);
-            var response = JsonSerializer.Deserialize<ExportResponse>(await httpResponse.Content.ReadAsStringAsync());
+            ExportResponse response;
+            try
+            {
+                response = JsonSerializer.Deserialize<ExportResponse>(await httpResponse.Content.ReadAsStringAsync());
+            }
+            catch (JsonException) when (httpResponse.StatusCode != HttpStatusCode.OK)
+            {
+                // A body that is not JSON leaves the status check below to report the error.
+                response = new ExportResponse();
+            }
             this.CheckResponse(response);
             if (httpResponse.StatusCode != HttpStatusCode.OK)
             {
