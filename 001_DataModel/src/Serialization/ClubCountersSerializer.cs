@@ -73,7 +73,6 @@ public class ClubCountersSerializer
 			address = null;
 			web = null;
 			region = null;
-			person = null;
 			country = null;
 			region = null;
 		}
