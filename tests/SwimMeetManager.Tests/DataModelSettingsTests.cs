@@ -80,6 +80,11 @@ public class DataModelSettingsTests
             Assert.Equal(49.87m, settings.Records.Single().MenRecords.Single().Time.Time);
             // The migrated sections are taken out of the legacy file.
             Assert.Empty(XDocument.Load(legacyFile).Root.Elements());
+
+            // Without a legacy file the migration writes none.
+            File.Delete(legacyFile);
+            new ConfigurationMigrationService(service).MigrateConfiguration();
+            Assert.False(File.Exists(legacyFile));
         }
         finally
         {

@@ -230,7 +230,10 @@ public class ConfigurationMigrationService
             var element = appSettingsXml?.XPathSelectElement(xpath);
             element?.Remove();
             // The file is written back even when the section was already missing.
-            appSettingsXml?.Save(OldConfigurationFileName);
+            if (appSettingsXml?.Root != null)
+            {
+                appSettingsXml.Save(OldConfigurationFileName);
+            }
         }
         catch (Exception)
         {
