@@ -161,6 +161,14 @@ public class ImportReadersTests
         Assert.Equal(new[] { novak.Competitor.Id }, relay.Competitors.Take(1).Select(c => c.Id));
         Assert.Equal(new[] { 50, 100 }, relay.SplitTimes.Select(s => s.Distance));
         Assert.Equal(4, context.Competitors.Count);
+
+        // Lanes numbered from zero: the highest lane read first stays in the range.
+        context = Start();
+        Reader<CompetitionReader>().LoadCompetition(WriteFile(context,
+            "2024-18", "Malá cena Brna", "19.05.2024", "Brno", "50", "19.05.2024", "E",
+            "1;100K;0;Novák;Petr;2005;M;PKB;00:58,20;0;1;9;19.05.2024;;;;;;;;;",
+            "1;100K;0;Malý;Jan;2006;M;PKB;00:59,20;0;1;0;19.05.2024;;;;;;;;;"));
+        Assert.Equal((0, 9), (context.Competition.FirstLine, context.Competition.LastLine));
     }
 
     [Fact]

@@ -125,12 +125,13 @@ namespace DataModel.Stream.Import
             // The first line and lane count grow to cover every lane seen in the file.
             if (lineNumber < Competition.FirstLine)
             {
+                Competition.Lines += Competition.FirstLine - lineNumber;
                 Competition.FirstLine = lineNumber;
             }
 
             if (lineNumber > Competition.Lines + Competition.FirstLine - 1)
             {
-                Competition.Lines = lineNumber;
+                Competition.Lines = lineNumber - Competition.FirstLine + 1;
             }
 
             var sessionDate = ParseDate(row[index++], "dd.MM.yyyy");
