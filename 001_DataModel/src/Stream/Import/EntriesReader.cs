@@ -169,7 +169,7 @@ public class EntriesReader : ImportReader
         var newEntries = new List<EntryIndividual>();
         foreach (var entry in entries.Where(e => e.Import))
         {
-            var competitor = FindCompetitor(entry.Competitor);
+            var competitor = entry.State == EntryState.Error ? null : FindCompetitor(entry.Competitor);
             if (entry.State == EntryState.Error)
             {
                 log.Add(new LoadEntryLineResult(3, entry.Line, entry.ErrorMessage));
