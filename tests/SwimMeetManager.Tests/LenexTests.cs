@@ -43,6 +43,9 @@ public class LenexTests : IDisposable
         entries[1].DisqualificationRule = "SW 5.1";
         entries[1].DisqualificationReason = "Předčasný start";
         entries[1].FinalTime = new TimePeriod(69.00m);
+        // A relay that has not swum yet is still an entry in the results.
+        var unfinished = XDocument.Load(this.Export("mezivysledky.lef", true, true, true)).Descendants("RELAY").Single();
+        Assert.Equal((1, 0), (unfinished.Descendants("ENTRY").Count(), unfinished.Descendants("RESULT").Count()));
         relay.FinalTime = new TimePeriod(118.25m);
         var expectedEvents = Events(context);
         var expectedAthletes = Athletes(entries.Select(e => e.Competitor));

@@ -226,10 +226,10 @@ public class LenexExporter : StreamBase
 		}
 
 		// Relays are written either as entries or as results, never both: the result form is used
-		// whenever results are exported.
+		// for finished relays whenever results are exported.
 		foreach (EntryRelay entry in ClubExtensions.GetRelays(club).Where(en => en.IsAccepted && (exportEntries || en.HasFinished)))
 		{
-			Model.Relay r = GetRelay(entry, !exportResults);
+			Model.Relay r = GetRelay(entry, !exportResults || !entry.HasFinished);
 			c.Relays.Add(r);
 		}
 
