@@ -68,31 +68,25 @@ namespace DataModel.Stream
             // yet.
             evt ??= heat.Event;
             
-            try
+            using (var reader = new StreamReader(filePath))
             {
-                using (var reader = new StreamReader(filePath))
+                while (!reader.EndOfStream)
                 {
-                    while (!reader.EndOfStream)
+                    var line = reader.ReadLine();
+                    var result = LoadResult(line);
+                    if (result != null)
                     {
-                        var line = reader.ReadLine();
-                        var result = LoadResult(line);
-                        if (result != null)
+                        var entry = entries.FirstOrDefault(e => e.Heat?.Id == heat.Id && e.LineNumber == result.LineNumber);
+                        // Disqualified entries keep their stored times; splits are replaced
+                        // wholesale, not merged.
+                        if (entry != null && !entry.IsDisqualified)
                         {
-                            var entry = entries.FirstOrDefault(e => e.Heat?.Id == heat.Id && e.LineNumber == result.LineNumber);
-                            // Disqualified entries keep their stored times; splits are replaced
-                            // wholesale, not merged.
-                            if (entry != null && !entry.IsDisqualified)
-                            {
-                                entry.FinalTime = result.FinalTime;
-                                entry.SplitTimes.Clear();
-                                result.Splits.ForEach(s => entry.SplitTimes.Add(s));
-                            }
+                            entry.FinalTime = result.FinalTime;
+                            entry.SplitTimes.Clear();
+                            result.Splits.ForEach(s => entry.SplitTimes.Add(s));
                         }
                     }
                 }
-            }
-            catch (Exception)
-            {
             }
         }
 
