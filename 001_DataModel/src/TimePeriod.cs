@@ -52,22 +52,24 @@ public struct TimePeriod(decimal time) : IComparable<TimePeriod>
         // A zero difference shows nothing rather than "+0,00".
         if (Time == 0) return string.Empty;
         string strTime;
-        if (Time < 60)
+        TimePeriod abs = new TimePeriod(Math.Abs(Time));
+        if (abs.Time < 60)
         {
             // With accuracy 1 the hundredths are truncated, not rounded: 12.38 shows as "12,3".
             string pattern = timeAccuracy == 1 ? "{0}{2}{1:D1}" : "{0}{2}{1:D2}";
-            int tenths = timeAccuracy == 1 ? Tenths/10 : Tenths;
-            strTime = string.Format(pattern, Seconds, tenths, tenthsSeparator);
+            int tenths = timeAccuracy == 1 ? abs.Tenths/10 : abs.Tenths;
+            strTime = string.Format(pattern, abs.Seconds, tenths, tenthsSeparator);
         }
         else
         {
             string pattern = timeAccuracy == 1 ? "{0}:{1:D2}{2}{3:D1}" : "{0}:{1:D2}{2}{3:D2}";
-            int tenths = timeAccuracy == 1 ? Tenths/10 : Tenths;
-            strTime = string.Format(pattern, Minutes, Seconds, tenthsSeparator , tenths);
+            int tenths = timeAccuracy == 1 ? abs.Tenths/10 : abs.Tenths;
+            strTime = string.Format(pattern, abs.Minutes, abs.Seconds, tenthsSeparator , tenths);
         }
 
-        // Only positive differences get a sign.
+        // Positive differences get a plus sign, negative ones a minus sign.
         if (Time > 0) strTime = "+" + strTime;
+        if (Time < 0) strTime = "-" + strTime;
         return strTime;
     }
 
