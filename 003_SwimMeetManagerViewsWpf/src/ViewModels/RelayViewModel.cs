@@ -158,7 +158,7 @@ namespace SwimMeetManager.Views.Wpf.ViewModels
             AddCompetitorCommand.RaiseCanExecuteChanged(this, EventArgs.Empty);
             RelayCompetitorsCount = RelayCompetitors.Count;
             int i = 1;
-            foreach (var competitorItem in RelayCompetitors)
+            foreach (var competitorItem in RelayCompetitors.OrderBy(x => x.Position).ToList())
             {
                 competitorItem.Position = i++;
             }
