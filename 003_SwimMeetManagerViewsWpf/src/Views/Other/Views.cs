@@ -123,13 +123,15 @@ namespace SwimMeetManager.Views.Wpf.Views.Other
         /// </summary>
         private void OnWebBrowserNavigating(object sender, NavigatingCancelEventArgs e)
         {
+            // A null Uri or "about:blank" is the window's own content loading, which is allowed.
+            if (e.Uri == null || e.Uri.OriginalString == "about:blank")
+                return;
             // Cancelled so the embedded browser never leaves the news page; the link opens in the
             // system browser instead.
             e.Cancel = true;
             // Relative links come through with an "about:" prefix and leading dots or slashes, so
-            // both are removed; for example "about:../story" becomes "story". A null Uri gives an
-            // empty string.
-            var uri = e.Uri?.ToString().Replace("about:", "").TrimStart('.', '\\', '/') ?? "";
+            // both are removed; for example "about:../story" becomes "story".
+            var uri = e.Uri.ToString().Replace("about:", "").TrimStart('.', '\\', '/');
             string arg;
             // Only absolute http or https links are opened as given. Anything else is treated as a
             // path under the news base address, so "story" is appended to it.
