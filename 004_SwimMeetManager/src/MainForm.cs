@@ -382,9 +382,10 @@ namespace SwimMeetManager
             // An unparseable remote version is treated as equal to the current one, so it never
             // counts as newer.
             var newVersion = Version.TryParse(data.Version, out Version? outVersion) ? outVersion : currentVersion;
-            if (newVersion <= currentVersion && showNoUpdate)
+            if (newVersion <= currentVersion)
             {
-                this.dialogService.ShowInfo(noNewUpdate);
+                if (showNoUpdate)
+                    this.dialogService.ShowInfo(noNewUpdate);
                 return;
             }
 
