@@ -26,8 +26,9 @@ namespace DataModel;
             }
 
             // Must run before SetPositions, which assigns places by list order.
-            results.Sort(new ResultPointsComparer(settings.IndividualPointsType, settings.IndividualScorePoints));
-            SetPositions(results);
+            var comparer = new ResultPointsComparer(settings.IndividualPointsType, settings.IndividualScorePoints);
+            results.Sort(comparer);
+            SetPositions(results, comparer);
 
             // A limit of 0 means all results. The cut comes after ranking.
             if (settings.CompetitorsLimit != 0)
@@ -98,19 +99,19 @@ namespace DataModel;
         }
 
         /// <summary>
-        /// Ties are judged on Fina points only, whatever order the comparer used: 300, 300, 250
-        /// gives 1, 1, 3.
+        /// Ties are judged by the comparer that ranked the results: 300, 300, 250 points give 1, 1,
+        /// 3.
         /// </summary>
-        private void SetPositions(List<IndividualPointsResult> results)
+        private void SetPositions(List<IndividualPointsResult> results, IComparer<IndividualPointsResult> comparer)
         {
             int lastPosition = 1;
-            int lastPoints = 0;
+            IndividualPointsResult? last = null;
             
             for(int i = 1; i <= results.Count; i++)
             {
                 var result = results[i - 1];
                 
-                if(result.FinaPoints == lastPoints)
+                if(last != null && comparer.Compare(last, result) == 0)
                 {
                     result.Position = lastPosition;
                     continue;
@@ -118,7 +119,7 @@ namespace DataModel;
                 
                 result.Position = i;
                 lastPosition = i;
-                lastPoints = result.FinaPoints;
+                last = result;
             }
         }
 
