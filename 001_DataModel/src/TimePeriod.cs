@@ -18,9 +18,9 @@ public struct TimePeriod(decimal time) : IComparable<TimePeriod>
     public int Seconds => (int)Math.Floor(Time) % 60;
 
     /// <summary>
-    /// Despite the name, this is hundredths: 65.47 gives 47.
+    /// Hundredths of the second: 65.47 gives 47.
     /// </summary>
-    public int Tenths => (int)Math.Round((Time - (int)Math.Floor(Time)) * 100);
+    public int Hundredths => (int)Math.Round((Time - (int)Math.Floor(Time)) * 100);
 
     public TimePeriod(string time) : this(Parse(time))
     {
@@ -57,13 +57,13 @@ public struct TimePeriod(decimal time) : IComparable<TimePeriod>
         {
             // With accuracy 1 the hundredths are truncated, not rounded: 12.38 shows as "12,3".
             string pattern = timeAccuracy == 1 ? "{0}{2}{1:D1}" : "{0}{2}{1:D2}";
-            int tenths = timeAccuracy == 1 ? abs.Tenths/10 : abs.Tenths;
+            int tenths = timeAccuracy == 1 ? abs.Hundredths/10 : abs.Hundredths;
             strTime = string.Format(pattern, abs.Seconds, tenths, tenthsSeparator);
         }
         else
         {
             string pattern = timeAccuracy == 1 ? "{0}:{1:D2}{2}{3:D1}" : "{0}:{1:D2}{2}{3:D2}";
-            int tenths = timeAccuracy == 1 ? abs.Tenths/10 : abs.Tenths;
+            int tenths = timeAccuracy == 1 ? abs.Hundredths/10 : abs.Hundredths;
             strTime = string.Format(pattern, abs.Minutes, abs.Seconds, tenthsSeparator , tenths);
         }
 

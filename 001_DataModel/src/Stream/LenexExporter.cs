@@ -680,6 +680,6 @@ public class LenexExporter : StreamBase
 	{
 		// Hours are always 0 and tenths are passed as the fraction, so times of an hour or more
 		// cannot be shown.
-		return new(0, time.Minutes, time.Seconds, time.Tenths);
+		return new(0, time.Minutes, time.Seconds, time.Hundredths);
 	}
 }

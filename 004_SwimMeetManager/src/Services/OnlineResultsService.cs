@@ -170,9 +170,9 @@ public class OnlineResultsService : IOnlineResultsService
         else
         {
             TimePeriod timePeriod = new TimePeriod(time ?? string.Empty);
-            // Shorter times carry only minutes, seconds and tenths; tenths times 10 gives
-            // milliseconds, so 7 tenths is 70 ms as written.
-            result.TimeSpan = new TimeSpan(0, 0, timePeriod.Minutes, timePeriod.Seconds, timePeriod.Tenths * 10);
+            // Shorter times carry only minutes, seconds and hundredths; hundredths times 10 give
+            // milliseconds, so 7 tenths (70 hundredths) is 700 ms.
+            result.TimeSpan = new TimeSpan(0, 0, timePeriod.Minutes, timePeriod.Seconds, timePeriod.Hundredths * 10);
         }       
 
         return result;
