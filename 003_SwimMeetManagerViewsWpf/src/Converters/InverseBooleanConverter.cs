@@ -16,8 +16,7 @@ namespace SwimMeetManager.Views.Wpf.Converters
 
             if (value is bool)
             {
-                var val = (bool)value;
-                return !val;
+                return !(bool)value;
             }
             throw new InvalidOperationException("The target must be a boolean");
         }

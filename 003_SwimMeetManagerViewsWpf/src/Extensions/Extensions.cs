@@ -23,14 +23,14 @@ namespace SwimMeetManager.Views.Wpf.Extensions
                 {
                     foreach (T add in e.NewItems)
                     {
-                        ((T)add).IsValidChanged += validChanged;
+                        add.IsValidChanged += validChanged;
                     }
                 }
                 if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Remove)
                 {
                     foreach (T remove in e.OldItems)
                     {
-                        ((T)remove).IsValidChanged -= validChanged;
+                        remove.IsValidChanged -= validChanged;
                     }
                 }
 

@@ -70,11 +70,10 @@ namespace SwimMeetManager.Views.Wpf.ViewModels
 
         /// <summary>
         /// Accepts years from 1800 up to and including the current year, so the message text's
-        /// "greater" and "less" are inclusive in practice. The cast model is not used.
+        /// "greater" and "less" are inclusive in practice.
         /// </summary>
         public static ValidationResult ValidateBirthYear(int birthYear, ValidationContext context)
         {
-            var model = (CompetitorViewModel)context.ObjectInstance;
             if (birthYear < 1800 || birthYear > DateTime.Today.Year)
             {
                 return new ValidationResult("Ročník narození musí být větší než 1800 a menší než aktuální rok");
@@ -89,8 +88,8 @@ namespace SwimMeetManager.Views.Wpf.ViewModels
         private void InitYears()
         {
             var years = new List<int>();
-            var counter = DateTime.Today.Year;
-            for (int i = counter - 22; i < counter - 10; i++)
+            var currentYear = DateTime.Today.Year;
+            for (int i = currentYear - 22; i < currentYear - 10; i++)
             {
                 years.Add(i);
             }
