@@ -11,11 +11,11 @@ namespace SwimMeetManager.Views.Wpf.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            var value1 = value as SwimTime;
-            if (value1 == default)
-                value1 = SwimTime.Default;
+            var swimTime = value as SwimTime;
+            if (swimTime == default)
+                swimTime = SwimTime.Default;
 
-            return value1.ToString();
+            return swimTime.ToString();
         }
 
         /// <summary>
@@ -23,11 +23,11 @@ namespace SwimMeetManager.Views.Wpf.Converters
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            var value1 = value as string;
-            if (value1 == default)
+            var text = value as string;
+            if (text == default)
                 return SwimTime.Default;
 
-            return SwimTime.FromString(value1);
+            return SwimTime.FromString(text);
         }
     }
 }

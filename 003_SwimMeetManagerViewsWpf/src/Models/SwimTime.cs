@@ -54,11 +54,11 @@ namespace SwimMeetManager.Views.Wpf.Models
             int GetSeconds(decimal s) => (int) Math.Floor(s) % 60;
             // Returns the fractional part in hundredths. decimal Math.Round uses banker's
             // rounding, so an exact .5 goes to the even neighbour.
-            int GetTenths(decimal s) => (int) Math.Round((s - (int) Math.Floor(s)) * 100);
+            int GetHundredths(decimal s) => (int) Math.Round((s - (int) Math.Floor(s)) * 100);
 
             var minutes = GetMinutes(seconds);
             var secs = GetSeconds(seconds);
-            var hundreds = GetTenths(seconds);
+            var hundreds = GetHundredths(seconds);
 
             return new SwimTime(GetFixedValue(minutes), secs, hundreds);
         }

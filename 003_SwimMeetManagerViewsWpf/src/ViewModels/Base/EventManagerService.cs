@@ -36,16 +36,16 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Base
 
         internal static void RemoveEventHandler(string eventName, object handlerTarget, MemberInfo methodInfo, Dictionary<string, List<Subscription>> eventHandlers)
         {
-            if (!eventHandlers.TryGetValue(eventName, out var subscriber))
+            if (!eventHandlers.TryGetValue(eventName, out var subscriptions))
             {
                 return;
             }
 
             // Walks from the end, so the most recently added matching subscription is removed
             // first. At most one subscription is removed per call.
-            for (int i = subscriber.Count; i > 0; i--)
+            for (int i = subscriptions.Count; i > 0; i--)
             {
-                var subscription = subscriber[i - 1];
+                var subscription = subscriptions[i - 1];
 
                 // Compares by reference. A static subscription has no Subscriber, so it matches
                 // only when handlerTarget is null.
@@ -61,7 +61,7 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Base
                     continue;
                 }
 
-                subscriber.Remove(subscription);
+                subscriptions.Remove(subscription);
                 return;
             }
         }

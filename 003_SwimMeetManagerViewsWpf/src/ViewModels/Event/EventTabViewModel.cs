@@ -271,16 +271,16 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Event
 
         private bool FilterEvents(object item)
         {
-            var events = (EventParentItemViewModel)item;
+            var parentEvent = (EventParentItemViewModel)item;
             // Mix events list every parent; otherwise only parents of the same gender are shown.
-            return Gender == Gender.Mix ? true : events.Gender == Gender;
+            return Gender == Gender.Mix ? true : parentEvent.Gender == Gender;
         }
 
         private bool FilterCategories(object item)
         {
-            var categories = (CategoryItemViewModel)item;
+            var category = (CategoryItemViewModel)item;
             // Mix shows all categories; otherwise only those of the matching gender.
-            return Gender == Gender.Mix ? true : categories.Gender == Gender;
+            return Gender == Gender.Mix ? true : category.Gender == Gender;
         }
 
         /// <summary>

@@ -141,9 +141,9 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Export
             if (string.IsNullOrEmpty(country))
                 return;
 
-            foreach (var i in Clubs.Where(x => string.Equals(x.Country, country)))
+            foreach (var club in Clubs.Where(x => string.Equals(x.Country, country)))
             {
-                i.IsChecked = isChecked;
+                club.IsChecked = isChecked;
             }
         }
 
@@ -152,9 +152,9 @@ namespace SwimMeetManager.Views.Wpf.ViewModels.Export
             if (string.IsNullOrEmpty(region))
                 return;
 
-            foreach (var i in Clubs.Where(x => string.Equals(x.Region, region)))
+            foreach (var club in Clubs.Where(x => string.Equals(x.Region, region)))
             {
-                i.IsChecked = isChecked;
+                club.IsChecked = isChecked;
             }
         }
 
