@@ -222,24 +222,24 @@ namespace SwimMeetManager.Controls
 
         protected override void InitEvents()
         {
-            this.sessionComboBox.SelectedIndexChanged += (s, e) => this.OnLoaded(this.ShowEvents);
-            this.genderComboBox.SelectedIndexChanged += (s, e) => this.OnLoaded(this.ShowResults);
-            this.categoryComboBox.SelectedIndexChanged += (s, e) => this.OnLoaded(this.ShowResults);
-            this.birthYearComboBox.SelectedIndexChanged += (s, e) => this.OnLoaded(this.ShowResults);
-            this.clubPointsComboBox.SelectedIndexChanged += (s, e) => this.OnLoaded(this.ShowClubPoints);
-            this.individualPointsComboBox.SelectedIndexChanged += (s, e) => this.OnLoaded(this.ShowIndividualPoints);
+            this.sessionComboBox.SelectedIndexChanged += (s, e) => this.RunUnlessLoading(this.ShowEvents);
+            this.genderComboBox.SelectedIndexChanged += (s, e) => this.RunUnlessLoading(this.ShowResults);
+            this.categoryComboBox.SelectedIndexChanged += (s, e) => this.RunUnlessLoading(this.ShowResults);
+            this.birthYearComboBox.SelectedIndexChanged += (s, e) => this.RunUnlessLoading(this.ShowResults);
+            this.clubPointsComboBox.SelectedIndexChanged += (s, e) => this.RunUnlessLoading(this.ShowClubPoints);
+            this.individualPointsComboBox.SelectedIndexChanged += (s, e) => this.RunUnlessLoading(this.ShowIndividualPoints);
 
-            this.eventsGrid.SelectionChanged += (s, e) => this.OnLoaded(() =>
+            this.eventsGrid.SelectionChanged += (s, e) => this.RunUnlessLoading(() =>
             {
                 if (this.eventsGrid.SelectedItem?.Event != this.currentEvent)
                     this.ShowEvent(this.eventsGrid.SelectedItem?.Event);
             });
-            this.heatsGrid.SelectionChanged += (s, e) => this.OnLoaded(() =>
+            this.heatsGrid.SelectionChanged += (s, e) => this.RunUnlessLoading(() =>
             {
                 if (this.heatsGrid.SelectedItem?.Heat != this.currentHeat)
                     this.ShowHeat(this.heatsGrid.SelectedItem?.Heat);
             });
-            this.heatEntriesGrid.SelectionChanged += (s, e) => this.OnLoaded(() =>
+            this.heatEntriesGrid.SelectionChanged += (s, e) => this.RunUnlessLoading(() =>
             {
                 if (this.heatEntriesGrid.SelectedItem?.Entry != this.currentEntry)
                     this.ShowEntry(this.heatEntriesGrid.SelectedItem?.Entry);
@@ -289,7 +289,7 @@ namespace SwimMeetManager.Controls
             comboBox.SelectedItem = items.FirstOrDefault(selected) ?? items.FirstOrDefault();
         }
 
-        private void OnLoaded(Action action)
+        private void RunUnlessLoading(Action action)
         {
             if (!this.loading)
                 action();

@@ -653,10 +653,10 @@ public class CustomDialogs
         if (d is null || s is null)
             return default(TimePeriod).ToString();
 
-        var time = settings.FinaPoints.GetPoints(d, s, poolLength, (Gender)genderId);
-        if (time is not null)
+        var pointsTable = settings.FinaPoints.GetPoints(d, s, poolLength, (Gender)genderId);
+        if (pointsTable is not null)
         {
-            return time.GetTime(points).ToString();
+            return pointsTable.GetTime(points).ToString();
         }
 
         return default(TimePeriod).ToString();

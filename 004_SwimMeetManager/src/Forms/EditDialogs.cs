@@ -432,7 +432,7 @@ public class EditDialogs
             // The mapper has already written the new session into the event. The old session is
             // put back only for the Remove call, so the event is taken out of the old session's
             // place; then the new session is restored and the event is added again.
-            var tmp = result.Session;
+            var newSession = result.Session;
             result.Session = session;
             // Removing the event under its old session is done with RemoveSubitems switched off,
             // so the event's own entries and heats are not dropped along with it. The flag is
@@ -440,7 +440,7 @@ public class EditDialogs
             context.RemoveSubitems = false;
             context.Events.Remove(result);
             context.RemoveSubitems = true;
-            result.Session = tmp;
+            result.Session = newSession;
             context.Events.Add(result);
         }
         
@@ -495,10 +495,10 @@ public class EditDialogs
         // unchanged and nothing moves.
         if (session.Id != evt.Session.Id)
         {
-            var tmp = evt.Session;
+            var newSession = evt.Session;
             evt.Session = session;
             context.Events.Remove(evt);
-            evt.Session = tmp;
+            evt.Session = newSession;
             context.Events.Add(evt);
         }
         return result is not null;

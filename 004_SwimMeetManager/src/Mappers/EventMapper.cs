@@ -89,19 +89,19 @@ namespace SwimMeetManager.Mappers
                 // search widens to below 200, and at 199 to all numbers. Existing 1..12 and 101
                 // give 13; existing 1..99 and 101..105 give 106. Max throws on an empty sequence,
                 // so at least one event numbered below 100 must already exist.
-                var maxEvents = eventNumbers.Where(i => i < 100).Max();
+                var maxEventNumber = eventNumbers.Where(i => i < 100).Max();
 
-                if (maxEvents == 99)
+                if (maxEventNumber == 99)
                 {
-                    maxEvents = eventNumbers.Where(i => i < 200).Max();
+                    maxEventNumber = eventNumbers.Where(i => i < 200).Max();
                 }
 
-                if (maxEvents == 199)
+                if (maxEventNumber == 199)
                 {
-                    maxEvents = eventNumbers.Max();
+                    maxEventNumber = eventNumbers.Max();
                 }
 
-                return maxEvents + 1;
+                return maxEventNumber + 1;
             }
 
             var eventNumber = GetEventNumber();

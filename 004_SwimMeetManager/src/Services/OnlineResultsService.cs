@@ -157,15 +157,15 @@ public class OnlineResultsService : IOnlineResultsService
             string minutes = time.Substring(3, 2);
             string seconds = time.Substring(6, 2);
             // Appending '0' turns hundredths into milliseconds: "45" becomes 450.
-            string hundredths = time.Substring(9, 2) + '0';
+            string milliseconds = time.Substring(9, 2) + '0';
 
             // Unparseable parts silently become zero instead of rejecting the record.
             Int32.TryParse(hours, out var h);
             Int32.TryParse(minutes, out var m);
             Int32.TryParse(seconds, out var s);
-            Int32.TryParse(hundredths, out var z);
+            Int32.TryParse(milliseconds, out var ms);
 
-            result.TimeSpan = new TimeSpan(0, h, m, s, z);
+            result.TimeSpan = new TimeSpan(0, h, m, s, ms);
         }
         else
         {

@@ -72,9 +72,9 @@ namespace SwimMeetManager.Services.Export
 
                 // Unaccepted entries appear only when ExportReserves is set; accepted ones are
                 // always exported.
-                var proc = entries.Where(e => e.IsAccepted || viewModel.ExportReserves);
+                var exportedEntries = entries.Where(e => e.IsAccepted || viewModel.ExportReserves);
 
-                foreach (var item in proc)
+                foreach (var item in exportedEntries)
                     eventEntries.Entries.Add(item);
 
                 list.Add(eventEntries);

@@ -46,11 +46,11 @@ namespace SwimMeetManager.Services.Printing
 
 	        if (Settings.SortBy == EventEntryCardsViewModel.EntryCardSort.AthleteName)
 	        {
-		        foreach (var pi in events)
+		        foreach (var evt in events)
 		        {
 			        // Only accepted entries get a card; each event first becomes its own group,
 			        // sorted by athlete name.
-			        var list = pi.GetEntries().Where(en => en.IsAccepted).ToList();
+			        var list = evt.GetEntries().Where(en => en.IsAccepted).ToList();
 			        list.Sort(new EntryComparer(EntryComparer.SortType.AthleteName));
 			        pages.Add(list);
 		        }

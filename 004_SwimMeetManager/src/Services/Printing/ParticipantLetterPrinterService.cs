@@ -29,11 +29,11 @@ public class ParticipantLetterPrinterService(ParticipantLettersViewModel setting
         foreach (var club in clubs.ToList())
         {
             // Only accepted competitors get a letter, sorted by FullName within their club.
-            var org = club.GetCompetitors()
+            var clubCompetitors = club.GetCompetitors()
                 .Where(x => x.IsAccepted())
                 .OrderBy(x => x.FullName);
 
-            competitors.AddRange(org);
+            competitors.AddRange(clubCompetitors);
         }
 
         return new PdfParticipantLetter(GetPageSetting(context.Competition.PrintSettings, Settings.SelectedPrintTemplate), competitors);
