@@ -746,8 +746,7 @@ public class EditDialogs
     {
         if (model is not null)
         {
-            var showQuestion = dialogService.ShowQuestion(question);
-            if (showQuestion.GetValueOrDefault())
+            if (dialogService.ShowQuestion(question).GetValueOrDefault())
                 return deleteAction?.Invoke(model) ?? true;
         }
 

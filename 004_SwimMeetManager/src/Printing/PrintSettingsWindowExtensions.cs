@@ -42,8 +42,7 @@ namespace SwimMeetManager.Printing
             var images = new List<RalteVik.PrintPageLayout.ViewModels.PrintImage>();
             foreach (MemoryImage img in imagesList)
             {
-                RalteVik.PrintPageLayout.ViewModels.PrintImage x = new(img.Id, img.Image);
-                images.Add(x);
+                images.Add(new(img.Id, img.Image));
             }
 
             // Map each template to its own view model
@@ -288,7 +287,7 @@ namespace SwimMeetManager.Printing
         private static CanvasItemImage ToCanvasImage(PrintImage image)
         {
             // A stored image with no bytes is given an empty array.
-            CanvasItemImage canvasItemImage = new(new RalteVik.PrintPageLayout.ViewModels.PrintImage(image.Id, image.Image ?? Array.Empty<byte>()))
+            return new CanvasItemImage(new RalteVik.PrintPageLayout.ViewModels.PrintImage(image.Id, image.Image ?? Array.Empty<byte>()))
             {
                 ItemOpacity = image.Opacity,
                 Left = image.Left,
@@ -297,7 +296,6 @@ namespace SwimMeetManager.Printing
                 Height = image.Height,
                 IsChecked = false
             };
-            return canvasItemImage;
         }
 
         private static CanvasItemText ToCanvasText(PrintText text)

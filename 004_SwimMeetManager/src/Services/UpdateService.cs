@@ -88,12 +88,10 @@ public class UpdateService
     {
         try
         {
-            var data = await client.Api.Update.GetUpdator.GetAsync(q =>
+            return await client.Api.Update.GetUpdator.GetAsync(q =>
             {
                 q.QueryParameters.Version = settings.AssemblyVersion;
             });
-
-            return data;
         }
         catch (Exception)
         {
@@ -179,10 +177,8 @@ public class UpdateService
     /// Binary units with two decimals, e.g. 1536 gives "1.50kB"; values of 1 TiB and above fall
     /// back to plain bytes.
     /// </summary>
-    private string FormatDataSize(long size)
+    private string FormatDataSize(long value)
     {
-        long value = size;
-
         if (value < 1024)
             return $"{value}B";
 

@@ -59,7 +59,6 @@ namespace SwimMeetManager.Controls.SyncfusionEx
             bool editable = true,
             AutoSizeColumnsMode autoSizeMode = AutoSizeColumnsMode.LastColumnFill)
         {
-            Syncfusion.WinForms.DataGrid.Columns columns = dataGrid.Columns;
             GridCheckBoxColumn column = new GridCheckBoxColumn
             {
                 MappingName = propertyName,
@@ -67,7 +66,7 @@ namespace SwimMeetManager.Controls.SyncfusionEx
                 AutoSizeColumnsMode = autoSizeMode,
                 AllowEditing = editable
             };
-            columns.Add(column);
+            dataGrid.Columns.Add(column);
             return dataGrid; // Enable method chaining
         }
 
@@ -78,7 +77,6 @@ namespace SwimMeetManager.Controls.SyncfusionEx
             string propertyName, 
                           string? description = null)
         {
-            Syncfusion.WinForms.DataGrid.Columns columns = dataGrid.Columns;
             GridImageColumn column = new GridImageColumn
             {
                 MappingName = propertyName,
@@ -86,7 +84,7 @@ namespace SwimMeetManager.Controls.SyncfusionEx
                 AutoSizeColumnsMode = AutoSizeColumnsMode.None,
                 Width = 30.0
             };
-            columns.Add(column);
+            dataGrid.Columns.Add(column);
             return dataGrid; // Enable method chaining
         }
         /// <summary>

@@ -14,8 +14,7 @@ namespace SwimMeetManager.Mappers.Other
             viewModel.ShowMessage = logs.Count > 0;
             if (logs.Count == 0)
             {
-                LogItemViewModel logItem = new LogItemViewModel(GetDescriptionByLevel(1), "Žádné záznamy nenačteny", "");
-                viewModel.Items.Add(logItem);
+                viewModel.Items.Add(new LogItemViewModel(GetDescriptionByLevel((int)MessageSeverityEnum.Info), "Žádné záznamy nenačteny", ""));
             }
 
             foreach (var log in logs)
@@ -35,11 +34,11 @@ namespace SwimMeetManager.Mappers.Other
         {
             switch (code)
             {
-                case 1:
+                case (int)MessageSeverityEnum.Info:
                     return "Info";
-                case 2:
+                case (int)MessageSeverityEnum.Warning:
                     return "Varování";
-                case 3:
+                case (int)MessageSeverityEnum.Error:
                     return "Chyba";
                 default:
                     return "Jiný";

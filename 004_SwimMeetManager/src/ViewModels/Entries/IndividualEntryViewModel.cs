@@ -46,11 +46,6 @@ public class IndividualEntryViewModel
     {
         get
         {
-            bool accepted = Entry.IsAccepted;
-            bool finished = Entry.HasFinished;
-            bool isDisqualified = Entry.IsDisqualified;
-            bool withdrawn = Entry.Withdrawn;
-
             // The image is chosen by the converter from the entry as a whole.
             return EnumToBitmapConverter.GetEntryStatusImage(Entry);
         }
