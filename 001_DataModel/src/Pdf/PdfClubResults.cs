@@ -222,9 +222,7 @@ public class PdfClubResults : PdfPrintBase
         // 200 m gives times for 50, 100, 150 and the final leg.
         for (int distance = SplitsDistance; distance < result.Entry.Event.Distance.Length; distance += SplitsDistance)
         {
-            var element = result.Entry.SplitTimes.TryGetSplit(distance, out var split);
-
-            if (element)
+            if (result.Entry.SplitTimes.TryGetSplit(distance, out var split))
             {
                 var prevSplitTime = result.Entry.GetPrevSplit(distance, SplitsDistance);
                 splits.Add(new Split(distance, split.Time - prevSplitTime));

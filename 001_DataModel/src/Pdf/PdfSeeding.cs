@@ -143,7 +143,7 @@ public class PdfSeeding(StartList startList, PageSetting pageSetting, EventPrint
             var cell = new PdfPCell(recordsTable)
             {
                 Colspan = settings.OneColumn ? 1 : 2,
-                Border = 0,
+                Border = PdfPCell.NO_BORDER,
                 PaddingLeft = 25,
                 PaddingRight = 25
             };

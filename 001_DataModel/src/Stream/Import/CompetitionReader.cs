@@ -118,7 +118,7 @@ namespace DataModel.Stream.Import
             if (!int.TryParse(competitorRegistrationId, out var serieNumber) && !string.IsNullOrEmpty(competitorRegistrationId)) 
             {
                 isRelay = true;
-                serieNumber = char.ToUpper(competitorRegistrationId[0]) - 65 + 1;
+                serieNumber = char.ToUpper(competitorRegistrationId[0]) - 'A' + 1;
             }
 
             int.TryParse(row[index++], out var lineNumber);

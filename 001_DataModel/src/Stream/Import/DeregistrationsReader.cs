@@ -55,7 +55,7 @@ public class DeregistrationsReader(Settings settings, ILocalizationManager local
             if (row.Columns.Count < 9)
             {
                 // Bad rows are reported and skipped; the rest of the file is still read.
-                result.Messages.Add(new LoadEntryLineResult(3, line, "Chybný formát záznamu"));
+                result.Messages.Add(new LoadEntryLineResult(MessageSeverityEnum.Error, line, "Chybný formát záznamu"));
                 continue;
             }
 
@@ -69,13 +69,13 @@ public class DeregistrationsReader(Settings settings, ILocalizationManager local
 
             if (!int.TryParse(row[3], out var birthYear))
             {
-                result.Messages.Add(new LoadEntryLineResult(3, line, $"Závodník {firstName} {lastName} ({clubShortName}) s ID {competitorRegistrationId} nemá validní datum narození {row[3]}"));
+                result.Messages.Add(new LoadEntryLineResult(MessageSeverityEnum.Error, line, $"Závodník {firstName} {lastName} ({clubShortName}) s ID {competitorRegistrationId} nemá validní datum narození {row[3]}"));
                 continue;
             }
 
             if (!int.TryParse(row[6], out var eventNumber))
             {
-                result.Messages.Add(new LoadEntryLineResult(3, line, $"Závodník {firstName} {lastName} ({clubShortName}) s ID {competitorRegistrationId} nemá validní číslo disciplíny {row[6]}"));
+                result.Messages.Add(new LoadEntryLineResult(MessageSeverityEnum.Error, line, $"Závodník {firstName} {lastName} ({clubShortName}) s ID {competitorRegistrationId} nemá validní číslo disciplíny {row[6]}"));
                 continue;
             }
 
@@ -86,7 +86,7 @@ public class DeregistrationsReader(Settings settings, ILocalizationManager local
                     DateTimeStyles.None,
                     out var deregistrationDate))
             {
-                result.Messages.Add(new LoadEntryLineResult(3, line, $"Závodník {firstName} {lastName} ({clubShortName}) s ID {competitorRegistrationId} nemá validní datum odhlášky {row[8]}"));
+                result.Messages.Add(new LoadEntryLineResult(MessageSeverityEnum.Error, line, $"Závodník {firstName} {lastName} ({clubShortName}) s ID {competitorRegistrationId} nemá validní datum odhlášky {row[8]}"));
                 continue;
             }
 

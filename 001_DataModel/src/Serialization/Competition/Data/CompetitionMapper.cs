@@ -270,7 +270,7 @@ namespace DataModel.Serialization.Competition.Data
 				Name = data.Name,
 
 				IndividualPointsType = data.ScoreType,
-				IndividualScorePoints = (int)data.IndividualScoreType == 0 ? PointsType.Fina : data.IndividualScoreType,
+				IndividualScorePoints = data.IndividualScoreType == PointsType.Default ? PointsType.Fina : data.IndividualScoreType,
 
 				Gender = data.Gender,
 				Categories = this.GetByIds(this.context.Categories, data.Categories).ToArray(),
@@ -418,9 +418,7 @@ namespace DataModel.Serialization.Competition.Data
 
 		public Split MapSplit(SplitData data)
 		{
-			TimePeriod TimeSpan = TimePeriod.ParseExact(data.Time);
-			var split = new Split(data.Distance, TimeSpan);
-			return split;
+			return new Split(data.Distance, TimePeriod.ParseExact(data.Time));
 		}
 
 		/// <summary>

@@ -44,7 +44,7 @@ namespace DataModel.Serialization.Competition.Old
         {
             if (this.PrintImages is null) this.PrintImages = new List<PrintImageData>();
             if (this.PrintTexts is null) this.PrintTexts = new List<PrintTextData>();
-            if (this.PaperSize == 0) this.PaperSize = PaperSizeType.A4;
+            if (this.PaperSize == PaperSizeType.Undefined) this.PaperSize = PaperSizeType.A4;
         }
     }
 }
