@@ -547,18 +547,18 @@ public class CompetitionInfo : Bindable
         foreach (var session in sessions)
         {
             DateTime time = session.SessionBeginDateTime;
-            int totalMinutes = 0;
+            int previousEventMinutes = 0;
 
             foreach (var evt in context.Events.Where(e => e.Session.Id == session.Id))
             {
-                // totalMinutes is 0 for the first event, so it starts exactly at the session
-                // start. Example: session 9:00, first event lasting 20 gives the second event
+                // previousEventMinutes is 0 for the first event, so it starts exactly at the
+                // session start. Example: session 9:00, first event lasting 20 gives the second event
                 // 9:20; if that one lasts 15, the third gets 9:35.
-                evt.BeginTime = time.AddMinutes(totalMinutes);
+                evt.BeginTime = time.AddMinutes(previousEventMinutes);
                 time = evt.BeginTime;
                 // This holds the duration of the event just timed, not a running total, because
                 // time already advances to each event's start.
-                totalMinutes = evt.GetDuration(durationBeetweenHeats);
+                previousEventMinutes = evt.GetDuration(durationBeetweenHeats);
             }
         }
     }

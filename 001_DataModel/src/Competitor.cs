@@ -33,8 +33,8 @@ public class Competitor : IdentityBase, IOrderedObject
         {
             string firstName = FirstName ?? string.Empty;
             string lastName = LastName ?? string.Empty;
-            var type = string.IsNullOrEmpty(MiddleName) ? string.Empty : MiddleName + " ";
-            return string.Format("{0} {1}{2}", lastName.ToUpper(), type, firstName);
+            var middleName = string.IsNullOrEmpty(MiddleName) ? string.Empty : MiddleName + " ";
+            return string.Format("{0} {1}{2}", lastName.ToUpper(), middleName, firstName);
         }
     }
 

@@ -127,14 +127,14 @@ public class EntryRelay : EntryBase
             }
         }
 
-        var oldestAge = Competitors.MaxBy(x => x.Age);
-        var youngestAge = Competitors.MinBy(x => x.Age);
+        var oldestCompetitor = Competitors.MaxBy(x => x.Age);
+        var youngestCompetitor = Competitors.MinBy(x => x.Age);
 
         foreach (var category in categories.Where(x => x.RelayCategory == RelayCategoryType.ByOldestCompetitor))
         {
-            if (oldestAge != null
+            if (oldestCompetitor != null
                 && (category.Gender == Gender.Mix || Competitors.All(x => x.Gender == category.Gender))
-                && oldestAge.CanEntry(category))
+                && oldestCompetitor.CanEntry(category))
             {
                 return true;
             }
@@ -142,9 +142,9 @@ public class EntryRelay : EntryBase
 
         foreach (var category in categories.Where(x => x.RelayCategory == RelayCategoryType.ByYoungestCompetitor))
         {
-            if (youngestAge != null
+            if (youngestCompetitor != null
                 && (category.Gender == Gender.Mix || Competitors.All(x => x.Gender == category.Gender))
-                && youngestAge.CanEntry(category))
+                && youngestCompetitor.CanEntry(category))
             {
                 return true;
             }

@@ -131,19 +131,19 @@ public struct TimePeriod(decimal time) : IComparable<TimePeriod>
 
         int minutes = timeSeconds / 60;
         int seconds = timeSeconds % 60;
-        int tenths = (int)Math.Round((time - timeSeconds) * 100);
+        int hundredths = (int)Math.Round((time - timeSeconds) * 100);
 
         // Rounding can reach 100 hundredths (59.999 gives 100), so carry one second.
-        if (tenths == 100)
+        if (hundredths == 100)
         {
             seconds++;
-            tenths = 0;
+            hundredths = 0;
         }
 
         // 65.47 gives "01:05,47", or "01:05,4" with accuracy 1.
         return timeAccuracy == 1
-             ? $"{minutes:D2}:{seconds:D2}{tenthsSeparator}{tenths/10:D1}"
-             : $"{minutes:D2}:{seconds:D2}{tenthsSeparator}{tenths:D2}";
+             ? $"{minutes:D2}:{seconds:D2}{tenthsSeparator}{hundredths/10:D1}"
+             : $"{minutes:D2}:{seconds:D2}{tenthsSeparator}{hundredths:D2}";
     }
 
     /// <summary>
@@ -157,14 +157,14 @@ public struct TimePeriod(decimal time) : IComparable<TimePeriod>
         {
             string strMin = new string(new[] { time[0], time[1] });
             string strSec = new string(new[] { time[3], time[4] });
-            string strMSec = new string(new[] { time[6], time[7] });
+            string strHundredths = new string(new[] { time[6], time[7] });
             int iMin;
             int iSec;
-            int iMSec;
+            int iHundredths;
             int.TryParse(strMin, out iMin);
             int.TryParse(strSec, out iSec);
-            int.TryParse(strMSec, out iMSec);
-            d = (decimal)iMin * 60 + iSec + ((decimal)iMSec / 100);
+            int.TryParse(strHundredths, out iHundredths);
+            d = (decimal)iMin * 60 + iSec + ((decimal)iHundredths / 100);
         }
 
         return new TimePeriod(d);
@@ -206,7 +206,7 @@ public struct TimePeriod(decimal time) : IComparable<TimePeriod>
 
         int minutes = 0;
         int seconds = 0;
-        int tenth = 0;
+        int hundredths = 0;
 
         if (headerPosition <= 0)
         {
@@ -229,10 +229,10 @@ public struct TimePeriod(decimal time) : IComparable<TimePeriod>
         if (dec > 0)
         {
             // Right padding makes one digit mean tenths: "1:05,4" gives 65.40.
-            int.TryParse(time.Substring(decimalPosition + 1, dec).PadRight(2, '0'), out tenth);
+            int.TryParse(time.Substring(decimalPosition + 1, dec).PadRight(2, '0'), out hundredths);
         }
 
-        return ((decimal)minutes * 60 + seconds + ((decimal)tenth / 100));
+        return ((decimal)minutes * 60 + seconds + ((decimal)hundredths / 100));
     }
 
     public static decimal ParseOld(string time)
@@ -255,20 +255,20 @@ public struct TimePeriod(decimal time) : IComparable<TimePeriod>
             // When the optional minutes group does not match, its value is empty and parses to 0.
             string strMinutes = m.Groups.Count > 1 ? m.Groups[1].Value.TrimEnd(':') : "0";
             string strSeconds = m.Groups.Count > 2 ? m.Groups[2].Value : "0";
-            string strMilliseconds = m.Groups.Count > 3 ? m.Groups[3].Value : "0";
+            string strHundredths = m.Groups.Count > 3 ? m.Groups[3].Value : "0";
 
             // A single fractional digit is tenths: "5,4" gives 5.40.
-            if (strMilliseconds.Length == 1) strMilliseconds = strMilliseconds + "0";
+            if (strHundredths.Length == 1) strHundredths = strHundredths + "0";
 
             int minutes;
             int seconds;
-            int milliseconds;
+            int hundredths;
 
             int.TryParse(strMinutes, out minutes);
             int.TryParse(strSeconds, out seconds);
-            int.TryParse(strMilliseconds, out milliseconds);
+            int.TryParse(strHundredths, out hundredths);
 
-            d = (decimal)minutes * 60 + seconds + ((decimal)milliseconds / 100);
+            d = (decimal)minutes * 60 + seconds + ((decimal)hundredths / 100);
         }
 
         return d;

@@ -211,9 +211,9 @@ public class ClubResultsExcelExport : IExcelExport
     {
         var e = result.Entry;
 
-        Row headerRow = table.AddRow();
+        Row row = table.AddRow();
 
-        string stroke = $"{e.Event.EventNumber}) " + localizationManager.GetEventShortNameLocalized(e.Event);
+        string eventText = $"{e.Event.EventNumber}) " + localizationManager.GetEventShortNameLocalized(e.Event);
         string lane = $"{e.Heat.HeatNumber}/{e.LineNumber}";
         // A disqualified entry shows the broken rule in place of a final time.
         string endTime = e.IsDisqualified ? e.DisqualificationRule : e.FinalTime.ToString();
@@ -228,49 +228,49 @@ public class ClubResultsExcelExport : IExcelExport
             gender = individual.Competitor.Gender == Gender.Female ? "Ž" : "M";
         }
 
-        AddBoldCell(headerRow, name);
+        AddBoldCell(row, name);
         if (ExportConfiguration.ShowBirthYear)
         {
-            AddBoldCell(headerRow, birthYear);
+            AddBoldCell(row, birthYear);
         }
 
         if (ExportConfiguration.ShowGender)
         {
-            headerRow.AddCell(gender);
+            row.AddCell(gender);
         }
 
-        headerRow.AddCell(stroke);
+        row.AddCell(eventText);
 
         if (ExportConfiguration.ShowEntryTime)
         {
-            headerRow.AddCell(e.EntryTime.ToString());
+            row.AddCell(e.EntryTime.ToString());
         }
 
         if (ExportConfiguration.ShowHeatLane)
         {
-            headerRow.AddCell(lane);
+            row.AddCell(lane);
         }
 
-        AddBoldCell(headerRow, endTime);
+        AddBoldCell(row, endTime);
 
         if (ExportConfiguration.ShowFinaPoints)
         {
-            headerRow.AddCell(e.Points.ToString());
+            row.AddCell(e.Points.ToString());
         }
 
         if (ExportConfiguration.ShowMastersPoints)
         {
-            headerRow.AddCell(e.MastersPointsValue);
+            row.AddCell(e.MastersPointsValue);
         }
 
         if (ExportConfiguration.ShowPosition)
         {
-            headerRow.AddCell(result.PositionText);
+            row.AddCell(result.PositionText);
         }
 
         if (ExportConfiguration.ShowImprovement)
         {
-            headerRow.AddCell(result.Improvement);
+            row.AddCell(result.Improvement);
         }
     }
 

@@ -255,21 +255,21 @@ public static class ExtensionMethods
     /// <summary>
     /// Gets print category enum value from czech string
     /// </summary>
-    /// <param name="limitTypeName">Czech string representation</param>
+    /// <param name="printCategoryName">Czech string representation</param>
     /// <returns>Print category enum value</returns>
-    public static PrintCategory GetPrintCategory(this string limitTypeName)
+    public static PrintCategory GetPrintCategory(this string printCategoryName)
     {
         // Comparison uses culture-sensitive ToLower on both sides. Unmatched text, including the
         // "Text" label, yields StaticText, so free text round-trips as static text. A null input
         // throws here.
-        if (limitTypeName.ToLower() == DatetimePrintcategory.ToLower()) return PrintCategory.DateTime;
-        if (limitTypeName.ToLower() == CompetitiornamePrintcategory.ToLower()) return PrintCategory.CompetitorName;
-        if (limitTypeName.ToLower() == ClubPrintcategory.ToLower()) return PrintCategory.Club;
-        if (limitTypeName.ToLower() == EventPrintcategory.ToLower()) return PrintCategory.Event;
-        if (limitTypeName.ToLower() == PositionPrintcategory.ToLower()) return PrintCategory.Position;
-        if (limitTypeName.ToLower() == CategoryPrintcategory.ToLower()) return PrintCategory.Category;
-        if (limitTypeName.ToLower() == FinaltimePrintcategory.ToLower()) return PrintCategory.FinalTime;
-        if (limitTypeName.ToLower() == FinapointsPrintcategory.ToLower()) return PrintCategory.FinaPoints;
+        if (printCategoryName.ToLower() == DatetimePrintcategory.ToLower()) return PrintCategory.DateTime;
+        if (printCategoryName.ToLower() == CompetitiornamePrintcategory.ToLower()) return PrintCategory.CompetitorName;
+        if (printCategoryName.ToLower() == ClubPrintcategory.ToLower()) return PrintCategory.Club;
+        if (printCategoryName.ToLower() == EventPrintcategory.ToLower()) return PrintCategory.Event;
+        if (printCategoryName.ToLower() == PositionPrintcategory.ToLower()) return PrintCategory.Position;
+        if (printCategoryName.ToLower() == CategoryPrintcategory.ToLower()) return PrintCategory.Category;
+        if (printCategoryName.ToLower() == FinaltimePrintcategory.ToLower()) return PrintCategory.FinalTime;
+        if (printCategoryName.ToLower() == FinapointsPrintcategory.ToLower()) return PrintCategory.FinaPoints;
 
         return PrintCategory.StaticText;
     }
@@ -342,15 +342,15 @@ public static class ExtensionMethods
     /// <summary>
     /// Returns <see cref="EventType"/> value from its name
     /// </summary>
-    /// <param name="limitTypeName">Event type name</param>
+    /// <param name="eventTypeName">Event type name</param>
     /// <returns><see cref="EventType"/> value</returns>
-    public static EventType GetEventType(this string limitTypeName)
+    public static EventType GetEventType(this string eventTypeName)
     {
         // Unknown or empty text defaults to Heat, the same value that "Rozplavby" itself maps to,
         // so the caller cannot tell a failed parse from a real heat.
-        if (limitTypeName.ToLower() == Heat.ToLower()) return EventType.Heat;
-        if (limitTypeName.ToLower() == Semifinal.ToLower()) return EventType.Semifinal;
-        if (limitTypeName.ToLower() == Final.ToLower()) return EventType.Final;
+        if (eventTypeName.ToLower() == Heat.ToLower()) return EventType.Heat;
+        if (eventTypeName.ToLower() == Semifinal.ToLower()) return EventType.Semifinal;
+        if (eventTypeName.ToLower() == Final.ToLower()) return EventType.Final;
 
         return EventType.Heat;
     }
@@ -603,28 +603,28 @@ public static class ExtensionMethods
     /// <param name="text">Input string</param>
     /// <param name="length">Number of characters (length) to be removed</param>
     /// <returns>String without first <param name="length"></param> characters</returns>
-    public static string Start(this string text, int length)
+    public static string RemoveStart(this string text, int length)
     {
-        // Despite the name, this drops the first length characters and keeps the rest. For
-        // example, "abcdef" with 2 gives "cdef". When length is at least the text length, the
-        // whole text is returned unchanged, not an empty string.
+        // Drops the first length characters and keeps the rest. For example, "abcdef" with 2 gives
+        // "cdef". When length is at least the text length, the whole text is returned unchanged,
+        // not an empty string.
         return text.Length <= length ? text : text[length..];
     }
 
     /// <summary>
     /// Formats currency with spaces every three numbers from back
     /// </summary>
-    /// <param name="text">Input integer</param>
+    /// <param name="amount">Input integer</param>
     /// <param name="currency">Country currency</param>
     /// <returns>Formatted currency</returns>
-    public static string FormatCurrency(this int text, string currency)
+    public static string FormatCurrency(this int amount, string currency)
     {
         // Zero is rendered as an empty string rather than "0 <currency>", so a zero amount shows a
         // blank cell.
-        if (text == 0)
+        if (amount == 0)
             return string.Empty;
 
-        var number = text.ToString();
+        var number = amount.ToString();
         // Spaces are inserted from the right every three digits. For example, 1234567 gives "1 234
         // 567", then " Kč" is appended. A leading minus sign counts as a character, so -123456
         // gives "- 123 456".

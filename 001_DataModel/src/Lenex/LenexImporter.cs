@@ -136,7 +136,7 @@ namespace DataModel.Lenex
         {
             // Entries import creates no events; entries are matched only against events already in
             // the context.
-            var events1 = context.Events.GetEventsSorted().ToList();
+            var events = context.Events.GetEventsSorted().ToList();
             var lenexEvents = meet.Sessions.SelectMany(x => x.Events).ToList();
             var relays = new Dictionary<Club, List<Relay>>();
             var competitors = new Dictionary<long, Competitor>();
@@ -219,7 +219,7 @@ namespace DataModel.Lenex
                             ResultMessages.Add(LogItem.Info("Přihláška nemá vyplněno ID disciplíny"));
                             continue;
                         }
-                        var eventItem = GetEvent(events1, lenexEvents, lenexEventId.Value);
+                        var eventItem = GetEvent(events, lenexEvents, lenexEventId.Value);
                         if (eventItem == null)
                         {
                             ResultMessages.Add(LogItem.Warning($"Nenalezena disciplína s ID {lenexEventId} pro přihlášku závodníka {competitor.FullName}."));
@@ -248,7 +248,7 @@ namespace DataModel.Lenex
 
                 foreach (var lenexRelay in item.Value)
                 {
-                    var entries = ParseRelayEntries(lenexRelay, club, events1, lenexEvents, competitors);
+                    var entries = ParseRelayEntries(lenexRelay, club, events, lenexEvents, competitors);
                     entries.ForEach(r =>
                     {
                         context.RelayEntries.Add(r);
@@ -287,10 +287,10 @@ namespace DataModel.Lenex
 
             // Lane count comes from the pool's lane range, e.g. lanes 1 to 8 give 8 lines with the
             // first line 1; without pool data the same 1 to 8 default applies.
-            var farestLane = meet.Pool?.LaneMin ?? 1;
-            var closestLane = meet.Pool?.LaneMax ?? 8;
-            Competition.Lines = closestLane - farestLane + 1;
-            Competition.FirstLine = farestLane;
+            var firstLane = meet.Pool?.LaneMin ?? 1;
+            var lastLane = meet.Pool?.LaneMax ?? 8;
+            Competition.Lines = lastLane - firstLane + 1;
+            Competition.FirstLine = firstLane;
 
             stopwatch.Stop();
 
@@ -417,9 +417,9 @@ namespace DataModel.Lenex
                 var code = lenexClub.Code;
                 // A club without a nation is recorded as CZE.
                 var nation = lenexClub.Nation ?? "CZE";
-                var code1 = string.IsNullOrEmpty(shortName) ? string.IsNullOrEmpty(code) ? new Random().Next().ToString() : code : shortName;
+                var clubCode = string.IsNullOrEmpty(shortName) ? string.IsNullOrEmpty(code) ? new Random().Next().ToString() : code : shortName;
                 var address = lenexClub.Contact == null ? "" : $"{lenexClub.Contact.Street}, {lenexClub.Contact.Zip} {lenexClub.Contact.City}, {lenexClub.Contact.Country}";
-                var club = new Club(code1, name, address, lenexClub.Contact?.Mobile, lenexClub.Contact?.Email, lenexClub.Contact?.Internet);
+                var club = new Club(clubCode, name, address, lenexClub.Contact?.Mobile, lenexClub.Contact?.Email, lenexClub.Contact?.Internet);
                 club.Country = nation;
                 context.Clubs.Add(club);
                 // Every club is added, even with an empty relay list; a club instance can be a key
@@ -481,7 +481,7 @@ namespace DataModel.Lenex
 
         private Event ParseEvent(RalteVik.Lenex.Model.Event lenexEvent, DateTime date)
         {
-            var number = lenexEvent.EventId.Value;
+            var eventId = lenexEvent.EventId.Value;
             var eventNumber = lenexEvent.Number.Value;
             var order = lenexEvent.Order ?? 0;
             var prevEventId = lenexEvent.PrevEventId ?? -1;
@@ -515,7 +515,7 @@ namespace DataModel.Lenex
 
             var categories = ParseAgeGroups(lenexEvent, date);
             var name = $"{distance!.Name}m {stroke!.Name} {gender.GetName(true)}";
-            var eventItem = new Event(number, name, eventNumber, categories.ToArray(), Seeding.Normal, eventType, eventParent, distance, stroke, gender, LimitType.NoLimit, decimal.Zero);
+            var eventItem = new Event(eventId, name, eventNumber, categories.ToArray(), Seeding.Normal, eventType, eventParent, distance, stroke, gender, LimitType.NoLimit, decimal.Zero);
             // Imported results mark every event as finished.
             eventItem.EventStatus = EventStatus.Finished;
             eventItem.Order = order;
@@ -753,10 +753,10 @@ namespace DataModel.Lenex
                         status = default;
                     }
 
-                    var competitors2 = FindRelayCompetitors(lenexResult.RelayPositions, competitors);
+                    var relayCompetitors = FindRelayCompetitors(lenexResult.RelayPositions, competitors);
                     // Relay results get a zero entry time, and both disqualification fields hold
                     // the status description.
-                    EntryRelay entry = new(new TimePeriod(0), eventItem, false, name, club, competitors2.ToArray())
+                    EntryRelay entry = new(new TimePeriod(0), eventItem, false, name, club, relayCompetitors.ToArray())
                     {
                         Heat = heat,
                         LineNumber = lineNumber,
@@ -795,8 +795,8 @@ namespace DataModel.Lenex
                         continue;
                     }
 
-                    var competitors2 = FindRelayCompetitors(lenexEntry.RelayPositions, competitors);
-                    EntryRelay entry = new(entryTime, eventItem, lenexEntry.Status == EntryStatusType.Entry, name, club, competitors2.ToArray())
+                    var relayCompetitors = FindRelayCompetitors(lenexEntry.RelayPositions, competitors);
+                    EntryRelay entry = new(entryTime, eventItem, lenexEntry.Status == EntryStatusType.Entry, name, club, relayCompetitors.ToArray())
                     {
                         Withdrawn = lenexEntry.Status == EntryStatusType.Withdrawn
                     };
@@ -859,7 +859,7 @@ namespace DataModel.Lenex
             return settings.Distances.FirstOrDefault(d => d.Length == length && d.SectionCount == relayCount);
         }
 
-        private Event GetEvent(List<Event> events1, List<RalteVik.Lenex.Model.Event> lenexEvents, int lenexEventId)
+        private Event GetEvent(List<Event> events, List<RalteVik.Lenex.Model.Event> lenexEvents, int lenexEventId)
         {
             var lenexEvent = lenexEvents.FirstOrDefault(e => e.EventId == lenexEventId);
             Event eventResult = null;
@@ -867,7 +867,7 @@ namespace DataModel.Lenex
             {
                 // File events are matched to model events by event number, not by id, since the
                 // model events already exist with their own ids.
-                eventResult = events1.FirstOrDefault(e => e.EventNumber == lenexEvent.Number);
+                eventResult = events.FirstOrDefault(e => e.EventNumber == lenexEvent.Number);
             }
 
             return eventResult;

@@ -82,14 +82,14 @@ namespace DataModel.Pdf {
 
                 if (entry is EntryRelay relay) {
                     foreach (var competitor in relay.Competitors) {
-                        var competitorTable = GetRelayCompetitorRow(table, relay, competitor, settings);
-                        table.AddRowMayNotBreak(competitorTable);
+                        var competitorRow = GetRelayCompetitorRow(table, relay, competitor, settings);
+                        table.AddRowMayNotBreak(competitorRow);
                     }
                 }
 
                 if (!string.IsNullOrEmpty(entry.Note)) {
-                    var noteCell = GetNoteRow(table, entry.Note, BaseFonts.SmallBoldFont);
-                    table.AddRowMayNotBreak(noteCell);
+                    var noteRow = GetNoteRow(table, entry.Note, BaseFonts.SmallBoldFont);
+                    table.AddRowMayNotBreak(noteRow);
                 }
 
                 // A printed disqualification reason replaces the splits row, so a disqualified
@@ -97,8 +97,8 @@ namespace DataModel.Pdf {
                 if (entry.IsDisqualified && settings.PrintDisqualification &&
                     !string.IsNullOrEmpty(entry.DisqualificationReason)) {
 
-                    var disqualificationCell = GetNoteRow(table, entry.DisqualificationReason, BaseFonts.SmallFont);
-                    table.AddRowMayNotBreak(disqualificationCell);
+                    var disqualificationRow = GetNoteRow(table, entry.DisqualificationReason, BaseFonts.SmallFont);
+                    table.AddRowMayNotBreak(disqualificationRow);
                 } else if (settings.PrintSplits && result.GetSplits(settings.SplitsDistance).Count > 1) {
                     var splitsTable = GetSplitsTable(result, settings);
                     var splitsRow = new PdfRow {
@@ -177,16 +177,16 @@ namespace DataModel.Pdf {
                 splitTable.CompleteRow();
             }
 
-            var competitorCell = new PdfRow {
+            var row = new PdfRow {
                 new PdfTextCell(string.Empty),
                 new PdfTextCell(competitor.FullName),
                 new PdfTextCell(competitor.BirthYear),
             };
             // When categories are not printed, an extra empty cell is added here.
-            competitorCell.AddIf(new PdfTextCell(string.Empty), !settings.PrintCategories);
+            row.AddIf(new PdfTextCell(string.Empty), !settings.PrintCategories);
 
-            competitorCell.Add(new PdfTableCell(splitTable).SetColspan(table.ColumnsCount - columnsBefore));
-            return competitorCell;
+            row.Add(new PdfTableCell(splitTable).SetColspan(table.ColumnsCount - columnsBefore));
+            return row;
         }
 
         private PdfTable GetSplitsTable(Result result, EventPrintResultsSettings settings) {

@@ -31,7 +31,7 @@ public class DisqualificationsSerializer(IDialogService dialogService)
 
 	public List<Disqualification> Deserialize(string filePath)
 	{
-		List<Disqualification> competitors = [];
+		List<Disqualification> disqualifications = [];
 
 		using (FileStream stream = new(filePath, FileMode.Open, FileAccess.Read))
 		using (StreamReader reader = new(stream, Encoding.UTF8))
@@ -48,12 +48,12 @@ public class DisqualificationsSerializer(IDialogService dialogService)
 
 					if (!string.IsNullOrEmpty(rule) || !string.IsNullOrEmpty(reason))
 					{
-						competitors.Add(new Disqualification(rule, reason));
+						disqualifications.Add(new Disqualification(rule, reason));
 					}
 				}
 			}
 		}
 
-		return competitors;
+		return disqualifications;
 	}
 }

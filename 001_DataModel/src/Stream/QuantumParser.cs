@@ -57,15 +57,15 @@ public class QuantumParser(DataContext context)
 
     private void ParseResult(ResultItem result)
     {
-        var event1 = context.Events.FirstOrDefault(e => e.EventNumber == result.EventId);
+        var evt = context.Events.FirstOrDefault(e => e.EventNumber == result.EventId);
         // Only seeded events take results; an unknown event gives null and is skipped as well.
-        if (event1?.EventStatus != EventStatus.Seeded)
+        if (evt?.EventStatus != EventStatus.Seeded)
         {
             return;
         }
         
         // Heat numbers in the file start at zero, while heats here start at one.
-        var heat = context.Heats.FirstOrDefault(h => h.Event.Id == event1.Id && h.HeatNumber == result.Heat + 1);
+        var heat = context.Heats.FirstOrDefault(h => h.Event.Id == evt.Id && h.HeatNumber == result.Heat + 1);
         if (heat == null)
         {
             return;
@@ -92,11 +92,11 @@ public class QuantumParser(DataContext context)
             entry.DisqualificationRule = "DSQ";
             entry.DisqualificationReason = "DSQ";
         }
-        else if (event1.Distance.Length == result.Lap)
+        else if (evt.Distance.Length == result.Lap)
         {
             entry.FinalTime = new TimePeriod(result.Time);
         }
-        else if (result.Lap > 0 && result.Lap < event1.Distance.Length)
+        else if (result.Lap > 0 && result.Lap < evt.Distance.Length)
         {
             // Earlier laps become splits keyed by lap; a repeated lap replaces the stored split.
             entry.SplitTimes.AddOrReplace(new Split(result.Lap, result.Time));

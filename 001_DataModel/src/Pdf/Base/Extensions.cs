@@ -105,12 +105,12 @@ namespace DataModel.Pdf.Base
 
             document.Add(titleParagraph);
 
-            var textWidth = BaseFonts.PageTitleFont.BaseFont.GetAscentPoint(title, BaseFonts.PageTitleFont.Size);
-            var textHeight = BaseFonts.PageTitleFont.BaseFont.GetDescentPoint(title, BaseFonts.PageTitleFont.Size);
+            var ascent = BaseFonts.PageTitleFont.BaseFont.GetAscentPoint(title, BaseFonts.PageTitleFont.Size);
+            var descent = BaseFonts.PageTitleFont.BaseFont.GetDescentPoint(title, BaseFonts.PageTitleFont.Size);
 
             // The descent is negative, so the subtraction adds it: ascent 11 and descent -3 with
             // 10 and 5 spacing give 29.
-            var titleHeight = textWidth - textHeight + titleParagraph.SpacingBefore + titleParagraph.SpacingAfter;
+            var titleHeight = ascent - descent + titleParagraph.SpacingBefore + titleParagraph.SpacingAfter;
 
             return titleHeight;
         }

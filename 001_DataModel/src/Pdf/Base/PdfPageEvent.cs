@@ -408,10 +408,10 @@ public class PdfPageEvent : PdfPageEventHelper
             return;
         }
 
-        var column0 = records.First();
+        var firstRow = records.First();
 
         // 列数が0であれば、return 今後も列数は変わらないとみなす
-        if (column0.Count() == 0)
+        if (firstRow.Count() == 0)
         {
             return;
         }
@@ -434,8 +434,8 @@ public class PdfPageEvent : PdfPageEventHelper
 
         // Each column's natural width is the widest cell in that column. A row shorter than the
         // first row counts as empty in its missing columns.
-        float[] widths = new float[column0.Length];
-        for (int i = 0; i < column0.Length; i++)
+        float[] widths = new float[firstRow.Length];
+        for (int i = 0; i < firstRow.Length; i++)
         {
             foreach (string[] record in records)
             {

@@ -192,7 +192,7 @@ namespace DataModel.Stream.Export
 
         private string GetResultLine(EntryBase entry, int position)
         {
-            const string EmptyDate = " ";
+            const string EmptyName = " ";
             string line = string.Empty;
 
 
@@ -213,10 +213,10 @@ namespace DataModel.Stream.Export
             string time = entry.FinalTime.ToString(this.Competition.TimeAccuracy);
             string registrationId = string.Empty;
 
-            string relayCompetitor1 = EmptyDate;
-            string relayCompetitor2 = EmptyDate;
-            string relayCompetitor3 = EmptyDate;
-            string relayCompetitor4 = EmptyDate;
+            string relayCompetitor1 = EmptyName;
+            string relayCompetitor2 = EmptyName;
+            string relayCompetitor3 = EmptyName;
+            string relayCompetitor4 = EmptyName;
 
             if (entry.IsDisqualified)
             {

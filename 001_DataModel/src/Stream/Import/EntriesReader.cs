@@ -91,7 +91,7 @@ public class EntriesReader : ImportReader
         // Error lines are logged here whether or not they are marked for import.
         foreach (var entry in entries.Where(e => e.State == EntryState.Error))
         {
-            log.Add(new LoadEntryLineResult(3, entry.Line, entry.ErrorMessage));
+            log.Add(new LoadEntryLineResult(MessageSeverityEnum.Error, entry.Line, entry.ErrorMessage));
         }
 
         // Only entries marked Import feed club and competitor creation; the Contains checks use
@@ -153,7 +153,7 @@ public class EntriesReader : ImportReader
                 }
                 else
                 {
-                    log.Add(new LoadEntryLineResult(3, string.Empty, $"Klub {competitor.Club} pro závodníka {competitor.FirstName} {competitor.LastName} nebyl nalezen."));
+                    log.Add(new LoadEntryLineResult(MessageSeverityEnum.Error, string.Empty, $"Klub {competitor.Club} pro závodníka {competitor.FirstName} {competitor.LastName} nebyl nalezen."));
                 }
             }
         }
@@ -172,11 +172,11 @@ public class EntriesReader : ImportReader
             var competitor = entry.State == EntryState.Error ? null : FindCompetitor(entry.Competitor);
             if (entry.State == EntryState.Error)
             {
-                log.Add(new LoadEntryLineResult(3, entry.Line, entry.ErrorMessage));
+                log.Add(new LoadEntryLineResult(MessageSeverityEnum.Error, entry.Line, entry.ErrorMessage));
             }
             else if (competitor == null)
             {
-                log.Add(new LoadEntryLineResult(3, entry.Line, $"Závodník {entry.Competitor.FirstName} {entry.Competitor.LastName} ({entry.Club.ShortName}) s číslem registrace {entry.Competitor.RegistrationNumber} nenalezen."));
+                log.Add(new LoadEntryLineResult(MessageSeverityEnum.Error, entry.Line, $"Závodník {entry.Competitor.FirstName} {entry.Competitor.LastName} ({entry.Club.ShortName}) s číslem registrace {entry.Competitor.RegistrationNumber} nenalezen."));
             }
             else if (!competitor.HasEntry(entry.Event.Id))
             {
@@ -190,7 +190,7 @@ public class EntriesReader : ImportReader
             }
             else
             {
-                log.Add(new LoadEntryLineResult(3, "", $"Závodník {competitor.FullName} ({entry.Club.ShortName}) má již přihlášenou přihlášku do disciplíny číslo {entry.Event.EventNumber}."));
+                log.Add(new LoadEntryLineResult(MessageSeverityEnum.Error, "", $"Závodník {competitor.FullName} ({entry.Club.ShortName}) má již přihlášenou přihlášku do disciplíny číslo {entry.Event.EventNumber}."));
             }
         }
         context.IndividualEntries.AddRange(newEntries);
@@ -287,13 +287,13 @@ public class EntriesReader : ImportReader
         var i = 0;
         item.LastName = row[i++].Capitalize();
         item.FirstName = row[i++];
-        var birthYear = ParseInt2(row[i++]);
+        var birthYear = ParseNullableInt(row[i++]);
         if (useClubFromFile)
         {
             item.Club = row[i++];
         }
         item.Gender = ParseGender(row[i++]);
-        var eventNumber = ParseInt2(row[i++]);
+        var eventNumber = ParseNullableInt(row[i++]);
         item.EventShortName = row[i++];
         item.EntryTime = ParseSwimTime(row[i++]);
         item.SwimDate = row[i++];

@@ -57,13 +57,13 @@ public abstract class ImportReader : StreamBase
     /// </summary>
     protected int ParseInt(string text)
     {
-        return this.ParseInt2(text) ?? 0;
+        return this.ParseNullableInt(text) ?? 0;
     }
 
     /// <summary>
     /// Unreadable text gives null.
     /// </summary>
-    protected int? ParseInt2(string text)
+    protected int? ParseNullableInt(string text)
     {
         return int.TryParse(text.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var value) ? value : null;
     }

@@ -65,12 +65,12 @@ public class RecordsReader : ImportReader
             var row = new Row(line, ';');
             if (row.Columns.Count >= 12)
             {
-                var records15 = row[0];
+                var tableName = row[0];
                 var gender = ParseGenderMix(row[1]);
                 var poolLength = ParseInt(row[2]);
                 var lastname = row[3];
                 var firstname = row[4];
-                var birthYear = ParseInt2(row[5]);
+                var birthYear = ParseNullableInt(row[5]);
                 var clubName = row[6];
                 var swimTime = ParseSwimTime(row[7]);
                 var swimDate = ParseDate(row[8], "dd.MM.yyyy");
@@ -82,32 +82,32 @@ public class RecordsReader : ImportReader
                 int? ageTo = null;
                 // The first column names the record table; "jun" prefixes map to ages 15–18, "14",
                 // "13" and "12" to a single age, anything else stays without age limits.
-                if (records15.StartsWith("jun", StringComparison.OrdinalIgnoreCase))
+                if (tableName.StartsWith("jun", StringComparison.OrdinalIgnoreCase))
                 {
                     ageFrom = 15;
                     ageTo = 18;
                 }
-                else if (records15.StartsWith("14", StringComparison.OrdinalIgnoreCase))
+                else if (tableName.StartsWith("14", StringComparison.OrdinalIgnoreCase))
                 {
                     ageFrom = 14;
                     ageTo = 14;
                 }
-                else if (records15.StartsWith("13", StringComparison.OrdinalIgnoreCase))
+                else if (tableName.StartsWith("13", StringComparison.OrdinalIgnoreCase))
                 {
                     ageFrom = 13;
                     ageTo = 13;
                 }
-                else if (records15.StartsWith("12", StringComparison.OrdinalIgnoreCase))
+                else if (tableName.StartsWith("12", StringComparison.OrdinalIgnoreCase))
                 {
                     ageFrom = 12;
                     ageTo = 12;
                 }
                 // Tables are keyed by exact name plus pool length, so the same name for 25 m and
                 // 50 m pools gives two tables.
-                var record = records.FirstOrDefault(x => string.Equals(records15, x.Name, StringComparison.Ordinal) && poolLength == x.PoolLength);
+                var record = records.FirstOrDefault(x => string.Equals(tableName, x.Name, StringComparison.Ordinal) && poolLength == x.PoolLength);
                 if (record == null)
                 {
-                    record = new Records { Name = records15, ShortName = records15, PoolLength = poolLength, Print = true, AgeFrom = ageFrom, AgeTo = ageTo };
+                    record = new Records { Name = tableName, ShortName = tableName, PoolLength = poolLength, Print = true, AgeFrom = ageFrom, AgeTo = ageTo };
                     records.Add(record);
                 }
                 LoadDistanceAndStroke(eventName, out Distance? distance, out Stroke? stroke);
