@@ -74,7 +74,6 @@ public class ClubCountersSerializer
 			web = null;
 			region = null;
 			country = null;
-			region = null;
 		}
 		else
 		{
