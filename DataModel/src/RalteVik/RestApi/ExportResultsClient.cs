@@ -42,16 +42,7 @@ namespace RalteVik.RestApi
             var httpResponse = await client.PostAsync(url, content);
             // The body is parsed and checked before the status code, so a known service message
             // wins over the generic status error.
-            ExportResponse response;
-            try
-            {
-                response = JsonSerializer.Deserialize<ExportResponse>(await httpResponse.Content.ReadAsStringAsync());
-            }
-            catch (JsonException) when (httpResponse.StatusCode != HttpStatusCode.OK)
-            {
-                // A body that is not JSON leaves the status check below to report the error.
-                response = new ExportResponse();
-            }
+            var response = await ReadResponse(httpResponse);
             this.CheckResponse(response);
             if (httpResponse.StatusCode != HttpStatusCode.OK)
             {
@@ -65,22 +56,29 @@ namespace RalteVik.RestApi
             client.DefaultRequestHeaders.Add(TokenHeaderName, token);
             var url = string.Format(CultureInfo.InvariantCulture, this.Url, competitionId);
             var httpResponse = await client.GetAsync(url);
-            ExportResponse response;
-            try
-            {
-                response = JsonSerializer.Deserialize<ExportResponse>(await httpResponse.Content.ReadAsStringAsync());
-            }
-            catch (JsonException) when (httpResponse.StatusCode != HttpStatusCode.OK)
-            {
-                // A body that is not JSON leaves the status check below to report the error.
-                response = new ExportResponse();
-            }
+            var response = await ReadResponse(httpResponse);
             this.CheckResponse(response);
             if (httpResponse.StatusCode != HttpStatusCode.OK)
             {
                 throw new ExportResultsException($"Nepodařilo se získat datum nahrání výsledků. Status kod: {(int)httpResponse.StatusCode}");
             }
             return response?.UpdatedDate;
+        }
+
+        /// <summary>
+        /// An error reply whose body is not JSON gives an empty response, so the caller's status
+        /// check reports the error.
+        /// </summary>
+        private static async Task<ExportResponse> ReadResponse(HttpResponseMessage httpResponse)
+        {
+            try
+            {
+                return JsonSerializer.Deserialize<ExportResponse>(await httpResponse.Content.ReadAsStringAsync());
+            }
+            catch (JsonException) when (httpResponse.StatusCode != HttpStatusCode.OK)
+            {
+                return new ExportResponse();
+            }
         }
 
         /// <summary>
