@@ -114,6 +114,14 @@ public class ExportServicesTests : IDisposable
         Assert.Equal(this.context.Competition.Title, lines[1]);
         Assert.StartsWith("1;\"100K\";3;\"\";\"PLAVEC3\";\"Jan\";\"2008\";\"M\";\"SKP\";\"CZE\";\"01:02,25\";", lines[19]);
         Assert.Equal(20, lines.Length);
+
+        // A relay's name goes into the last-name column cut to its first 25 characters.
+        var swum = this.context.Events[0];
+        var relayEvent = new Event("4x50 VZ", 3, [], Seeding.Normal, EventType.Heat, null, Resolve<Settings>().Distances.TryFindByName("4x50"), swum.Stroke, Gender.Male, LimitType.NoLimit, 0) { Session = swum.Session };
+        this.context.Events.Add(relayEvent);
+        this.context.RelayEntries.Add(new EntryRelay(new TimePeriod(120m), relayEvent, false, "Plavecký klub Brno štafeta A", this.context.Clubs[0], [.. this.context.Competitors.Take(4)]));
+        seeding = this.Lines(this.Save("rozlosovani-stafety.txt", () => this.events.ExportSeedingClick(null, EventArgs.Empty)));
+        Assert.Equal("\"Plavecký klub Brno štafet\"", seeding.Last().Split(',')[4]);
     }
 
     [Fact]

@@ -598,17 +598,16 @@ public static class ExtensionMethods
     }
 
     /// <summary>
-    /// Removes first <param name="length"></param> characters from string.
+    /// Keeps first <param name="length"></param> characters of string.
     /// </summary>
     /// <param name="text">Input string</param>
-    /// <param name="length">Number of characters (length) to be removed</param>
-    /// <returns>String without first <param name="length"></param> characters</returns>
-    public static string RemoveStart(this string text, int length)
+    /// <param name="length">Number of characters (length) to be kept</param>
+    /// <returns>First <param name="length"></param> characters of string</returns>
+    public static string Start(this string text, int length)
     {
-        // Drops the first length characters and keeps the rest. For example, "abcdef" with 2 gives
-        // "cdef". When length is at least the text length, the whole text is returned unchanged,
-        // not an empty string.
-        return text.Length <= length ? text : text[length..];
+        // Keeps the first length characters. For example, "abcdef" with 2 gives "ab". When length
+        // is at least the text length, the whole text is returned unchanged.
+        return text.Length <= length ? text : text[..length];
     }
 
     /// <summary>

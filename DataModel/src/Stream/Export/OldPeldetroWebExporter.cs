@@ -212,9 +212,8 @@ namespace DataModel.Stream.Export
             {
                 var relayEntry = entry as EntryRelay;
                 clubShortName = relayEntry.Club.ShortName;
-                // Relay names go into the last-name column, and RemoveStart(25) is applied to them
-                // first.
-                lastName = relayEntry.Name.RemoveStart(25);
+                // Relay names go into the last-name column, cut to their first 25 characters.
+                lastName = relayEntry.Name.Start(25);
                 categoryId = relayEntry.Gender == Gender.Female ? 5 : 1;
             }
 
