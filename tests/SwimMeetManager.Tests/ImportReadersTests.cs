@@ -30,22 +30,28 @@ public class ImportReadersTests
     {
         var context = Start();
         context.Categories.Add(new Category("Ž", "Žáci", Gender.Male, 2010, 2011, false, RelayCategoryType.Default));
+        var girls = new Category("Ž", "Žákyně", Gender.Female, 2010, 2011, false, RelayCategoryType.Default);
+        context.Categories.Add(girls);
         var path = WriteFile(context,
             "hlavička",
             "x,x,1,100K,100,,Ž,,12,13,1,0,,,,2024-18-5,8:00,9:30,0,1,Sobota dopoledne",
             "x,x,2,100K,100,,,,0,0,1,8,A,,,2024-18-5,8:00,9:30,0,1,Sobota dopoledne",
             "x,x,3,50X,50,,,,0,0,1,0,,,,2024-18-5,8:00,9:30,0,1,Sobota dopoledne",
+            "x,x,4,100K,100,,Ž,,12,13,5,0,,,,2024-18-5,8:00,9:30,0,1,Sobota dopoledne",
             "krátký,řádek");
 
         Reader<ScheduleReader>().LoadSchedule(path);
 
         var session = Assert.Single(context.Sessions);
         Assert.Equal(("Sobota dopoledne", new DateTime(2024, 5, 18), "08:00", "09:30"), (session.Name, session.Date, session.WarmUpBegin.ToString(), session.SessionBegin.ToString()));
-        Assert.Equal(2, context.Events.Count);
+        Assert.Equal(3, context.Events.Count);
         var heats = context.Events.First(e => e.EventNumber == 1);
         Assert.Equal(("100", "VZ", "Ž", EventType.Heat), (heats.Distance.Name, heats.Stroke.ShortName, heats.Categories.Single().ShortName, heats.EventType));
         var final = context.Events.First(e => e.EventNumber == 2);
         Assert.Equal((EventType.Final, heats, LimitType.CompetitorsLimit, 8m), (final.EventType, final.EventParent, final.EventLimit.LimitType, final.EventLimit.LimitValue));
+        // Code 5 marks a female event, with the female category of that short name.
+        var women = context.Events.First(e => e.EventNumber == 4);
+        Assert.Equal((Gender.Female, girls), (women.Gender, women.Categories.Single()));
     }
 
     [Fact]

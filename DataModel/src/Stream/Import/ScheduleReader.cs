@@ -52,8 +52,9 @@ public class ScheduleReader : ImportReader
         var categoryIds = row[6].Split(';', StringSplitOptions.RemoveEmptyEntries);
         var minAge = ParseInt(row[8]);
         var maxAge = ParseInt(row[9]);
-        // Code 5 means mixed; every other value is read as male.
-        var gender = ParseInt(row[10]) == 5 ? Gender.Mix : Gender.Male;
+        // Code 5 means female; every other value is read as male, as the schedule export writes
+        // them.
+        var gender = ParseInt(row[10]) == 5 ? Gender.Female : Gender.Male;
         var limit = ParseInt(row[11]);
         // An "A" in column 12 marks a final, otherwise an "A" in column 13 a semifinal; anything
         // else is a heat.
