@@ -67,9 +67,10 @@ public static class Program
             var logger = serviceProvider?.GetRequiredService<IServiceLogger>();
             var dialogService = serviceProvider?.GetRequiredService<SwimMeetManager.Core.Services.IDialogService>();
 
-            // RunSync blocks until the log write completes, so the error is recorded before the
-            // dialog appears and the process ends.
-            logger?.LogErrorAsync(ex.Message).RunSync();
+            // RunSync starts the log write on the thread pool and blocks until it completes, so the
+            // error is recorded before the dialog appears and the process ends.
+            if (logger != null)
+                SwimMeetManager.Core.Extensions.TaskExtensions.RunSync(() => logger.LogErrorAsync(ex.Message));
             dialogService?.ShowError(ex);
         }
     }

@@ -6,8 +6,9 @@ using Xunit;
 namespace SwimMeetManager.Tests;
 
 /// <summary>
-/// The zip writer/reader pair that competition files are stored with, and the service locator
-/// that the program initializes from its container.
+/// The zip writer/reader pair that competition files are stored with, the service locator that
+/// the program initializes from its container, and the blocking wait the program logs its start
+/// errors with.
 /// </summary>
 public class CoreTests
 {
@@ -58,5 +59,32 @@ public class CoreTests
         Assert.Same(provider.GetRequiredService<Item>(), Repository.Resolve<Item>());
         Assert.Same(Repository.Resolve<Item>(), new SwimMeetManager.Core.Data.Lazy<Item>().Value);
         Assert.Throws<InvalidOperationException>(() => Repository.Resolve<CoreTests>());
+    }
+
+    [Fact]
+    public void RunSyncFinishesAnAsyncMethodThatAwaitsOnTheCallersContext()
+    {
+        async Task<int> Lanes()
+        {
+            await Task.Delay(10);
+            return 8;
+        }
+
+        var lanes = 0;
+        var thread = new Thread(() =>
+        {
+            // Like a UI thread that blocks in RunSync: nothing posted to its context runs.
+            SynchronizationContext.SetSynchronizationContext(new BlockedContext());
+            lanes = SwimMeetManager.Core.Extensions.TaskExtensions.RunSync(Lanes);
+        }) { IsBackground = true };
+        thread.Start();
+
+        Assert.True(thread.Join(10000));
+        Assert.Equal(8, lanes);
+    }
+
+    private class BlockedContext : SynchronizationContext
+    {
+        public override void Post(SendOrPostCallback callback, object state) { }
     }
 }

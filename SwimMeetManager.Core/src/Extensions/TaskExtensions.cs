@@ -35,14 +35,14 @@ namespace SwimMeetManager.Core.Extensions {
         /// Starting on the thread pool and unwrapping lets the caller block without deadlocking on
         /// a captured UI context; exceptions arrive unwrapped rather than as AggregateException.
         /// </summary>
-        public static TResult RunSync<TResult>(this Task<TResult> func) => taskFactory
-            .StartNew(() => func)
+        public static TResult RunSync<TResult>(this Func<Task<TResult>> func) => taskFactory
+            .StartNew(func)
             .Unwrap()
             .GetAwaiter()
             .GetResult();
 
-        public static void RunSync(this Task func) => taskFactory
-            .StartNew(() => func)
+        public static void RunSync(this Func<Task> func) => taskFactory
+            .StartNew(func)
             .Unwrap()
             .GetAwaiter()
             .GetResult();
