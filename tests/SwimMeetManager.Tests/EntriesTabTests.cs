@@ -42,7 +42,17 @@ public class EntriesTabTests
         Assert.Equal(new[] { first.Name, second.Name }, Column(entries, nameof(IndividualEntryViewModel.EventName)));
 
         entries.SelectedItem = ((List<IndividualEntryViewModel>)entries.DataSource).Single(x => x.Entry == entry);
+        // Declining the question leaves the entry and its parent entry's qualification as they were.
+        entry.ParentEntry = context.IndividualEntries[0];
+        entry.ParentEntry.Qualified = true;
+        dialogs.Answer = false;
         entries.RecordContextMenu.Items.Cast<ToolStripItem>().Single(x => x.Text == "Smazat přihlášku").PerformClick();
+        Assert.True(entry.ParentEntry.Qualified);
+        Assert.Contains(entry, context.IndividualEntries);
+        dialogs.Messages.Clear();
+        dialogs.Answer = true;
+        entries.RecordContextMenu.Items.Cast<ToolStripItem>().Single(x => x.Text == "Smazat přihlášku").PerformClick();
+        Assert.False(entry.ParentEntry.Qualified);
         Assert.Contains(second.Name, Assert.Single(dialogs.Messages));
         Assert.DoesNotContain(entry, context.IndividualEntries);
         Assert.Equal(new[] { first.Name }, Column(entries, nameof(IndividualEntryViewModel.EventName)));

@@ -247,6 +247,7 @@ internal class Dialogs : IDialogService
     public Queue<string> Files { get; } = new();
     public List<string> Messages { get; } = new();
     public List<Exception> Errors { get; } = new();
+    public bool? Answer { get; set; } = true;
 
     public void ShowInfo(FormattableString message) => this.Messages.Add(message.ToString());
     public void ShowWarning(FormattableString message) => this.Messages.Add(message.ToString());
@@ -259,7 +260,7 @@ internal class Dialogs : IDialogService
     public bool? ShowQuestion(FormattableString message)
     {
         this.Messages.Add(message.ToString());
-        return true;
+        return this.Answer;
     }
     public string ShowOpenFile(params FileFilter[] filters) => this.Files.Dequeue();
     public string[] ShowOpenFiles(params FileFilter[] filters) => [this.Files.Dequeue()];

@@ -335,16 +335,14 @@ public class EditDialogs
             return false;
         }
         
-        // The parent entry's Qualified flag is cleared before the question is asked, so it stays
-        // cleared even if the user declines.
-        if (entry.ParentEntry?.Qualified == true)
-            entry.ParentEntry.Qualified = false;
-        
         if (entry is EntryIndividual ei)
         {
             FormattableString question = $"Opravdu chcete smazat přihlášku závodníka {ei.Competitor.FullName} na {ei.Event.Name}?";
             if (dialogService.ShowQuestion(question).GetValueOrDefault())
             {
+                // The parent entry's Qualified flag is cleared only once the user confirms.
+                if (entry.ParentEntry?.Qualified == true)
+                    entry.ParentEntry.Qualified = false;
                 if (ei.ParentEntry is not null && ei.IsAccepted)
                     ei.ParentEntry.GoToNexRound = false;
                 // If the entry was accepted, the parent entry no longer advances to the next
@@ -359,6 +357,8 @@ public class EditDialogs
         {
             if (dialogService.ShowQuestion($"Opravdu chcete smazat přihlášku štafety {er.Name} na {er.Event.Name}?").GetValueOrDefault())
             {
+                if (entry.ParentEntry?.Qualified == true)
+                    entry.ParentEntry.Qualified = false;
                 if (er.ParentEntry is not null && er.IsAccepted)
                     er.ParentEntry.GoToNexRound = false;
                 if (er.ParentEntry is not null && er.Event.EventType != EventType.Final)
