@@ -254,7 +254,7 @@ namespace SwimMeetManager.Printing
                     newCategory = PrintCategory.SwimmerStroke;
                     break;
                 case TextType.SwimmerTime:
-                    newCategory = PrintCategory.SwimmerStroke;
+                    newCategory = PrintCategory.FinalTime;
                     break;
                 case TextType.SwimmerRanking:
                     newCategory = PrintCategory.Position;
@@ -409,6 +409,9 @@ namespace SwimMeetManager.Printing
                     break;
                 case PrintCategory.SwimmerStroke:
                     newCategory = TextType.SwimmerStroke;
+                    break;
+                case PrintCategory.FinalTime:
+                    newCategory = TextType.SwimmerTime;
                     break;
                 case PrintCategory.Position:
                     newCategory = TextType.SwimmerRanking;
