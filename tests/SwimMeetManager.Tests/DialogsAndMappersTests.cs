@@ -220,10 +220,15 @@ public class DialogsAndMappersTests
         var evt = AddEvent(context, "100", AddClub(context), LimitType.NoLimit, 0, 61.2m, 64.5m);
         await evt.Seed(Seeding.Normal, Resolve<ILocalizationManager>(), Resolve<IServiceLogger>());
 
+        // The export is handed to the context of the thread that records the result.
+        var recordingThread = new RecordingContext();
         using (new AutoXmlExportService(context, settings))
         {
             var entry = evt.GetEntries().First();
+            var previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(recordingThread);
             entry.FinalTime = new TimePeriod(60.15m);
+            SynchronizationContext.SetSynchronizationContext(previous);
             for (var i = 0; i < 100 && !File.Exists(path); i++)
                 await Task.Delay(100);
         }
@@ -235,6 +240,18 @@ public class DialogsAndMappersTests
         var entries = competition.Element("Event").Element("Heat").Elements("Entry").ToList();
         Assert.Equal(2, entries.Count);
         Assert.Contains(entries, e => (string)e.Attribute("FinalTime") == "01:00,15" && (string)e.Attribute("Club") == "PKB");
+        Assert.Equal(1, recordingThread.Sends);
+    }
+
+    private class RecordingContext : SynchronizationContext
+    {
+        public int Sends { get; private set; }
+
+        public override void Send(SendOrPostCallback callback, object state)
+        {
+            this.Sends++;
+            base.Send(callback, state);
+        }
     }
 
     [Fact]

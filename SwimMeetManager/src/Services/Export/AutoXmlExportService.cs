@@ -16,6 +16,7 @@ public class AutoXmlExportService : IDisposable
     private readonly DataContext context;
     private readonly Settings settings;
     private readonly Timer debounceTimer;
+    private SynchronizationContext synchronizationContext = new();
     private bool disposed;
 
     public AutoXmlExportService(DataContext context, Settings settings)
@@ -36,6 +37,9 @@ public class AutoXmlExportService : IDisposable
             return;
         }
 
+        // The export runs on the thread that records the results (the UI thread), so it never reads
+        // the data context while that thread changes it.
+        synchronizationContext = SynchronizationContext.Current ?? new SynchronizationContext();
         // Calling Change again while a wait is pending replaces that wait, which gives the
         // debounce.
         debounceTimer.Change(DebounceMilliseconds, Timeout.Infinite);
@@ -61,8 +65,9 @@ public class AutoXmlExportService : IDisposable
     }
 
     /// <summary>
-    /// This runs on a thread-pool thread, and settings are checked again because export may have
-    /// been turned off or the path cleared during the wait.
+    /// This runs on a thread-pool thread and hands the export to the recording thread; settings
+    /// are checked again because export may have been turned off or the path cleared during the
+    /// wait.
     /// </summary>
     private void OnDebounceElapsed(object? state)
     {
@@ -75,7 +80,7 @@ public class AutoXmlExportService : IDisposable
         try
         {
             var exporter = new CompetitionXmlExporter(context, settings);
-            exporter.Export(exportSettings.FilePath);
+            synchronizationContext.Send(_ => exporter.Export(exportSettings.FilePath), null);
         }
         catch (Exception)
         {
