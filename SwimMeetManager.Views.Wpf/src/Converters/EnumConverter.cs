@@ -30,8 +30,8 @@ namespace SwimMeetManager.Views.Wpf.Converters
         }
 
         /// <summary>
-        /// Parses the parameter into targetType, so every binding that calls back sets the member
-        /// named by its own parameter.
+        /// Parses the parameter into targetType when the button is checked; an unchecked button
+        /// leaves the bound value as it is.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
@@ -40,7 +40,7 @@ namespace SwimMeetManager.Views.Wpf.Converters
             if (enumString == default)
                 return DependencyProperty.UnsetValue;
             
-            return Enum.Parse(targetType, enumString);
+            return value is true ? Enum.Parse(targetType, enumString) : Binding.DoNothing;
         }
     }
 }
